@@ -1,0 +1,24 @@
+using UnityEngine;
+using System;
+
+public class RandomGenerator
+{
+	public static float random(int _min, int _max)
+	{
+		System.Random random = new System.Random();
+		// Gives a whole number from _min to _max - 1. Equal bounds divide by zero.
+		float _tempValue = random.Next()%(_max-_min);
+		_tempValue+=_min;
+		return _tempValue;
+	}
+	public static bool randomOfTwo()
+	{
+		int _tempValue;
+		if(((int)random(1,100)%2)==0)
+			_tempValue=1;
+		else
+			_tempValue=0;
+			
+		return (_tempValue == 1)?(true):(false);
+	}
+}

@@ -1,0 +1,225 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Slides objects marked _triggerAutomatically to a target x or y, one priority group at a time in
+/// ascending order. A group starts only after every object of the previous group has arrived.
+/// </summary>
+public class TransitionManager : MonoBehaviour {
+	
+    private const float                     DefaultPriorityDelay        = 0.2f;
+    public  List<TransitionObject>          transitionObjectList;
+    
+    //---------------------------------SINGLETON PATTERN-------------------------------------
+    public  static  TransitionManager       _instance;
+    //---------------------------------ATTRIBUTES--------------------------------------------------
+    private int             maxProiority;
+    private int             currentPriority;
+    private List<TransitionObject> currentObject;
+    
+    private float[]         transitionValueForEachSecond;
+    
+    private bool            currentSequenceCompleted;
+    
+    private bool            temporaryTransitionPause;
+    
+    private bool            autoTriggerListOver;
+    private int             currentIndex;
+    private List<TransitionObject>    autoTriggerList;
+    //-----------------------------INITIAL UNITY CALLBACKS-----------------------------
+    void Awake()
+    {
+        // The first instance wins. Any later one destroys its whole GameObject.
+        if(_instance == null)
+        {
+            _instance = this;
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+    
+	// Use this for initialization
+	void Start () {
+		autoTriggerList = new List<TransitionObject>();
+        currentObject = new List<TransitionObject>();
+        // autoTriggerList keeps list order, and currentIndex ends at the last entry of the current
+        // priority. FetchNextObject reads currentIndex + 1, so entries must be sorted by ascending
+        // priority.
+        foreach(TransitionObject i in    transitionObjectList)
+        {
+            if(i._triggerAutomatically)
+            {
+                autoTriggerList.Add(i);
+                if(i._priority == 0)
+                {
+                    currentObject.Add(i);
+                    currentIndex = autoTriggerList.IndexOf(i);
+                    // An object's texture is enabled only when its group starts.
+                    i._targetObject.GetComponent<TextureComponent>().Enable();
+                }
+                if(maxProiority < i._priority)
+                {
+                    maxProiority = i._priority;
+                }
+            }
+        }
+        
+        // The rate is distance over time. Moving from x -5 to target 3 with _time 2 gives 4 units
+        // per second.
+        transitionValueForEachSecond = new float[currentObject.Count];
+        for(int i = 0; i < currentObject.Count; i++)
+        {
+            if(currentObject[i]._transitionType == TransitionType.X_Axis)
+            {
+                transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.x)/currentObject[i]._time;
+            }
+            else if(currentObject[i]._transitionType == TransitionType.Y_Axis)
+            {
+                transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.y)/currentObject[i]._time;
+            }
+        }
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // The pause is set for the gap between priorities, and it stays set for good once the last
+        // priority is done.
+        if(!temporaryTransitionPause)
+        {
+            for(int i = 0; i < currentObject.Count; i++)
+            {
+                if(!currentObject[i]._isCompleted)
+                {
+                    switch(currentObject[i]._transitionType)
+                    {
+                        case TransitionType.X_Axis:
+                            // Arrival means the object has passed the target in its direction of
+                            // travel. It is then snapped exactly onto the target.
+                            if((transitionValueForEachSecond[i] > 0 && currentObject[i]._targetObject.transform.position.x > currentObject[i]._targetValue ) || 
+                                    (transitionValueForEachSecond[i] < 0 && currentObject[i]._targetObject.transform.position.x < currentObject[i]._targetValue))
+                            {
+                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetValue, currentObject[i]._targetObject.transform.position.y, currentObject[i]._targetObject.transform.position.z);
+                                currentObject[i]._isCompleted = true;
+                                // Only targets carrying a ButtonComponent are told they have
+                                // arrived.
+                                if(currentObject[i]._targetObject.GetComponent<ButtonComponent>())
+                                {
+                                    currentObject[i]._targetObject.GetComponent<ButtonComponent>().Moved();
+                                }
+                            }
+                            else
+                            {
+                                // The step scales with deltaTime, so the travel time does not
+                                // depend on frame rate.
+                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x + transitionValueForEachSecond[i] * Time.deltaTime, currentObject[i]._targetObject.transform.position.y, currentObject[i]._targetObject.transform.position.z);
+                            }
+                            break;
+                        case TransitionType.Y_Axis:
+                            if((transitionValueForEachSecond[i] > 0 && currentObject[i]._targetObject.transform.position.y > currentObject[i]._targetValue ) || 
+                                    (transitionValueForEachSecond[i] < 0 && currentObject[i]._targetObject.transform.position.y < currentObject[i]._targetValue))
+                            {
+                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x, currentObject[i]._targetValue, currentObject[i]._targetObject.transform.position.z);
+                                currentObject[i]._isCompleted = true;
+								if(currentObject[i]._targetObject.GetComponent<ButtonComponent>())
+								{
+									currentObject[i]._targetObject.GetComponent<ButtonComponent>().Moved();
+								}
+                            }
+                            else
+                            {
+                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x, currentObject[i]._targetObject.transform.position.y+ transitionValueForEachSecond[i] * Time.deltaTime, currentObject[i]._targetObject.transform.position.z);
+                            }
+                            break;
+                    }
+                }
+            }
+            
+            // The next group is fetched only once every object in the current group reports
+            // completion. Otherwise this frame ends here.
+            currentSequenceCompleted = true;
+            foreach(TransitionObject i in currentObject)
+            {
+                if(!i._isCompleted)
+                {
+                    currentSequenceCompleted = false;
+                    return;
+                }
+            }
+            
+            if(currentSequenceCompleted)
+            {
+                currentSequenceCompleted = false;
+                FetchNextObject();
+            }
+        }
+	}
+    void FetchNextObject()
+    {
+        // If the next entry skips this priority, the manager pauses 0.2 s. Update then calls this
+        // again with the old completed group and advances one more step. Going from priority 1 to
+        // 3 therefore waits one 0.2 s pause for the empty priority 2.
+        currentPriority++;
+        if(currentPriority <= maxProiority)
+        {
+            if(autoTriggerList[currentIndex + 1]._priority > currentPriority)
+            {
+                temporaryTransitionPause = true;
+                // The method is invoked by name, so renaming TransitionGapManagement breaks this
+                // without a compile error.
+                Invoke("TransitionGapManagement",DefaultPriorityDelay);
+            }
+            else
+            {
+                currentObject = new List<TransitionObject>();
+                foreach(TransitionObject i in autoTriggerList)
+                {
+                    if(i._priority == currentPriority)
+                    {
+                        currentObject.Add(i);
+                        i._targetObject.GetComponent<TextureComponent>().Enable();
+                        currentIndex = autoTriggerList.IndexOf(i);
+                    }
+                }
+            
+                // Rates are recomputed from positions at the moment the group starts.
+                transitionValueForEachSecond = new float[currentObject.Count];
+                for(int i = 0; i < currentObject.Count; i++)
+                {
+                    if(currentObject[i]._transitionType == TransitionType.X_Axis)
+                    {
+                        transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.x)/currentObject[i]._time;
+                    }
+                    else if(currentObject[i]._transitionType == TransitionType.Y_Axis)
+                    {
+                        transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.y)/currentObject[i]._time;
+                    }
+                }
+            }
+        }
+        else
+        {
+            temporaryTransitionPause = true;
+        }
+    }
+    void TransitionGapManagement()
+    {
+        temporaryTransitionPause = false;
+    }
+}
+/// <summary>
+/// _time is in seconds and _targetValue is a world coordinate on the chosen axis. _isCompleted is
+/// set at runtime.
+/// </summary>
+[System.Serializable]
+public class TransitionObject
+{
+    public GameObject       _targetObject;
+    public float            _time = 1.0f;
+    public float            _targetValue;
+    public TransitionType   _transitionType;
+    public int              _priority;
+    public bool             _triggerAutomatically = true;
+    public bool             _isCompleted;
+}
