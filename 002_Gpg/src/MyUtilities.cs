@@ -132,7 +132,7 @@ public static class MyUtilities
                      list.Add(newStrings[i]);
                  lastWrap = currentIndex - newStrings[newStrings.Length-1].Length;
              }
-         } while (currentIndex < text.Length);
+         } while (lastWrap < text.Length);
  
          string strToReturn = string.Empty;
          foreach(string i in list)

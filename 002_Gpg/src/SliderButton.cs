@@ -48,7 +48,7 @@ public class SliderButton : MonoBehaviour {
 			endPoint = transform.parent.FindChild("endPoint");
 		}
 		
-		if(sliderType == SliderType.Horizontal){
+		if(sliderType == SliderType.HorizontalSlider){
 			startPos = startPoint.position.x;
 			endPos = endPoint.position.x;
 		}else{
@@ -77,7 +77,7 @@ public class SliderButton : MonoBehaviour {
 			_height
 		);
 		
-		if(sliderType == SliderType.Horizontal)
+		if(sliderType == SliderType.HorizontalSlider)
 		{
 			// This box runs along the whole track at the knob's height, so a tap anywhere on the
 			// track is caught. It is built only for horizontal sliders.
@@ -99,10 +99,10 @@ public class SliderButton : MonoBehaviour {
 		{
 			// This is the position normalised to 0..1. With start 2, end 6 and the knob at 3, it
 			// gives (3-2)/4 = 0.25.
-			_value = (((sliderType == SliderType.Horizontal)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
+			_value = (((sliderType == SliderType.HorizontalSlider)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
 		}
 
-		if(sliderType == SliderType.Horizontal)
+		if(sliderType == SliderType.HorizontalSlider)
 		{
 			myTransform.position = new Vector3(startPos + _value * totalLengthOfSlider,myTransform.position.y,myTransform.position.z);
 		}
@@ -119,10 +119,10 @@ public class SliderButton : MonoBehaviour {
 		}
 		else
 		{
-			_value = (((sliderType == SliderType.Horizontal)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
+			_value = (((sliderType == SliderType.HorizontalSlider)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
 		}
 		
-		if(sliderType == SliderType.Horizontal)
+		if(sliderType == SliderType.HorizontalSlider)
 		{
 			myTransform.position = new Vector3(startPos + _value * totalLengthOfSlider,myTransform.position.y,myTransform.position.z);
 		}
@@ -152,7 +152,7 @@ public class SliderButton : MonoBehaviour {
 
 					myTransform.position = new Vector3(objPosition.x,myTransform.position.y,myTransform.position.z);
 					
-					_value = (((sliderType == SliderType.Horizontal)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
+					_value = (((sliderType == SliderType.HorizontalSlider)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
 					
 					_selected = true;
 				}
@@ -167,7 +167,7 @@ public class SliderButton : MonoBehaviour {
 				// ends. The swipe direction only changes which bound is tested first.
 				if(Event.current.delta.x < 0)	// left swipe
 				{
-					if(sliderType == SliderType.Horizontal)
+					if(sliderType == SliderType.HorizontalSlider)
 					{
 						if(objPosition.x >= startPos)
 						{
@@ -180,7 +180,7 @@ public class SliderButton : MonoBehaviour {
 								myTransform.position = new Vector3(endPoint.position.x,myTransform.position.y,myTransform.position.z);
 							}
 								
-							_value = (((sliderType == SliderType.Horizontal)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
+							_value = (((sliderType == SliderType.HorizontalSlider)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
 							
 							EventManager._instance.TriggerButtonClick(gameObject);		
 						}
@@ -196,7 +196,7 @@ public class SliderButton : MonoBehaviour {
 				}
 				else	// right swipe
 				{
-					if(sliderType == SliderType.Horizontal)
+					if(sliderType == SliderType.HorizontalSlider)
 					{
 						if(objPosition.x <= endPos)
 						{
@@ -208,7 +208,7 @@ public class SliderButton : MonoBehaviour {
 								myTransform.position = new Vector3(startPoint.position.x,myTransform.position.y,myTransform.position.z);
 							}
 							
-							_value = (((sliderType == SliderType.Horizontal)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
+							_value = (((sliderType == SliderType.HorizontalSlider)?myTransform.position.x:myTransform.position.y) - startPos)/totalLengthOfSlider;
 							
 							EventManager._instance.TriggerButtonClick(gameObject);
 						}

@@ -52,7 +52,7 @@ public class TimeManager : MonoBehaviour
 	public string GetDisplayTime()
 	{
 		float TimeString;
-		if(_timerType == TimerType.Count_Down_Timer)
+		if(_timerType == TimerType.CountDown)
 			TimeString = _time;
 		else
 			TimeString = OriginalTime - _time;
@@ -67,7 +67,7 @@ public class TimeManager : MonoBehaviour
 	public float GetCalcTime()
 	{
 		float TimeFloat;
-		if(_timerType == TimerType.Count_Down_Timer)
+		if(_timerType == TimerType.CountDown)
 			TimeFloat = _time;
 		else
 			TimeFloat = OriginalTime - _time;
