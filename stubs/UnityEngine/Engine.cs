@@ -43,7 +43,7 @@ namespace UnityEngine
 		/// <summary>Exceptions the scripts threw inside a message: logged and swallowed, as Unity does.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		public static bool QuitRequested { get; internal set; }
+		public static bool QuitRequested { get; set; }
 
 		public static int FrameCount { get; private set; }
 
