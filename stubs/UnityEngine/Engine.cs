@@ -60,7 +60,11 @@ namespace UnityEngine
 		/// <summary>Forgets every object, level, timer and input, and reads PlayerPrefs anew.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_objects.ToArray()) Kill(go);
+			foreach (GameObject go in s_objects)
+			{
+				go._destroyed = true;
+				foreach (Component c in go._components) c._destroyed = true;
+			}
 			s_objects.Clear();
 			s_levels.Clear();
 			s_unwoken.Clear();
