@@ -2,18 +2,16 @@ using UnityEngine;
 
 public class BaseUIController : MonoBehaviour {
 
-	static AndroidJavaObject s_jo = null;
-
 	// Use this for initialization
 	void Start () {
 		// Gets the current Android activity one time and keeps it in a static field, so later
 		// scenes skip the JNI lookup.
 		print ("--------------------------------------------BaseUIController");
-		if (s_jo == null) {
+		if (StatisticManager.s_jo == null) {
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			
-			s_jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			if (s_jo == null) {
+			StatisticManager.s_jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			if (StatisticManager.s_jo == null) {
 				Debug.LogError("get static object fail ***");
 			} else {
 				Debug.Log("jni init finish");

@@ -242,8 +242,6 @@ public class StatisticManager : MonoBehaviour
                 s_jo.Call(tempMmFuncName, new object[] { tempPayCode, tempGameObject.name, m_count, m_isNextCycle, string.Empty });
                 break;
             case mmFunc.query:
-                // s_jo is never set in this class; if nothing else assigns it, each Call throws a
-                // NullReferenceException.
                 s_jo.Call(tempMmFuncName, new object[] { tempPayCode, tempGameObject.name, string.Empty });
                 break;
             case mmFunc.unsubscribe:

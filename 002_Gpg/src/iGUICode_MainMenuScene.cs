@@ -3377,6 +3377,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	
 	public void payItem (StatisticManager.ItemId item)
 	{
+		StatisticManager.Instance.mmHandle(StatisticManager.mmFunc.order_n, item, gameObject);
 	}
 
 	//支付成功回掉方法

@@ -2036,6 +2036,7 @@ public class iGUICode_scene : MonoBehaviour {
 	#region 商品付款
 	public void payItem(StatisticManager.ItemId item)
 	{
+		StatisticManager.Instance.mmHandle(StatisticManager.mmFunc.order_n, item, gameObject);
 	}
 	
 	void OnOrderSuccess(string result)
