@@ -16,8 +16,8 @@ using Vector2 = Microsoft.Xna.Framework.Vector2;
 using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
-/// Body built from the triangles of the "Polygon" child mesh; the FromTexture path only computes
-/// _vertices.
+/// Body built from convex pieces: the triangles of the "Polygon" child mesh, or the outline of the
+/// texture's pixels.
 /// </summary>
 public class FPolygon : FPhysicsObject {
 	
@@ -52,16 +52,16 @@ public class FPolygon : FPhysicsObject {
 	// Use this for initialization
 	void Start () {
 		
+		initialRotation = transform.eulerAngles.z;
+		initialPosition = transform.position;
 		if(_shapeSource == FPolygonType.FromMesh) {
 			vertices = mesh.vertices;
 			_vertices = new List<Vertices>();
 			_tris = new List<Triangle>();
 			
-			// The pose is saved and the root reset to origin with no rotation, so TransformPoint
-			// gives vertices in body-local space; the saved pose is put on the body below.
-			initialRotation = transform.eulerAngles.z;
-			initialPosition = transform.position;
-			
+			// The pose is saved above and the root reset to origin with no rotation, so
+			// TransformPoint gives vertices in body-local space; the saved pose is put on the body
+			// below.
 			transform.eulerAngles = Vector3.zero;
 			transform.position = new Vector3(0, 0, transform.position.z);
 			
@@ -88,7 +88,23 @@ public class FPolygon : FPhysicsObject {
 			_vertices = EarclipDecomposer.PolygonizeTriangles(_tris, mesh.vertexCount, 0);
 			
 			print ("Vertices after decomposition:" + _vertices.Count);
+		}
+		else {
+			Texture2D t = renderer.material.mainTexture as Texture2D;
+			uint[] data = new uint[t.width * t.height];
 			
+			byte[] tpng = t.EncodeToPNG();
+			
+			for(int i=0;i<tpng.Length;i++) {
+	 			data[i] = (uint)tpng[i];
+			}
+			
+			print(data.Length + "           " + t.width + "       " + t.height);
+			Vertices vs = PolygonTools.CreatePolygon(data, t.width, t.height);
+			
+			_vertices = BayazitDecomposer.ConvexPartition(vs);
+		}
+		{
 			List<Fixture> _fixtures = FixtureFactory.CreateCompundPolygon(FWorld._instance._world, _vertices, _density);
 			
 			print("totalFixtures:" + _fixtures.Count);
@@ -109,21 +125,6 @@ public class FPolygon : FPhysicsObject {
 			
 				f.UserData = gameObject;
 			}
-		}
-		else {
-			Texture2D t = renderer.material.mainTexture as Texture2D;
-			uint[] data = new uint[t.width * t.height];
-			
-			byte[] tpng = t.EncodeToPNG();
-			
-			for(int i=0;i<tpng.Length;i++) {
-	 			data[i] = (uint)tpng[i];
-			}
-			
-			print(data.Length + "           " + t.width + "       " + t.height);
-			Vertices vs = PolygonTools.CreatePolygon(data, t.width, t.height);
-			
-			_vertices = BayazitDecomposer.ConvexPartition(vs);
 		}
 		_body.Position = new Vector2(initialPosition.x, initialPosition.y);
 		startPosition = _body.Position;
