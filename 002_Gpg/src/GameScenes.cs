@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections.Generic;
+using FarseerPhysics.Dynamics;
 using iGUI;
 using com.iGUISampleGame;
 
@@ -14,6 +16,8 @@ public static class GameScenes
 	{
 		Engine.RegisterLevel(0, "PreloadScene", BuildPreload);
 		Engine.RegisterLevel(1, MainMenuScene, BuildMainMenu);
+		Engine.RegisterLevel(Main.Game.GameMode.STORY, "GameScene", BuildGame);
+		Engine.RegisterLevel(Main.Game.GameMode.ARCADE, "ServivalGameScene", BuildGame);
 	}
 
 	/// <summary>Registers the levels and loads level 0, as the player does on launch.</summary>
@@ -66,6 +70,165 @@ public static class GameScenes
 			menu.ShopMastery4IconConteiner, menu.ShopMastery5IconConteiner, menu.ShopHeroConteiner,
 			menu.ShopMasteryConteiner, menu.SettingsContainer, menu.LoadingContainer, menu.window10, menu.Container_1,
 			menu.Container_2, menu.Container_3, menu.Container_4, menu.LotteryWindow, menu.window88);
+	}
+	#endregion
+
+	#region levels 2 and 3
+	// World units: the ground's top is at GroundY; a tile of ground and background is TileWidth
+	// wide, so four of them cover the first stage of 3072.
+	private const float GroundY = -10f;
+	private const float TileWidth = 1024f;
+
+	private static void BuildGame()
+	{
+		Camera camera = AddCamera();
+		camera.orthographicSize = 8;
+		camera.transform.position = new Vector3(8, 0, -10);
+		camera.gameObject.AddComponent<CamFollow>();
+		Add<ResolutionAdjuster>("ResolutionAdjuster");
+		FWorld world = Add<FWorld>("FWorld");
+		world.gravity = new Vector2(0, -20);
+
+		GameObject igui = new GameObject("iGUI");
+		igui.tag = "IGui";
+		iGUICode_scene scene = igui.AddComponent<iGUICode_scene>();
+		iGUIElement.CreateElements(scene);
+		Disable(scene.GameEndContainer1, scene.GameEndContainer2, scene.GameOverContainer2, scene.GameOverContainer3,
+			scene.window1, scene.window2, scene.window3, scene.window3_1, scene.window3_2, scene.window3_3,
+			scene.window4, scene.window5, scene.window6, scene.window7, scene.window8, scene.window11, scene.window66,
+			scene.power_con, scene.MainWindow, scene.PauseMenuContainer, scene.HelpMenuContainer, scene.LoadingContainer,
+			scene.LoadingContainer1, scene.GameOverContainer, scene.GameEndContainer, scene.AchivementsContainer,
+			scene.StoryContainer, scene.MMContainer, scene.TetorialContainers, scene.TetorialBomberContainer,
+			scene.TetorialJetPackContainer, scene.TetorialLanternContainer, scene.TetorialMeteorContainer,
+			scene.TetorialSamuraiContainer, scene.TetorialStartContainer, scene.TetorialStormContainer,
+			scene.TetorialFatContainer, scene.TipsMasterImage, scene.image5, scene.image3_1, scene.image3_2,
+			scene.image3_3, scene.image3_4, scene.image3_5);
+		ThrowCounter counter = scene.ThrowContainer.gameObject.AddComponent<ThrowCounter>();
+		iGUIElement.CreateElements(counter);
+		counter.Duration = 1;
+		counter.FontSize = 40;
+		counter.DefaultScaleRatio = 0.5f;
+		counter.ScaleRatio = 1;
+		counter.StartOpacity = 0;
+		counter.EndOpacity = 1;
+		counter.Reverse = true;
+
+		GameServer server = Add<GameServer>("GameServer");
+		server.enemiesForGivenLevel = new List<int>();
+		for (int i = (int)EnemyType.NormalMelee; i <= (int)EnemyType.ChilliMan; i++) {
+			server.enemiesForGivenLevel.Add(i);
+		}
+		Add<AchivementsScript>("Achivements");
+
+		// The power bar: the slider swings between the limits, and stands at the low end.
+		Transform bar = Sprite("PowerBar", new Vector3(-4, 2, 0), new Vector3(5, 0.5f, 1)).transform;
+		server.PowerBar = bar;
+		server._minLimitPower = Child("MinLimit", bar, -2);
+		server._maxLimitPower = Child("MaxLimit", bar, 2);
+		server._PowerSlider = Child("PowerSlider", bar, -2);
+		server._PowerSlider.gameObject.AddComponent<Renderer>();
+		scene._powerBar = bar;
+		scene._powerSlide = server._PowerSlider;
+		server.bambooBushBack = Sprite("BambooBushBack", new Vector3(-3, GroundY + 2, 1), new Vector3(4, 4, 1)).transform;
+		server.bambooBushFront = Sprite("BambooBushFront", new Vector3(2, GroundY + 2, -1), new Vector3(4, 4, 1)).transform;
+
+		// The ninja: its body, and the player's point that the camera and the distance follow.
+		GameObject ninja = Sprite("Ninja", new Vector3(0, GroundY + 1, 0), new Vector3(2, 2, 1));
+		ninja.tag = "NinjaController";
+		Animated(ninja, "HeroAnimation/Ninja/startLoop", 4, 4);
+		FSphere body = ninja.AddComponent<FSphere>();
+		body._bodyType = BodyType.Dynamic;
+		body.reactToCollision = true;
+		body._resituation = 0.4f;
+		body._friction = 0.05f;
+		body._mass = 1;
+		server._ninja = ninja.AddComponent<NinjaController>();
+		GameObject player = new GameObject("Player");
+		player.tag = "Player";
+		player.transform.parent = ninja.transform;
+
+		// Four ground and background tiles, which BGManagerServival moves ahead of the camera.
+		BGManagerServival tiles = Add<BGManagerServival>("BGManager");
+		tiles._firstLevelBg = new List<Transform>();
+		tiles._base = new List<Transform>();
+		for (int i = 0; i < 4; i++) {
+			GameObject ground = new GameObject("Ground" + i);
+			ground.tag = "platform";
+			ground.transform.position = new Vector3(i * TileWidth, GroundY - 1, 0);
+			ground.transform.localScale = new Vector3(TileWidth, 2, 1);
+			ground.AddComponent<FCube>();
+			tiles._base.Add(ground.transform);
+
+			GameObject background = new GameObject("Background" + i);
+			background.transform.position = new Vector3(i * TileWidth, 0, 10);
+			background.transform.localScale = new Vector3(TileWidth, 20, 1);
+			background.AddComponent<BG>();
+			Child("Trees", background.transform, 0);
+			Child("Houses", background.transform, 0);
+			tiles._firstLevelBg.Add(background.transform);
+		}
+		tiles.bigKolobok = Sprite("BigKolobok", new Vector3(0, GroundY + 4, 1), new Vector3(8, 8, 1)).transform;
+		tiles.KolobokHole = Sprite("KolobokHole", new Vector3(0, GroundY + 1, 1), new Vector3(4, 2, 1)).transform;
+		tiles.KolobokAnim = Sprite("KolobokAnim", new Vector3(0, GroundY + 1, 1), new Vector3(4, 4, 1)).transform;
+
+		new GameObject("meleeHeight").transform.position = new Vector3(0, GroundY + 2, 0);
+		new GameObject("rangedMinHeight").transform.position = new Vector3(0, 0, 0);
+		new GameObject("rangedMaxHeight").transform.position = new Vector3(0, 10, 0);
+
+		// The enemies: five that respawn ahead, and the fixed ones of the guided mode.
+		EnemyType[] types = { EnemyType.NormalMelee, EnemyType.BaloonFlyer, EnemyType.Warrior, EnemyType.MeleeBomber, EnemyType.FatMelee };
+		scene.games = new GameObject[types.Length];
+		for (int i = 0; i < types.Length; i++) {
+			scene.games[i] = Enemy("Enemy" + (i + 1), types[i], 30 + 20 * i);
+		}
+		scene.games2 = new GameObject[8];
+		for (int i = 0; i < 8; i++) {
+			scene.games2[i] = Enemy("MeleeEnemy_test" + (i + 1), EnemyType.NormalMelee, 60 + 40 * i);
+		}
+	}
+
+	private static GameObject Enemy(string name, EnemyType type, float x)
+	{
+		bool flies = enemy.FindEnemyGenericType(type) == GenericEnemyType.Ranged;
+		GameObject go = Sprite(name, new Vector3(x, flies ? 5 : GroundY + 2, 0), new Vector3(4.5f, 4.5f, 1));
+		Animated(go, "Enemies/kolobok_01_walk", 2, 6);
+		FCube body = go.AddComponent<FCube>();
+		body._bodyType = BodyType.Kinematic;
+		body._isTrigger = true;
+		body.defineCustomScale = true;
+		body.customScale = new Vector2(2, 3);
+		go.AddComponent<enemy>()._enemyType = type;
+		return go;
+	}
+
+	private static GameObject Sprite(string name, Vector3 position, Vector3 scale)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		go.transform.localScale = scale;
+		go.AddComponent<Renderer>();
+		return go;
+	}
+
+	/// <summary>A sprite sheet of rows x columns frames, placed in world units as given.</summary>
+	private static void Animated(GameObject go, string texture, int rows, int columns)
+	{
+		TextureComponent sheet = go.AddComponent<TextureComponent>();
+		sheet._texture = texture;
+		sheet._affectObjectPositionDependingOnResolution = false;
+		sheet._affectObjectScaleDependingOnResolution = false;
+		AnimationComponent animation = go.AddComponent<AnimationComponent>();
+		animation.totalRows = rows;
+		animation.totalColumns = columns;
+		animation.totalFrames = rows * columns;
+	}
+
+	private static Transform Child(string name, Transform parent, float x)
+	{
+		Transform child = new GameObject(name).transform;
+		child.parent = parent;
+		child.localPosition = new Vector3(x, 0, 0);
+		return child;
 	}
 	#endregion
 

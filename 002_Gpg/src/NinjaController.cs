@@ -1,10 +1,27 @@
 using UnityEngine;
+using System.Collections.Generic;
+using FarseerPhysics.Dynamics.Contacts;
 
 /// <summary>
-/// The thrown ninja: launch, flight, enemy hits, abilities and the end of a run.
+/// The thrown ninja: the walk-in and the power bar before the shot, the flight with its HUD, the
+/// enemy hits, the abilities (jetpack, storm strike, comet) and the end of a run or of the stage.
 /// </summary>
 public class NinjaController : MonoBehaviour
 {
+	// Speeds are in world units per second.
+	private const float WalkInTime = 1f;
+	private const float EnemyBounceSpeed = 18f;
+	private const float EnemyBounceBoost = 4f;
+	private const float JetPackSpeed = 30f;
+	private const float JetPackTime = 3f;
+	private const float StormSpeed = 40f;
+	private const float StormTime = 2f;
+	private const float CometSpeed = -22f;
+	private const float CometZone = 10f;
+	private const float StopSpeed = 1f;
+	private const float StopTime = 0.5f;
+	private const float MaxFanSpeed = 60f;
+
 	public FSphere _playerPhysicsComp;
 	public AnimationComponent _playerAnimComp;
 	public GameObject _player;
@@ -25,35 +42,443 @@ public class NinjaController : MonoBehaviour
 	public int StormStrikeCount;
 	public int StormStrikeCountInGame;
 
+	private iGUICode_scene _gui;
+	private CamFollow _camera;
+	private float _stateTime;
+	private float _abilityTime;
+	private float _stoppedTime;
+	private float _bestSpeed;
+	private readonly List<string> _shownTutorials = new List<string>();
+
+	void Awake ()
+	{
+		_playerPhysicsComp = GetComponent<FSphere>();
+		_playerAnimComp = GetComponent<AnimationComponent>();
+		_player = GameObject.FindGameObjectWithTag("Player");
+	}
+
+	void Start ()
+	{
+		_gui = iGUICode_scene.getInstance();
+		_camera = Camera.main.GetComponent<CamFollow>();
+		originalGravity = FWorld._instance._world.Gravity;
+		EventManager._instance._collision += OnHit;
+
+		_initialAnimState = InitialCharacterAnimationStates.WalkIn;
+		SetAnimation(PlayerAnimationManager.Instance.StartBendPose);
+		_gui.hidePowerBar();
+
+		// A full set of storm charges is the bought count plus one, as the refill button gives.
+		StormStrikeCount = PlayerPrefs.GetInt("BonusThunderAttackCount") + 1;
+		StormStrikeCountInGame = StormStrikeCount;
+		_gui.setStormView(StormStrikeCount);
+		_gui.updateStormView(StormStrikeCount);
+		_gui.setJeckPackView(PlayerPrefs.GetInt("BonusStormBlastCount"));
+		_gui.setJeckPackAbility(PlayerPrefs.GetInt("BonusStormBlastCount"));
+		_gui.setScoreLabel(gameScore);
+	}
+
+	void OnDestroy ()
+	{
+		if (EventManager._instance != null) {
+			EventManager._instance._collision -= OnHit;
+		}
+	}
+
+	void Update ()
+	{
+		_stateTime += Time.deltaTime;
+		switch (_initialAnimState) {
+		case InitialCharacterAnimationStates.WalkIn:
+			if (_stateTime >= WalkInTime) {
+				StartPowerBar();
+			}
+			return;
+		case InitialCharacterAnimationStates.Loop:
+			// The tap tip plays until the shot.
+			_gui.setTipsImage(3);
+			return;
+		}
+		if (levelFinished) {
+			return;
+		}
+
+		Microsoft.Xna.Framework.Vector2 velocity = _playerPhysicsComp.body.LinearVelocity;
+		roundTime += Time.deltaTime;
+		CurrentSpeed = velocity.X;
+		if (_initialAnimState == InitialCharacterAnimationStates.FlyingUP && velocity.Y < 0) {
+			_initialAnimState = InitialCharacterAnimationStates.FallingDown;
+			SetAnimation(PlayerAnimationManager.Instance.PlayerRandomAnimation);
+		}
+
+		_gui.setScoreLabel(gameScore);
+		float speedShare = Mathf.Abs(CurrentSpeed) / MaxFanSpeed * 99;
+		if (speedShare > _bestSpeed) {
+			_bestSpeed = speedShare;
+		}
+		_gui.setFanRedImage(speedShare);
+		// The white fan marks the best speed of the run on its frames 16 to 33.
+		_gui.setFanWhiteImage(Mathf.Min(101f, Mathf.Max(48f, _bestSpeed)));
+
+		UpdateAbility(velocity);
+		CheckComet(velocity);
+		CheckRunEnd(velocity);
+	}
+
+	#region launch
+	private void StartPowerBar ()
+	{
+		_initialAnimState = InitialCharacterAnimationStates.Loop;
+		_stateTime = 0;
+		SetAnimation(PlayerAnimationManager.Instance.StartLoop);
+		GameServer._instance._state = GameState.PowerAnim;
+		_gui.showPowerBar();
+		_gui.TipsImage.enabled = true;
+		_gui.showStartLabel();
+		// The start tutorial belongs to the first game: closing any tutorial moves this key on.
+		if (PlayerPrefs.GetInt("frist_resurrection") == 0 && FirstTime("start")) {
+			_gui.showTetorialStartContainer();
+		}
+	}
+
+	/// <summary>
+	/// Launches the ninja at angle degrees with speed, and counts the throw.
+	/// </summary>
 	public void Shoot (float angle, float speed)
 	{
+		_initialAnimState = InitialCharacterAnimationStates.FlyingUP;
+		_stateTime = 0;
+		SetAnimation(PlayerAnimationManager.Instance.AnimationUp);
+		Throw(angle, speed);
+		StatisticManager.Instance.StartsUseCount++;
+		GameServer._instance.isShot = true;
+
+		_camera.xFollow = 1;
+		_camera.yFollow = true;
+		_camera.strtCamZoom = true;
+		_gui.hidePowerBar();
+		_gui.TipsImage.enabled = false;
+		if (GameServer._instance.ShowMaster) {
+			_gui.TipsMasterImage.image = GUITextureManager.Instance.TipsMasterTexture;
+			_gui.TipsMasterImage.enabled = true;
+		}
+	}
+	#endregion
+
+	#region enemies
+	private void OnHit (GameObject self, GameObject other, Contact contact)
+	{
+		if (self != gameObject || levelFinished || disableEnemies || !GameServer._instance.isShot) {
+			return;
+		}
+		enemy hit = other.GetComponent<enemy>();
+		if (hit == null || hit._wasDestroy) {
+			return;
+		}
+		// The ninja bounces on off the enemy, a little faster than before.
+		Microsoft.Xna.Framework.Vector2 velocity = _playerPhysicsComp.body.LinearVelocity;
+		_playerPhysicsComp.ApplyForce(Mathf.Max(velocity.X, 10) + EnemyBounceBoost, EnemyBounceSpeed);
+
+		hit.animComp.LoadNewAnimation(EnemyAnimationManager.Instance.All, 3, 4, 12, 0.045f);
+		hit.animComp.PlayOnce(0);
+		CalculateScore(hit._enemyType);
+		hit.enemyDestroy();
+		EffectsManager.Instance.SoundsSource[0].Play(EffectsManager.Instance.AudioClips.EnemyDieAudio, false);
+		EffectsManager.Instance.Vibrate();
 	}
 
+	/// <summary>
+	/// Adds the enemy's rice to the round, counts the kill and shows its tutorial the first time
+	/// in a run.
+	/// </summary>
 	public void CalculateScore (EnemyType type)
 	{
+		StatisticManager statistics = StatisticManager.Instance;
+		switch (type) {
+		case EnemyType.MeleeBomber:
+		case EnemyType.FlyingBomber:
+			gameScore += 25;
+			statistics.BomberDestroyCount++;
+			ShowTutorialOnce("bomber");
+			break;
+		case EnemyType.Warrior:
+			gameScore += 20;
+			statistics.SamuraiDestroyCount++;
+			ShowTutorialOnce("samurai");
+			break;
+		case EnemyType.FatMelee:
+		case EnemyType.FatFlyer:
+			gameScore += 20;
+			statistics.FatDestroyCount++;
+			ShowTutorialOnce("fat");
+			break;
+		case EnemyType.BaloonFlyer:
+			gameScore += 15;
+			statistics.LanternDestroyCount++;
+			ShowTutorialOnce("lantern");
+			break;
+		case EnemyType.FanMan:
+			gameScore += 30;
+			statistics.HelicopterDestroyCount++;
+			break;
+		case EnemyType.BouncingMan:
+			gameScore += 30;
+			statistics.JumperDestroyCount++;
+			break;
+		case EnemyType.RocketMan:
+			gameScore += 30;
+			statistics.RocketDestroyCount++;
+			break;
+		case EnemyType.ChilliMan:
+			gameScore += 30;
+			statistics.ChilliDestroyCount++;
+			break;
+		case EnemyType.UmbrellaMan:
+			gameScore += 15;
+			statistics.UmbrellaDestroyCount++;
+			break;
+		default:
+			gameScore += 10;
+			break;
+		}
+		_gui.setScoreLabel(gameScore);
 	}
+	#endregion
 
-	public void NinjaControllerShow ()
-	{
-	}
-
+	#region abilities
+	/// <summary>
+	/// The jetpack on a stored free charge.
+	/// </summary>
 	public void setAbilityTypeJetPack ()
 	{
+		if (_activeAbility != AbilityType.None || levelFinished) {
+			return;
+		}
+		PlayerPrefs.SetInt("BonusStormBlastCount", PlayerPrefs.GetInt("BonusStormBlastCount") - 1);
+		_gui.dissableJeckPackView();
+		setAbilityTypeJetPack2();
 	}
 
+	/// <summary>
+	/// The jetpack, already paid for.
+	/// </summary>
 	public void setAbilityTypeJetPack2 ()
 	{
+		StatisticManager.Instance.JetPackUseCount++;
+		startJetPack2();
+		ShowTutorialOnce("jetpack");
 	}
 
+	/// <summary>
+	/// A jetpack burst: the ninja flies level for a while, free of gravity.
+	/// </summary>
 	public void startJetPack2 ()
 	{
+		StartAbility(AbilityType.JetPack, PlayerAnimationManager.Instance.Jetpack);
+		_playerPhysicsComp.ChangeGravity(true);
+		_playerPhysicsComp.ApplyForce(Mathf.Max(_playerPhysicsComp.body.LinearVelocity.X, JetPackSpeed), 0);
+		EffectsManager.Instance.SoundsSource[1].Play(EffectsManager.Instance.AudioClips.NinjaHelicopterAudio, true);
 	}
 
+	/// <summary>
+	/// The storm strike on one of the run's charges.
+	/// </summary>
 	public void setAbilityTypeStorm ()
 	{
+		if (_activeAbility != AbilityType.None || levelFinished || StormStrikeCount <= 0) {
+			return;
+		}
+		StormStrikeCount--;
+		_gui.updateStormView(StormStrikeCount);
+		StatisticManager.Instance.StormUseCount++;
+		setAbilityTypeStorm2();
+		ShowTutorialOnce("storm");
 	}
 
+	/// <summary>
+	/// The storm strike without a charge: it throws the ninja on again, and its blast wave kills
+	/// the enemies in view.
+	/// </summary>
 	public void setAbilityTypeStorm2 ()
 	{
+		levelFinished = false;
+		disableEnemies = false;
+		_stoppedTime = 0;
+		if (_initialAnimState == InitialCharacterAnimationStates.FallingDown) {
+			_initialAnimState = InitialCharacterAnimationStates.FlyingUP;
+		}
+		StartAbility(AbilityType.StormStrike, PlayerAnimationManager.Instance.Stormstrike);
+		blastWaveOn = true;
+		Throw(GameServer._instance.shootAngle, StormSpeed);
+		EffectsManager.Instance.SoundsSource[1].Play(EffectsManager.Instance.AudioClips.NinjaStormBlastAudio, false);
+	}
+
+	private void Throw (float angle, float speed)
+	{
+		_playerPhysicsComp.ApplyForce(Mathf.Cos(angle * Mathf.Deg2Rad) * speed, Mathf.Sin(angle * Mathf.Deg2Rad) * speed);
+	}
+
+	private void StartAbility (AbilityType ability, Texture2D animation)
+	{
+		_activeAbility = ability;
+		isOnAbility = true;
+		_abilityTime = 0;
+		SetAnimation(animation);
+	}
+
+	private void UpdateAbility (Microsoft.Xna.Framework.Vector2 velocity)
+	{
+		if (_activeAbility == AbilityType.None) {
+			return;
+		}
+		_abilityTime += Time.deltaTime;
+		switch (_activeAbility) {
+		case AbilityType.JetPack:
+			_playerPhysicsComp.ApplyForce(Mathf.Max(velocity.X, JetPackSpeed), 0);
+			if (_abilityTime >= JetPackTime) {
+				_playerPhysicsComp.ChangeGravity(false);
+				EffectsManager.Instance.SoundsSource[1].Stop();
+				EndAbility();
+			}
+			break;
+		case AbilityType.StormStrike:
+			// The fill shows the strike's progress over its 21 frames of 15 steps.
+			_gui.setStormBackImage((int)(_abilityTime / StormTime * 314));
+			if (_abilityTime >= StormTime) {
+				blastWaveOn = false;
+				_gui.setStormBackImage(0);
+				EndAbility();
+			}
+			break;
+		case AbilityType.Meteor:
+			// The comet lasts until its dive is spent by a bounce or a landing.
+			if (velocity.Y > CometSpeed / 2) {
+				zoneDamageOn = 0;
+				EndAbility();
+			}
+			break;
+		}
+	}
+
+	/// <summary>
+	/// A fast dive from high up turns the ninja into a comet that kills the enemies near its
+	/// landing.
+	/// </summary>
+	private void CheckComet (Microsoft.Xna.Framework.Vector2 velocity)
+	{
+		if (_activeAbility != AbilityType.None || velocity.Y > CometSpeed) {
+			return;
+		}
+		StartAbility(AbilityType.Meteor, PlayerAnimationManager.Instance.Comet);
+		zoneDamageOn = CometZone;
+		StatisticManager.Instance.MeteorUseCount++;
+		EffectsManager.Instance.SoundsSource[1].Play(EffectsManager.Instance.AudioClips.NinjaCometAudio, false);
+		ShowTutorialOnce("comet");
+	}
+
+	private void EndAbility ()
+	{
+		_activeAbility = AbilityType.None;
+		isOnAbility = false;
+		SetAnimation(PlayerAnimationManager.Instance.PlayerRandomAnimation);
+	}
+	#endregion
+
+	#region end of the run
+	private void CheckRunEnd (Microsoft.Xna.Framework.Vector2 velocity)
+	{
+		if (_player.transform.position.x >= GameServer.firstLevelDistance) {
+			FinishStage();
+			return;
+		}
+		if (_activeAbility != AbilityType.None || _initialAnimState != InitialCharacterAnimationStates.FallingDown) {
+			return;
+		}
+		if (Mathf.Abs(velocity.X) < StopSpeed && Mathf.Abs(velocity.Y) < StopSpeed) {
+			_stoppedTime += Time.deltaTime;
+		} else {
+			_stoppedTime = 0;
+		}
+		if (_stoppedTime >= StopTime) {
+			// Landed and stopped: the revive offer.
+			levelFinished = true;
+			disableEnemies = true;
+			CurrentSpeed = 0;
+			SetAnimation(PlayerAnimationManager.Instance.Crashed);
+			_camera.GameOverCamZoom = _camera.transform.position.y;
+			_gui.OnApplicationPause2();
+		}
+	}
+
+	/// <summary>
+	/// After a declined revive: banks the round's rice, saves the statistics and shows the game
+	/// over screen with the achievements.
+	/// </summary>
+	public void NinjaControllerShow ()
+	{
+		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") + gameScore);
+		StatisticManager.Instance.saveStatistic();
+		_gui.showGameOverScreen();
+		_gui.showAchivementsScreen();
+	}
+
+	private void FinishStage ()
+	{
+		levelFinished = true;
+		StatisticManager statistics = StatisticManager.Instance;
+		statistics.GameCompletedCount++;
+		if (statistics.BestTime == 0 || roundTime < statistics.BestTime) {
+			statistics.BestTime = roundTime;
+		}
+		PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") + gameScore);
+		statistics.saveStatistic();
+		_gui.showGameEndScreen();
+	}
+	#endregion
+
+	private bool FirstTime (string what)
+	{
+		if (_shownTutorials.Contains(what)) {
+			return false;
+		}
+		_shownTutorials.Add(what);
+		return true;
+	}
+
+	private void ShowTutorialOnce (string what)
+	{
+		if (!FirstTime(what)) {
+			return;
+		}
+		showtetorial = true;
+		switch (what) {
+		case "comet":
+			_gui.showTetorialMeteorContainer();
+			break;
+		case "jetpack":
+			_gui.showTetorialJetPackContainer();
+			break;
+		case "storm":
+			_gui.showTetorialStormContainer();
+			break;
+		case "bomber":
+			_gui.showTetorialBomberContainer();
+			break;
+		case "lantern":
+			_gui.showTetorialLanternContainer();
+			break;
+		case "samurai":
+			_gui.showTetorialSamuraiContainer();
+			break;
+		case "fat":
+			_gui.showTetorialFatContainer();
+			break;
+		}
+	}
+
+	private void SetAnimation (Texture2D animation)
+	{
+		_playerAnimComp.LoadNewAnimation(animation, 4, 4, 16, 0.05f, true);
+		_playerAnimComp.Play(0);
 	}
 }
