@@ -24,3 +24,49 @@ static class Fresh
 		return new GameObject(typeof(T).Name).AddComponent<T>();
 	}
 }
+
+/// <summary>The player's way through the game, as the host drives it.</summary>
+static class Play
+{
+	public static bool Click(string name)
+	{
+		return iGUI.iGUIElement.Click(name);
+	}
+
+	public static iGUICode_MainMenuScene ToMenu()
+	{
+		GameScenes.Start();
+		Engine.RunSeconds(20);
+		Assert.Equal(1, Application.loadedLevel);
+		return iGUICode_MainMenuScene.getInstance();
+	}
+
+	/// <summary>From the menu into the game scene by the given menu button, with the start tutorial closed.</summary>
+	public static iGUICode_scene ToGame(string button = "MMStoryButton")
+	{
+		ToMenu();
+		Click(button);
+		Engine.RunSeconds(3);
+		Assert.True(Application.loadedLevel >= 2);
+		Click("TetorialCloseButton");
+		Engine.RunSeconds(1);
+		return iGUICode_scene.getInstance();
+	}
+
+	public static NinjaController Ninja
+	{
+		get { return GameObject.FindGameObjectWithTag("NinjaController").GetComponent<NinjaController>(); }
+	}
+
+	/// <summary>Runs the game, closing each tutorial as it comes up, until the run ends or time is out.</summary>
+	public static void Fly(float seconds)
+	{
+		iGUICode_scene scene = iGUICode_scene.getInstance();
+		float end = Time.realtimeSinceStartup + seconds;
+		while (Time.realtimeSinceStartup < end && !scene.window1.enabled && !scene.GameEndContainer.enabled)
+		{
+			Engine.Frame();
+			if (scene.TetorialContainers.enabled) Click("TetorialCloseButton");
+		}
+	}
+}
