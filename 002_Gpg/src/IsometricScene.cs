@@ -109,8 +109,8 @@ public class IsometricScene : MonoBehaviour {
 		float distX = 0f;
 		
 		// Point-to-line distance |y - m*x - c| / sqrt(m²+1) from the mouse to the line through p1
-		// with ySlope.
-		distX = Mathf.Abs (point.y - point.x*ySlope - yEquConstant)/Mathf.Sqrt (Mathf.Pow(ySlope, 2) + 1);
+		// with xSlope (edge p1–p2).
+		distX = Mathf.Abs (point.y - point.x*xSlope - xEquConstant)/Mathf.Sqrt (Mathf.Pow(xSlope, 2) + 1);
 		
 		Vector2 perpPoint2;
 		// U scales the normal of line p1–p4, so perpPoint2 is the foot of the perpendicular from
