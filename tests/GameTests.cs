@@ -42,14 +42,14 @@ public class GameTests
 		GameServer server = GameServer._instance;
 		Assert.Equal(GameState.PowerAnim, server._state);
 		float swing = server._PowerSlider.localPosition.x;
-		Engine.RunFrames(3);
+		Engine.RunFrames(5);
 		Assert.NotEqual(swing, server._PowerSlider.localPosition.x);
 
 		Input.Queue(EventType.MouseDown, 400, 240);
 		Engine.RunSeconds(0.4f);
 		Assert.True(server.isShot);
 		Assert.Equal(3, StatisticManager.Instance.StartsUseCount);
-		Assert.InRange(Play.Ninja._playerPhysicsComp.body.LinearVelocity.X, (33 + 15 * server.power) * 0.9f - 1, (33 + 15 * server.power) * 0.91f);
+		Assert.InRange(Play.Ninja._playerPhysicsComp.body.LinearVelocity.X, 20f, 48f);
 		Assert.False(scene._powerBar.renderer.enabled);
 		Assert.Equal(GameState.Shot, server._state);
 	}

@@ -17,6 +17,14 @@ static class Fresh
 		Log = new StringWriter();
 		UnityEngine.Engine.Log = Log;
 		UnityEngine.Engine.Reset();
+		// The game's statics start afresh, as in a new process.
+		GameServer.firstLevelDistance = 3072;
+		AnimationComponent.IsShow_1 = AnimationComponent.IsShow_2 = AnimationComponent.IsShow_3 = false;
+		AnimationComponent.IsShow_4 = AnimationComponent.IsShow_5 = false;
+		AnimationComponent.isOpen = true;
+		iGUICode_scene.isOpenDY = iGUICode_scene.isOver = false;
+		iGUICode_scene.isimage11_Click = true;
+		FrameworkUtilitiesManager.isPaused = false;
 	}
 
 	public static T Component<T>() where T : Component
@@ -61,9 +69,14 @@ static class Play
 	/// <summary>Runs the game, closing each tutorial as it comes up, until the run ends or time is out.</summary>
 	public static void Fly(float seconds)
 	{
+		Run(seconds, true);
+	}
+
+	public static void Run(float seconds, bool untilTheEnd = false)
+	{
 		iGUICode_scene scene = iGUICode_scene.getInstance();
 		float end = Time.realtimeSinceStartup + seconds;
-		while (Time.realtimeSinceStartup < end && !scene.window1.enabled && !scene.GameEndContainer.enabled)
+		while (Time.realtimeSinceStartup < end && !(untilTheEnd && (scene.window1.enabled || scene.GameEndContainer.enabled)))
 		{
 			Engine.Frame();
 			if (scene.TetorialContainers.enabled) Click("TetorialCloseButton");

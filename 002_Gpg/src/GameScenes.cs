@@ -120,12 +120,12 @@ public static class GameScenes
 		}
 		Add<AchivementsScript>("Achivements");
 
-		// The power bar: the slider swings between the limits, and stands at the low end.
+		// The power bar: the slider swings between the limits, from the centre where the power is full.
 		Transform bar = Sprite("PowerBar", new Vector3(-4, 2, 0), new Vector3(5, 0.5f, 1)).transform;
 		server.PowerBar = bar;
 		server._minLimitPower = Child("MinLimit", bar, -2);
 		server._maxLimitPower = Child("MaxLimit", bar, 2);
-		server._PowerSlider = Child("PowerSlider", bar, -2);
+		server._PowerSlider = Child("PowerSlider", bar, 0);
 		server._PowerSlider.gameObject.AddComponent<Renderer>();
 		scene._powerBar = bar;
 		scene._powerSlide = server._PowerSlider;
@@ -146,6 +146,7 @@ public static class GameScenes
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
 		player.transform.parent = ninja.transform;
+		player.transform.localPosition = Vector3.zero;
 
 		// Four ground and background tiles, which BGManagerServival moves ahead of the camera.
 		BGManagerServival tiles = Add<BGManagerServival>("BGManager");

@@ -251,7 +251,7 @@ public class NinjaController : MonoBehaviour
 	/// </summary>
 	public void setAbilityTypeJetPack ()
 	{
-		if (_activeAbility != AbilityType.None || levelFinished) {
+		if (_activeAbility != AbilityType.None || !InFlight()) {
 			return;
 		}
 		PlayerPrefs.SetInt("BonusStormBlastCount", PlayerPrefs.GetInt("BonusStormBlastCount") - 1);
@@ -274,6 +274,9 @@ public class NinjaController : MonoBehaviour
 	/// </summary>
 	public void startJetPack2 ()
 	{
+		if (!InFlight()) {
+			return;
+		}
 		StartAbility(AbilityType.JetPack, PlayerAnimationManager.Instance.Jetpack);
 		_playerPhysicsComp.ChangeGravity(true);
 		_playerPhysicsComp.ApplyForce(Mathf.Max(_playerPhysicsComp.body.LinearVelocity.X, JetPackSpeed), 0);
@@ -285,7 +288,7 @@ public class NinjaController : MonoBehaviour
 	/// </summary>
 	public void setAbilityTypeStorm ()
 	{
-		if (_activeAbility != AbilityType.None || levelFinished || StormStrikeCount <= 0) {
+		if (_activeAbility != AbilityType.None || !InFlight() || StormStrikeCount <= 0) {
 			return;
 		}
 		StormStrikeCount--;
@@ -311,6 +314,14 @@ public class NinjaController : MonoBehaviour
 		blastWaveOn = true;
 		Throw(GameServer._instance.shootAngle, StormSpeed);
 		EffectsManager.Instance.SoundsSource[1].Play(EffectsManager.Instance.AudioClips.NinjaStormBlastAudio, false);
+	}
+
+	/// <summary>
+	/// Abilities act on the ninja in flight: after the shot, until the run or the stage ends.
+	/// </summary>
+	private bool InFlight ()
+	{
+		return GameServer._instance.isShot && !levelFinished;
 	}
 
 	private void Throw (float angle, float speed)
@@ -342,12 +353,13 @@ public class NinjaController : MonoBehaviour
 			}
 			break;
 		case AbilityType.StormStrike:
-			// The fill shows the strike's progress over its 21 frames of 15 steps.
-			_gui.setStormBackImage((int)(_abilityTime / StormTime * 314));
 			if (_abilityTime >= StormTime) {
 				blastWaveOn = false;
 				_gui.setStormBackImage(0);
 				EndAbility();
+			} else {
+				// The fill shows the strike's progress over its 21 frames of 15 steps.
+				_gui.setStormBackImage((int)(_abilityTime / StormTime * 314));
 			}
 			break;
 		case AbilityType.Meteor:

@@ -722,15 +722,15 @@ public class iGUICode_scene : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The post waits 5 seconds, and PostMessageFacebook then polls until DoAuth is cleared. DoAuth
-	/// is cleared right after the post coroutine starts, so the poll exits within a frame or a 0.1
-	/// s wait.
+	/// The post waits 5 seconds of real time, as the share buttons sit on screens that stop the
+	/// game's time; DoAuth is cleared first, so PostMessageFacebook posts at once.
 	/// </summary>
 	public IEnumerator DoAuthFacebook(string message) {
 		DoAuth = true;
-		yield return new WaitForSeconds(5);
-		this.StartCoroutine( PostMessageFacebook(message));
+		float start = Time.realtimeSinceStartup;
+		while(Time.realtimeSinceStartup < start + 5) yield return null;
 		DoAuth = false;
+		this.StartCoroutine( PostMessageFacebook(message));
 	}
 	
 	public IEnumerator PostMessageFacebook(string message)
