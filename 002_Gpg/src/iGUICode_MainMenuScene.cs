@@ -448,6 +448,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		PlayerPrefs.SetInt("galrafen_frist",isFrist);
 
 		root1.dynamicFontResizing = true;
+		_shop = ShopScript.getInstance();
 		if(PlayerPrefs.GetString("MainMenuLoad")=="Shop"){
 			PlayerPrefs.SetString("MainMenuLoad","MainMenu");
 			
@@ -475,7 +476,6 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		_isSettingsLocalization = false;
 		_isPurchaseLocalization = false;
 
-		_shop = ShopScript.getInstance();
 		com.soomla.unity.StoreController.Initialize(new com.soomla.unity.StoreAssets());
 
 		com.soomla.unity.Events.OnMarketPurchase += onMarketPurchased;

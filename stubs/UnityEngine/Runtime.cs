@@ -166,6 +166,7 @@ namespace UnityEngine
 	/// <summary>
 	/// Kept in the file that PLAYERPREFS_FILE names (default ~/.unity-standin/playerprefs.txt), one
 	/// "type key value" line each; written at the end of a frame when changed, on Save and on Quit.
+	/// A null key is the empty key, as Unity hands a null string to the player as an empty one.
 	/// </summary>
 	public static class PlayerPrefs
 	{
@@ -255,7 +256,7 @@ namespace UnityEngine
 
 		static void Set(string key, object value)
 		{
-			Values[key] = value;
+			Values[key ?? string.Empty] = value;
 			s_dirty = true;
 		}
 
@@ -277,7 +278,7 @@ namespace UnityEngine
 		public static int GetInt(string key)
 		{
 			object value;
-			return Values.TryGetValue(key, out value) && value is int ? (int)value : 0;
+			return Values.TryGetValue(key ?? string.Empty, out value) && value is int ? (int)value : 0;
 		}
 
 		public static float GetFloat(string key)
