@@ -13,9 +13,6 @@ public class MenuTests
 	{
 		Fresh.Engine();
 		GameScenes.Start();
-		// The game scene is built elsewhere: empty levels 2 and 3 let a play's load finish here.
-		Engine.RegisterLevel(2, "Game", delegate { });
-		Engine.RegisterLevel(3, "Survival", delegate { });
 		Engine.RunSeconds(20);
 		menu = iGUICode_MainMenuScene.getInstance();
 	}
