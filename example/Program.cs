@@ -43,7 +43,7 @@ public static class Program
 		GameObject cam = new GameObject("Camera");
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);
-		cam.AddComponent<Camera>().orthographic = true;
+		cam.AddComponent<Camera>();
 		ResolutionAdjuster adjuster = cam.AddComponent<ResolutionAdjuster>();
 		adjuster._developmentWidth = adjuster._GUIDevelopmentWidth = 800;
 		adjuster._developmentHeight = adjuster._GUIDevelopmentHeight = 480;

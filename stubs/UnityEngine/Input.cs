@@ -32,7 +32,7 @@ namespace UnityEngine
 		static readonly List<KeyCode> s_keys = new List<KeyCode>();
 		static readonly List<KeyCode> s_keysDown = new List<KeyCode>();
 		static Vector3 s_mouse;
-		static bool s_down, s_up, s_held;
+		static bool s_down;
 
 		public static Vector3 mousePosition { get { return s_mouse; } }
 
@@ -55,16 +55,6 @@ namespace UnityEngine
 			return button == 0 && s_down;
 		}
 
-		public static bool GetMouseButtonUp(int button)
-		{
-			return button == 0 && s_up;
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && s_held;
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return s_keysDown.Contains(key);
@@ -76,26 +66,24 @@ namespace UnityEngine
 			s_keys.Clear();
 			s_keysDown.Clear();
 			s_mouse = Vector3.zero;
-			s_down = s_up = s_held = false;
+			s_down = false;
 		}
 
 		/// <summary>Takes one pointer event and the queued keys for this frame; returns the GUI events.</summary>
 		internal static List<Event> BeginFrame()
 		{
 			List<Event> events = new List<Event>();
-			s_down = s_up = false;
+			s_down = false;
 			s_keysDown.Clear();
 			s_keysDown.AddRange(s_keys);
 			s_keys.Clear();
-			foreach (KeyCode key in s_keysDown) events.Add(new Event(EventType.KeyDown, s_mouse, Vector2.zero) { keyCode = key });
+			foreach (KeyCode key in s_keysDown) events.Add(new Event(EventType.KeyDown, s_mouse, Vector2.zero));
 			if (s_queued.Count > 0)
 			{
 				Event e = s_queued.Dequeue();
 				Vector3 previous = s_mouse;
 				s_mouse = e.m_Screen;
 				s_down = e.type == EventType.MouseDown;
-				s_up = e.type == EventType.MouseUp;
-				s_held = s_down || (s_held && !s_up);
 				events.Add(new Event(e.type, s_mouse, new Vector2(s_mouse.x - previous.x, previous.y - s_mouse.y)));
 			}
 			return events;
@@ -110,8 +98,6 @@ namespace UnityEngine
 		public static Event current;
 
 		public EventType type;
-
-		public KeyCode keyCode;
 
 		internal Event(EventType type, Vector3 screen, Vector2 delta)
 		{
@@ -210,8 +196,6 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle { name = "label" };
 
 		public GUIStyle textField = new GUIStyle { name = "textfield" };
-
-		public GUIStyle button = new GUIStyle { name = "button" };
 
 		public GUISettings settings = new GUISettings();
 	}

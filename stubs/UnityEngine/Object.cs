@@ -325,9 +325,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
-
-		public int childCount { get { return _children.Count; } }
+		internal Transform root { get { return _parent == null ? this : _parent.root; } }
 
 		public int GetChildCount()
 		{

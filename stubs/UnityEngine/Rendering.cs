@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5f;
 
-		public bool orthographic = true;
-
 		/// <summary>The enabled camera tagged MainCamera, else the first enabled camera.</summary>
 		public static Camera main
 		{
@@ -73,17 +71,9 @@ namespace UnityEngine
 
 		public Vector2 mainTextureScale = new Vector2(1, 1);
 
-		public Shader shader;
+		public Material(string contents) { }
 
-		public Material(string contents)
-		{
-			shader = new Shader { name = contents };
-		}
-
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-		}
+		public Material(Shader shader) { }
 
 		public Color color
 		{
@@ -173,8 +163,6 @@ namespace UnityEngine
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
 		public Rect pixelInset;
-
-		public Texture texture;
 	}
 
 	/// <summary>Immediate-mode lines: nothing is drawn.</summary>
