@@ -60,6 +60,10 @@ public static class Program
 				Input.QueueKey(KeyCode.Escape);
 				Consume();
 				return true;
+			case "app":
+				if (words[1] != "pause" && words[1] != "resume") return false;
+				Engine.ApplicationPause(words[1] == "pause");
+				return true;
 			case "show":
 				Show();
 				return true;

@@ -105,7 +105,8 @@ public class ControlTests
 		Assert.False(scene.PauseMenuContainer.enabled);
 		ninja._activeAbility = AbilityType.None;
 
-		scene.OnApplicationPause();
+		Engine.ApplicationPause(true);
+		Engine.ApplicationPause(false);
 		Assert.True(scene.PauseMenuContainer.enabled);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("Pause", scene.PausePauseLabel.label.text);
@@ -139,6 +140,7 @@ public class ControlTests
 		Play.Click("PauseMMButton");
 		Engine.RunSeconds(2);
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
@@ -191,6 +193,8 @@ public class ControlTests
 		iGUICode_scene guided = Play.ToGame("MMStoryButton1");
 		PlayerPrefs.SetInt("Frist_RocketMan", 1);
 		Launched();
+		Engine.ApplicationPause(true);
+		Assert.False(guided.PauseMenuContainer.enabled);
 		Transform player = GameObject.FindGameObjectWithTag("Player").transform;
 		for (int i = 0; i < 200 && player.position.y > -4; i++) Play.Run(0.05f);
 		Near(guided.games2[3], 3);

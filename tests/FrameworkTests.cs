@@ -374,10 +374,9 @@ public class FrameworkTests
 		music.OnOffChanged();
 		Assert.False(music.audio.isPlaying);
 
-		GameObject go = new GameObject("Sounds");
-		AudioSource first = go.AddComponent<AudioSource>(), second = go.AddComponent<AudioSource>();
-		SoundHandler sounds = go.AddComponent<SoundHandler>();
-		Assert.Same(sounds, SoundHandler._instance);
+		SoundHandler sounds = SoundHandler._instance;
+		GameObject go = sounds.gameObject;
+		AudioSource first = go.GetComponents<AudioSource>()[0], second = go.GetComponents<AudioSource>()[1];
 		sounds.Play("Audio/meSounds/mp3/Roket", true);
 		sounds.PlayOneInstance("Audio/meSounds/mp3/Roket", 1f, true);
 		sounds.Play("Audio/meSounds/mp3/Steps", 0.5f, true);
@@ -388,11 +387,15 @@ public class FrameworkTests
 		sounds.Stop("Roket");
 		Assert.False(first.isPlaying);
 		Assert.True(second.isPlaying);
+		PlayerPrefs.SetInt("SoundOn", 0);
+		sounds.Play("Audio/meSounds/mp3/Roket", true);
+		Assert.False(first.isPlaying);
 
-		CustomAudioSource voice = new CustomAudioSource(go);
+		GameObject speaker = new GameObject("Voice");
+		CustomAudioSource voice = new CustomAudioSource(speaker);
 		voice.IsEnabled = false;
 		voice.Play(first.clip, true);
-		Assert.False(go.GetComponents<AudioSource>()[2].isPlaying);
+		Assert.False(speaker.GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]
@@ -427,7 +430,7 @@ public class FrameworkTests
 		SoundHandler prefab = SoundHandler._instance;
 		Social_dont_destroy social = Social_dont_destroy.Instance;
 		Engine.RunFrames(1);
-		Application.LoadLevel(0);
+		Application.LoadLevel("Services");
 		Engine.RunFrames(2);
 		NinjaGameEventListner._instance.Trigger_ShootEvent();
 		Assert.Equal(1, shots);

@@ -19,8 +19,8 @@ public class GameTests
 		Assert.Equal("+10%", scene.label9.label.text);
 		Assert.False(scene.ProgressBarBack.enabled);
 		Assert.True(scene.PauseMMButton.passive);
-		Assert.True(scene.games[0].activeSelf);
-		Assert.False(scene.games2[0].activeSelf);
+		Assert.True(scene.games[0].activeInHierarchy);
+		Assert.False(scene.games2[0].activeInHierarchy);
 		Assert.Equal(1, PlayerPrefs.GetInt("galrafen_model"));
 	}
 
@@ -28,8 +28,8 @@ public class GameTests
 	public void TheGuidedModeShowsOnlyItsFixedEnemies()
 	{
 		iGUICode_scene scene = Play.ToGame("MMStoryButton1");
-		Assert.False(scene.games[0].activeSelf);
-		Assert.True(scene.games2[0].activeSelf);
+		Assert.False(scene.games[0].activeInHierarchy);
+		Assert.True(scene.games2[0].activeInHierarchy);
 		Assert.True(scene.ProgressBarBack.enabled);
 		Assert.Equal(0, Play.Ninja.StormStrikeCount);
 	}

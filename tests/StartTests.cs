@@ -66,7 +66,7 @@ public class StartTests
 		GameScenes.Start();
 		Engine.RunFrames(2);
 		EffectsManager first = EffectsManager.Instance;
-		Application.LoadLevel(0);
+		Application.LoadLevel("PreloadScene");
 		Engine.RunFrames(2);
 		Assert.Same(first, EffectsManager.Instance);
 		Assert.True(EffectsManager.Instance != null);

@@ -93,15 +93,7 @@ namespace FarseerPhysics.Dynamics.Contacts {
 	/// </summary>
 	public class Contact {
 
-		internal readonly Fixture FixtureA;
-		internal readonly Fixture FixtureB;
-		internal Vector2 Normal;
 		internal bool Enabled;
 		internal int Stamp;
-
-		internal Contact(Fixture fixtureA, Fixture fixtureB) {
-			FixtureA = fixtureA;
-			FixtureB = fixtureB;
-		}
 	}
 }

@@ -29,10 +29,6 @@ namespace Microsoft.Xna.Framework {
 			return new Vector2(s * v.X, s * v.Y);
 		}
 
-		public static Vector2 operator *(Vector2 v, float s) {
-			return new Vector2(s * v.X, s * v.Y);
-		}
-
 		public static bool operator ==(Vector2 a, Vector2 b) {
 			return a.X == b.X && a.Y == b.Y;
 		}

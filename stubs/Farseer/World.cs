@@ -79,8 +79,7 @@ namespace FarseerPhysics.Dynamics {
 							_contacts.TryGetValue((fa, fb), out contact);
 							if (contact == null) {
 								if (depth <= 0f) continue;
-								contact = new Contact(fa, fb);
-								contact.Normal = normal;
+								contact = new Contact();
 								_contacts[(fa, fb)] = contact;
 								bool answerA = fa.Notify(fb, contact);
 								bool answerB = fb.Notify(fa, contact);
@@ -88,7 +87,6 @@ namespace FarseerPhysics.Dynamics {
 							}
 							else if (depth < -Slop) continue;
 							contact.Stamp = _stamp;
-							contact.Normal = normal;
 							if (contact.Enabled && depth > 0f && Live(a) && Live(b)) Resolve(fa, fb, normal, depth);
 						}
 					}

@@ -14,10 +14,6 @@ public class ScreenFade : MonoBehaviour
 
 	public static event Action OnFadeEnd;
 
-	public Color color;
-
-	public float alpha;
-
 	public static void Fade(Color color, float fromAlpha, float toAlpha, float duration, float delay, bool ignoreTimeScale)
 	{
 		if (s_instance == null)
@@ -25,8 +21,6 @@ public class ScreenFade : MonoBehaviour
 			s_instance = new GameObject("ScreenFade").AddComponent<ScreenFade>();
 			DontDestroyOnLoad(s_instance.gameObject);
 		}
-		s_instance.color = color;
-		s_instance.alpha = fromAlpha;
 		if (OnFadeBegin != null) OnFadeBegin();
 		s_instance.StartCoroutine(s_instance.Run(fromAlpha, toAlpha, duration, delay));
 	}
@@ -39,7 +33,6 @@ public class ScreenFade : MonoBehaviour
 		{
 			yield return null;
 			percentage = duration <= 0 ? 1 : Math.Min(1, Math.Max(0, (Time.realtimeSinceStartup - start) / duration));
-			alpha = fromAlpha + (toAlpha - fromAlpha) * percentage;
 			if (OnFadeUpdate != null) OnFadeUpdate(percentage);
 		}
 		if (OnFadeEnd != null) OnFadeEnd();

@@ -5,10 +5,7 @@ using UnityEngine;
 
 namespace com.soomla.unity
 {
-	public class PurchasableVirtualItem
-	{
-		public string ItemId = string.Empty;
-	}
+	public class PurchasableVirtualItem { }
 
 	public class StoreAssets { }
 

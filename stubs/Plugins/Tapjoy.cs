@@ -4,10 +4,7 @@
 using System;
 using UnityEngine;
 
-public class TapjoyEvent
-{
-	public string EventName;
-}
+public class TapjoyEvent { }
 
 public static class TapjoyPlugin
 {

@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's assets and Resources: textures (size read from the PNG header, blank
 // pixels), audio clips (length from the WAV header, no sound), text assets and plain prefabs, read
-// case-insensitively from the Resources folder beside the game's assembly.
+// case-insensitively from the Resources folder beside the game's assembly; a prefab is a list of
+// component types.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -125,6 +126,23 @@ namespace UnityEngine
 
 		public static void UnloadUnusedAssets() { }
 
+		/// <summary>A prefab file names one component type a line (UnityEngine's by their short name).</summary>
+		static GameObject Prefab(string name, string[] lines)
+		{
+			GameObject go = new GameObject(name, true);
+			foreach (string line in lines)
+			{
+				string typeName = line.Trim();
+				if (typeName.Length == 0) continue;
+				Type type = typeof(Object).Assembly.GetType("UnityEngine." + typeName);
+				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+					type = type ?? assembly.GetType(typeName);
+				if (type == null) Debug.LogWarning("Prefab " + name + ": no component type '" + typeName + "'");
+				else go.AddComponent(type);
+			}
+			return go;
+		}
+
 		static Object Read(string file)
 		{
 			string name = Path.GetFileNameWithoutExtension(file);
@@ -137,7 +155,7 @@ namespace UnityEngine
 					int rate = wav.Length >= 44 ? BitConverter.ToInt32(wav, 28) : 0;
 					return new AudioClip { name = name, length = rate > 0 ? (wav.Length - 44) / (float)rate : 0 };
 				case ".prefab":
-					return new GameObject(name, true);
+					return Prefab(name, File.ReadAllLines(file));
 				default:
 					return new TextAsset { name = name, text = File.ReadAllText(file) };
 			}

@@ -82,7 +82,6 @@ namespace UnityEngine
 			Application.Reset();
 			PlayerPrefs.Reload();
 			Random.seed = 0;
-			AndroidJavaObject.BillingAnswersPaid = false;
 		}
 
 		public static void Boot(int level)
@@ -217,7 +216,9 @@ namespace UnityEngine
 		{
 			if (go._destroyed) return;
 			foreach (Transform child in go.transform._children.ToArray()) Kill(child.gameObject);
-			foreach (Component c in go._components.ToArray()) KillComponent(c);
+			// Unity sends OnDisable and OnDestroy while all of the object's components still exist.
+			foreach (Component c in go._components.ToArray()) Retire(c);
+			foreach (Component c in go._components.ToArray()) Remove(c);
 			go._destroyed = true;
 			Transform parent = go.transform.parent;
 			if (parent != null) parent._children.Remove(go.transform);
@@ -227,13 +228,25 @@ namespace UnityEngine
 		static void KillComponent(Component c)
 		{
 			if (c._destroyed) return;
+			Retire(c);
+			Remove(c);
+		}
+
+		static void Retire(Component c)
+		{
 			Behaviour b = c as Behaviour;
-			if (b != null && b._running)
+			if (b == null || c._destroyed) return;
+			if (b._running)
 			{
 				b._running = false;
 				Send(b, "OnDisable");
 			}
-			if (b != null && b._awoken) Send(b, "OnDestroy");
+			if (b._awoken) Send(b, "OnDestroy");
+		}
+
+		static void Remove(Component c)
+		{
+			if (c._destroyed) return;
 			c._destroyed = true;
 			c.gameObject._components.Remove(c);
 			s_coroutines.RemoveAll(co => co.Owner == c);
@@ -519,6 +532,12 @@ namespace UnityEngine
 			s_unwoken.Clear();
 			foreach (Behaviour b in created) Wake(b);
 			foreach (Behaviour b in Running()) Send(b, "OnLevelWasLoaded", index);
+		}
+
+		/// <summary>The phone leaves the game (true) or comes back to it (false).</summary>
+		public static void ApplicationPause(bool paused)
+		{
+			foreach (Behaviour b in Running()) Send(b, "OnApplicationPause", paused);
 		}
 
 		internal static void Quit()

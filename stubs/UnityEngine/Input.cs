@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
@@ -17,9 +16,7 @@ namespace UnityEngine
 		MouseMove = 2,
 		MouseDrag = 3,
 		KeyDown = 4,
-		KeyUp = 5,
 		Repaint = 7,
-		Layout = 8,
 		Used = 12,
 		mouseDown = 0,
 		mouseUp = 1,
@@ -124,12 +121,12 @@ namespace UnityEngine
 
 	public enum TextAnchor
 	{
-		UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+		MiddleCenter = 4
 	}
 
 	public enum FontStyle
 	{
-		Normal, Bold, Italic, BoldAndItalic
+		Bold = 1
 	}
 
 	public class Font : Object

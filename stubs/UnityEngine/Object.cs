@@ -95,8 +95,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, false) { }
 
 		internal GameObject(string name, bool asset)
@@ -110,10 +108,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return _transform; } }
-
-		public GameObject gameObject { get { return this; } }
-
-		public bool activeSelf { get { return _activeSelf; } }
 
 		public bool activeInHierarchy
 		{
@@ -131,7 +125,12 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			T component = (T)Activator.CreateInstance(typeof(T), true);
+			return (T)AddComponent(typeof(T));
+		}
+
+		internal Component AddComponent(Type type)
+		{
+			Component component = (Component)Activator.CreateInstance(type, true);
 			component._gameObject = this;
 			_components.Add(component);
 			Engine.Added(component);
@@ -391,11 +390,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0;
-
-		public RequireComponent(Type requiredComponent)
-		{
-			m_Type0 = requiredComponent;
-		}
+		public RequireComponent(Type requiredComponent) { }
 	}
 }

@@ -153,10 +153,7 @@ namespace UnityEngine
 		public Mesh mesh = new Mesh();
 	}
 
-	public sealed class TextMesh : Component
-	{
-		public string text = string.Empty;
-	}
+	public sealed class TextMesh : Component { }
 
 	public sealed class GUITexture : Behaviour
 	{

@@ -49,26 +49,12 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
 		Android = 11
 	}
 
 	public enum SystemLanguage
 	{
-		Chinese = 6,
-		Dutch = 9,
-		English = 10,
-		French = 14,
-		German = 15,
-		Italian = 21,
-		Japanese = 22,
-		Korean = 23,
-		Portuguese = 28,
-		Russian = 30,
-		Spanish = 34,
-		Unknown = 42
+		English = 10
 	}
 
 	public static class Application
@@ -87,16 +73,6 @@ namespace UnityEngine
 		{
 			s_loadedLevel = 0;
 			targetFrameRate = -1;
-		}
-
-		public static void LoadLevel(int index)
-		{
-			if (!Engine.HasLevel(index))
-			{
-				Debug.LogError("Level '" + index + "' (-1) couldn't be loaded because it has not been added to the build settings.\nTo add a level to the build settings use the menu File->Build Settings...");
-				return;
-			}
-			Engine.RequestLoad(index);
 		}
 
 		public static void LoadLevel(string name)

@@ -1,6 +1,6 @@
 // Stand-in for the device and its services: AudioSource (keeps its state, plays nothing), Handheld,
 // Network, Social (Game Center sign-in: never signed in) and the Android bridge, which is the phone's
-// activity with its billing SDK (always answers unpaid unless a test says otherwise) and analytics.
+// activity with its billing SDK (always answers unpaid) and analytics.
 using System;
 
 namespace UnityEngine
@@ -58,9 +58,6 @@ namespace UnityEngine
 	{
 		static AndroidJavaObject s_activity;
 
-		/// <summary>When a test sets it, billing answers paid (OnOrderSuccess); otherwise always unpaid.</summary>
-		public static bool BillingAnswersPaid;
-
 		protected readonly string m_ClassName;
 
 		public AndroidJavaObject(string className)
@@ -89,7 +86,7 @@ namespace UnityEngine
 				case "order_time":
 				case "query":
 				case "unsubscribe":
-					Engine.SendMessageLater((string)args[1], BillingAnswersPaid ? "OnOrderSuccess" : "OnOrderFailed", (string)args[0]);
+					Engine.SendMessageLater((string)args[1], "OnOrderFailed", (string)args[0]);
 					break;
 			}
 		}

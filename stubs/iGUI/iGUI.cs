@@ -20,8 +20,6 @@ namespace iGUI
 		public int order;
 		public Rect positionAndSize = new Rect(0, 0, 0.1f, 0.1f);
 		public Vector2 scale = new Vector2(1, 1);
-		public float rotation;
-		public float dynamicFontSize;
 
 		/// <summary>positionAndSize in screen pixels.</summary>
 		public Rect rect
@@ -50,10 +48,7 @@ namespace iGUI
 			positionAndSize.height = height > 1 ? height / Screen.height : height;
 		}
 
-		public void setRotation(float angle)
-		{
-			rotation = angle;
-		}
+		public void setRotation(float angle) { }
 
 		public void setScale(float value)
 		{
@@ -65,10 +60,7 @@ namespace iGUI
 			scale = value;
 		}
 
-		public void setDynamicFontSize(float size)
-		{
-			dynamicFontSize = size;
-		}
+		public void setDynamicFontSize(float size) { }
 
 		/// <summary>What the element shows: its text, else its image's or background's name.</summary>
 		public virtual string Shows
@@ -98,8 +90,7 @@ namespace iGUI
 		{
 			GameObject go = new GameObject(name);
 			go.transform.parent = codeBehind.transform;
-			MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type);
-			iGUIElement element = (iGUIElement)add.Invoke(go, null);
+			iGUIElement element = (iGUIElement)go.AddComponent(type);
 			element.m_CodeBehind = codeBehind;
 			return element;
 		}
