@@ -38,7 +38,7 @@ public class GameTests
 	public void ATapLaunchesAtTheSlidersPower()
 	{
 		iGUICode_scene scene = Play.ToGame();
-		Assert.Equal("Throw 2", scene.ThrowContainer.GetComponent<ThrowCounter>().ThrowLabel.label.text);
+		Assert.Equal("Throw 1", scene.ThrowContainer.GetComponent<ThrowCounter>().ThrowLabel.label.text);
 		GameServer server = GameServer._instance;
 		Assert.Equal(GameState.PowerAnim, server._state);
 		float swing = server._PowerSlider.localPosition.x;
@@ -48,7 +48,7 @@ public class GameTests
 		Input.Queue(EventType.MouseDown, 400, 240);
 		Engine.RunSeconds(0.4f);
 		Assert.True(server.isShot);
-		Assert.Equal(3, StatisticManager.Instance.StartsUseCount);
+		Assert.Equal(2, StatisticManager.Instance.StartsUseCount);
 		Assert.InRange(Play.Ninja._playerPhysicsComp.body.LinearVelocity.X, 20f, 48f);
 		Assert.False(scene._powerBar.renderer.enabled);
 		Assert.Equal(GameState.Shot, server._state);
@@ -81,9 +81,11 @@ public class GameTests
 	public void TheNinjaFliesHitsEnemiesAndARunEndsInTheGameOverScreen()
 	{
 		iGUICode_scene scene = Play.ToGame();
+		float door = scene.ProgressBarDoor.positionAndSize.x;
 		Input.Queue(EventType.MouseDown, 400, 240);
 		Play.Fly(60);
 		NinjaController ninja = Play.Ninja;
+		Assert.InRange(scene.ProgressBarDoor.positionAndSize.x, scene.ProgressBarHero.positionAndSize.x, door - 0.001f);
 		Assert.True(ninja.gameScore > 0);
 		Assert.Equal(ninja.gameScore.ToString(), scene.RiceIndicatorLabel.label.text);
 		Assert.EndsWith("m", scene.label6.label.text);
@@ -111,7 +113,7 @@ public class GameTests
 		Input.Queue(EventType.MouseDown, 400, 240);
 		Play.Fly(10);
 		Assert.True(scene.GameEndContainer.enabled);
-		Assert.Equal(1, PlayerPrefs.GetInt("GameCompletedCount") - 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("GameCompletedCount"));
 		Assert.True(StatisticManager.Instance.BestTime > 0);
 		Assert.Equal(StatisticManager.Instance.StartsUseCount.ToString(), scene.GameEndTotalThrowsCountLabel.label.text);
 
@@ -125,6 +127,9 @@ public class GameTests
 	public void AchievementsShowAtTheirMilestonesAndClose()
 	{
 		iGUICode_scene scene = Play.ToGame();
+		// A first run with no comet has no achievement.
+		scene.showAchivementsScreen();
+		Assert.False(scene.AchivementsContainer.enabled);
 		StatisticManager.Instance.BomberDestroyCount = 10;
 		StatisticManager.Instance.MeteorUseCount = 2;
 		scene.showAchivementsScreen();
@@ -154,7 +159,7 @@ public class GameRuleTests
 		ninja.CalculateScore(EnemyType.MeleeBomber);
 		ninja.CalculateScore(EnemyType.NormalMelee);
 		Assert.Equal(before + 35, ninja.gameScore);
-		Assert.Equal(2, StatisticManager.Instance.BomberDestroyCount);
+		Assert.Equal(1, StatisticManager.Instance.BomberDestroyCount);
 		Assert.True(iGUICode_scene.getInstance().TetorialBomberContainer.enabled);
 	}
 

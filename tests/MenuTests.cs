@@ -67,6 +67,10 @@ public class MenuTests
 	{
 		Assert.Equal(1, Pref("galrafen_frist"));
 		Assert.Equal(4, Pref("BonusThunderAttackCount"));
+		// The first launch: music, sound and vibration on, and the comic open on its first page.
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { Pref("music"), Pref("sound"), Pref("vibration") });
+		Assert.True(On("FullScreenStoryContainer"));
+		Assert.Equal("image17_0", Shows("FullStoryHistoryImage"));
 		Assert.Contains("Soomla store initialised", Log);
 		Assert.Contains("Tapjoy connect", Log);
 		Assert.Contains("Google Play games: not signed in", Log);
@@ -139,12 +143,12 @@ public class MenuTests
 		Assert.Equal(9, Pref("label4"));
 		Assert.False(On("MMContainer"));
 		Assert.Equal(2, Loaded());
+		Assert.Equal("bg/backgrounds/location5/background", GameObject.Find("Background0").GetComponent<TextureComponent>()._texture);
 	}
 
 	[Fact]
 	public void BackgroundChoiceKeepsTheSecondLockedUntilUnlocked()
 	{
-		iGUICode_MainMenuScene.backgound = 0;
 		Click("MMStoryButton3");
 		Assert.True(On("window10"));
 		Assert.False(iGUIElement.Click("button_two"));
@@ -154,12 +158,17 @@ public class MenuTests
 		Click("MMStoryButton3", "button_two");
 		Assert.Equal(1, iGUICode_MainMenuScene.backgound);
 		Assert.Equal(2, Loaded());
+		Assert.Equal("bg/backgrounds1/location1/background", GameObject.Find("Background0").GetComponent<TextureComponent>()._texture);
 	}
 
 	[Fact]
 	public void StoryViewerPagesTheComicAndItsFirstCloseOpensTheGift()
 	{
-		Click("MMStoryLineButton", "FullStoryRightButton", "FullStoryRightButton", "FullStoryRightButton");
+		Click("MMStoryLineButton");
+		Assert.Equal("image17_0", Shows("FullStoryHistoryImage"));
+		Click("FullStoryRightButton");
+		Assert.Equal("image17_1", Shows("FullStoryHistoryImage"));
+		Click("FullStoryRightButton", "FullStoryRightButton", "FullStoryRightButton");
 		Assert.Equal("image17_4", Shows("FullStoryHistoryImage"));
 		Assert.False(On("FullStoryRightButton"));
 		Click("FullStoryLeftButton");
@@ -179,17 +188,18 @@ public class MenuTests
 	[Fact]
 	public void SettingsTogglesFlipThePrefsAndTheCheckboxes()
 	{
+		// The first launch turned all three on.
 		Click("MMSettingsButton");
 		Assert.Equal("Settings", Shows("SettingsTitleLabel"));
-		Assert.Equal("settings_checkbox_off", Shows("SettingsMusicButtonImage"));
+		Assert.Equal("settings_checkbox_on", Shows("SettingsMusicButtonImage"));
 		Click("SettingsMusicButton", "SettingsSoundButton", "SettingsVibrationButton");
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { Pref("music"), Pref("sound"), Pref("vibration") });
-		Assert.Equal("settings_checkbox_on", Shows("SettingsVibrationButtonImage"));
-		Assert.Contains("Handheld.Vibrate", Log);
-		Click("SettingsMusicButton", "SettingsCloseButton");
-		Assert.Equal(0, Pref("music"));
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { Pref("music"), Pref("sound"), Pref("vibration") });
 		Assert.False(EffectsManager.Instance.IsMusicEnabled);
-		Assert.Equal("settings_checkbox_off", Shows("SettingsMusicButtonImage"));
+		Assert.Equal("settings_checkbox_off", Shows("SettingsVibrationButtonImage"));
+		Assert.DoesNotContain("Handheld.Vibrate", Log);
+		Click("SettingsVibrationButton", "SettingsCloseButton");
+		Assert.Equal(1, Pref("vibration"));
+		Assert.Contains("Handheld.Vibrate", Log);
 		Assert.False(On("SettingsContainer"));
 	}
 

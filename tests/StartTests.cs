@@ -78,7 +78,7 @@ public class StartTests
 	{
 		GameScenes.Start();
 		Engine.RunFrames(2);
-		Assert.Equal(2, PlayerPrefs.GetInt("StartsUseCount"));
+		Assert.Equal(1, PlayerPrefs.GetInt("StartsUseCount"));
 		Assert.Equal(1000, PlayerPrefs.GetInt("score"));
 		Assert.Equal("Ninja", PlayerPrefs.GetString("hero"));
 		PlayerPrefs.SetInt("BomberDestroyCount", 4);

@@ -25,6 +25,7 @@ static class Fresh
 		iGUICode_scene.isOpenDY = iGUICode_scene.isOver = false;
 		iGUICode_scene.isimage11_Click = true;
 		FrameworkUtilitiesManager.isPaused = false;
+		iGUICode_MainMenuScene.backgound = 0;
 	}
 
 	public static T Component<T>() where T : Component
@@ -66,7 +67,7 @@ static class Play
 		get { return GameObject.FindGameObjectWithTag("NinjaController").GetComponent<NinjaController>(); }
 	}
 
-	/// <summary>Runs the game, closing each tutorial as it comes up, until the run ends or time is out.</summary>
+	/// <summary>Runs the game, closing each tutorial and first-sight hint as it comes up, until the run ends or time is out.</summary>
 	public static void Fly(float seconds)
 	{
 		Run(seconds, true);
@@ -80,6 +81,7 @@ static class Play
 		{
 			Engine.Frame();
 			if (scene.TetorialContainers.enabled) Click("TetorialCloseButton");
+			if (scene.window2.enabled) Click("button77");
 		}
 	}
 }

@@ -35,7 +35,13 @@ public static class GameScenes
 		Add<FontsManager>("FontsManager");
 		LevelManager levelManager = Add<LevelManager>("LevelManager");
 		levelManager.LoadScreen = Blank("LoadScreen");
-		Add<StatisticManager>("StatisticManager");
+		// The scene held 0 for the counters of a new game; the first launch counts itself as 1.
+		StatisticManager statistics = Add<StatisticManager>("StatisticManager");
+		statistics.StartsUseCount = statistics.IdealStartsCount = statistics.MeteorUseCount = statistics.StormUseCount = 0;
+		statistics.JetPackUseCount = statistics.BomberDestroyCount = statistics.SamuraiDestroyCount = statistics.FatDestroyCount = 0;
+		statistics.LanternDestroyCount = statistics.HelicopterDestroyCount = statistics.JumperDestroyCount = 0;
+		statistics.RocketDestroyCount = statistics.ChilliDestroyCount = statistics.UmbrellaDestroyCount = 0;
+		statistics.DoorDestroyCount = statistics.MaxSpeedCount = statistics.GameCompletedCount = statistics.MaxGradeCount = 0;
 		Add<EffectsManager>("EffectsManager");
 		Add<GUITextureManager>("GUITextureManager");
 		Add<PlayerAnimationManager>("PlayerAnimationManager");
@@ -93,6 +99,10 @@ public static class GameScenes
 		igui.tag = "IGui";
 		iGUICode_scene scene = igui.AddComponent<iGUICode_scene>();
 		iGUIElement.CreateElements(scene);
+		// The progress bar: the door at its far end moves toward the hero marker at its start.
+		scene.ProgressBarBack.positionAndSize = new Rect(0.3f, 0.03f, 0.4f, 0.04f);
+		scene.ProgressBarDoor.positionAndSize = new Rect(0.66f, 0.02f, 0.04f, 0.06f);
+		scene.ProgressBarHero.positionAndSize = new Rect(0.3f, 0.02f, 0.04f, 0.06f);
 		Disable(scene.GameEndContainer1, scene.GameEndContainer2, scene.GameOverContainer2, scene.GameOverContainer3,
 			scene.window1, scene.window2, scene.window3, scene.window3_1, scene.window3_2, scene.window3_3,
 			scene.window4, scene.window5, scene.window6, scene.window7, scene.window8, scene.window11, scene.window66,
@@ -160,10 +170,10 @@ public static class GameScenes
 			ground.AddComponent<FCube>();
 			tiles._base.Add(ground.transform);
 
-			GameObject background = new GameObject("Background" + i);
-			background.transform.position = new Vector3(i * TileWidth, 0, 10);
-			background.transform.localScale = new Vector3(TileWidth, 20, 1);
+			GameObject background = Sprite("Background" + i, new Vector3(i * TileWidth, 0, 10), new Vector3(TileWidth, 20, 1));
 			background.AddComponent<BG>();
+			// The chosen background and the survival mode turn this path into their own.
+			Textured(background, "bg/backgrounds/location1/background");
 			Child("Trees", background.transform, 0);
 			Child("Houses", background.transform, 0);
 			tiles._firstLevelBg.Add(background.transform);
@@ -214,14 +224,20 @@ public static class GameScenes
 	/// <summary>A sprite sheet of rows x columns frames, placed in world units as given.</summary>
 	private static void Animated(GameObject go, string texture, int rows, int columns)
 	{
-		TextureComponent sheet = go.AddComponent<TextureComponent>();
-		sheet._texture = texture;
-		sheet._affectObjectPositionDependingOnResolution = false;
-		sheet._affectObjectScaleDependingOnResolution = false;
+		Textured(go, texture);
 		AnimationComponent animation = go.AddComponent<AnimationComponent>();
 		animation.totalRows = rows;
 		animation.totalColumns = columns;
 		animation.totalFrames = rows * columns;
+	}
+
+	/// <summary>A texture placed in world units as given.</summary>
+	private static void Textured(GameObject go, string texture)
+	{
+		TextureComponent sheet = go.AddComponent<TextureComponent>();
+		sheet._texture = texture;
+		sheet._affectObjectPositionDependingOnResolution = false;
+		sheet._affectObjectScaleDependingOnResolution = false;
 	}
 
 	private static Transform Child(string name, Transform parent, float x)

@@ -261,7 +261,7 @@ public class StatisticManager : MonoBehaviour
         print("start statistic manager");
         print("start statistic manager with StartsUseCount" + this.StartsUseCount);
         // PlayerPrefs.GetInt returns 0 for a missing key, and this branch always stores a
-        // StartsUseCount of at least 2, so a zero here means first launch or cleared storage.
+        // StartsUseCount of at least 1, so a zero here means first launch or cleared storage.
         if (PlayerPrefs.GetInt("StartsUseCount") == 0)
         {//判断是否运行第一次，如果是第一次就开始从存储中取记录，没有就是0
         
@@ -270,8 +270,8 @@ public class StatisticManager : MonoBehaviour
             resetStatistic();
             resetAchivements();
 
-            // The field starts at 1 in the inspector default, so the first launch stores 2; that
-            // nonzero value is what sends every later launch to the else branch.
+            // The scene sets the field to 0, so the first launch stores 1; that nonzero value is
+            // what sends every later launch to the else branch.
             StartsUseCount++;
             PlayerPrefs.SetInt("StartsUseCount", StartsUseCount);
 

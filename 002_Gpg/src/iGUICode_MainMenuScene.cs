@@ -465,7 +465,6 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 				FullStoryRightButton.enabled = true;
 				FullStoryLeftButton.enabled = false;
 				FullStoryHistoryImage.image = Resources.Load("MainMenu/image17_0") as Texture2D;
-				StoryIndex++;
 				FullStoryCloseButton.enabled = false;
 			}
 		}else{
@@ -934,7 +933,6 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		FullStoryRightButton.enabled = true;
 		FullStoryLeftButton.enabled = false;
 		FullStoryHistoryImage.image = Resources.Load("MainMenu/image17_0") as Texture2D;
-		StoryIndex++;
 	}
 
 	public void MMSettingsButton_Click(iGUIButton caller)
@@ -1232,7 +1230,6 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		FullStoryRightButton.enabled = true;
 		FullStoryLeftButton.enabled = false;
 		FullStoryHistoryImage.image = Resources.Load("MainMenu/image17_0") as Texture2D;
-		StoryIndex++;
 	}
 
 	public void fullStroryImageUpdate(int StoryImageIndex, int fullStoryImageIndex)
