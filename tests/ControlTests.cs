@@ -33,6 +33,11 @@ public class ControlTests
 	[Fact]
 	public void JetpackUsesAFreeChargeThenFiveCoinsElseTheShortageWindow()
 	{
+		// Paid during the power bar, it is kept as a free charge.
+		PlayerPrefs.SetInt("coins", 10);
+		Play.Click("JetPackButton");
+		Assert.Equal(5, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BonusStormBlastCount"));
 		NinjaController ninja = Launched();
 		PlayerPrefs.SetInt("BonusStormBlastCount", 1);
 		Play.Click("JetPackButton");
@@ -144,7 +149,7 @@ public class ControlTests
 	}
 
 	[Fact]
-	public void HelpOpensAndClosesAndTutorialsShowOncePerRun()
+	public void HelpOpensAndClosesAndTutorialsShowOncePerPlayer()
 	{
 		Play.Click("GamePlayHelpButton");
 		Assert.True(scene.HelpMenuContainer.enabled);
@@ -161,6 +166,24 @@ public class ControlTests
 		Play.Click("TetorialCloseButton");
 		ninja.CalculateScore(EnemyType.FatMelee);
 		Assert.False(scene.TetorialFatContainer.enabled);
+		PlayerPrefs.SetInt("BonusStormBlastCount", 1);
+		Play.Click("JetPackButton");
+		Assert.Equal(2, PlayerPrefs.GetInt("BonusStormBlastCount"));
+		Play.Click("TetorialCloseButton");
+		Play.Run(3.5f);
+
+		// The next run, by way of the shop: no tutorial again, and no more free charges.
+		Play.Click("GamePlayPauseButton");
+		Play.Click("PauseShopButton");
+		Engine.RunSeconds(2);
+		Play.Click("ShopGamePlayButton");
+		Engine.RunSeconds(3);
+		iGUICode_scene again = iGUICode_scene.getInstance();
+		ninja = Launched();
+		ninja.CalculateScore(EnemyType.FatMelee);
+		Play.Click("JetPackButton");
+		Assert.False(again.TetorialContainers.enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("BonusStormBlastCount"));
 	}
 
 	[Fact]

@@ -121,6 +121,9 @@ public class GameTests
 		Engine.RunSeconds(2);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.NotSame(scene, iGUICode_scene.getInstance());
+		Input.Queue(EventType.MouseDown, 400, 240);
+		Engine.RunSeconds(3);
+		Assert.NotEqual("0m", iGUICode_scene.getInstance().label6.label.text);
 	}
 
 	[Fact]

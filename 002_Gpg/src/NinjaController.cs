@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using FarseerPhysics.Dynamics.Contacts;
 
 /// <summary>
@@ -48,7 +47,6 @@ public class NinjaController : MonoBehaviour
 	private float _abilityTime;
 	private float _stoppedTime;
 	private float _bestSpeed;
-	private readonly List<string> _shownTutorials = new List<string>();
 
 	void Awake ()
 	{
@@ -188,8 +186,7 @@ public class NinjaController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds the enemy's rice to the round, counts the kill and shows its tutorial the first time
-	/// in a run.
+	/// Adds the enemy's rice to the round, counts the kill and shows its tutorial the first time.
 	/// </summary>
 	public void CalculateScore (EnemyType type)
 	{
@@ -260,10 +257,15 @@ public class NinjaController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The jetpack, already paid for.
+	/// The jetpack, already paid for; paid before the launch, it is kept as a free charge.
 	/// </summary>
 	public void setAbilityTypeJetPack2 ()
 	{
+		if (!InFlight()) {
+			PlayerPrefs.SetInt("BonusStormBlastCount", PlayerPrefs.GetInt("BonusStormBlastCount") + 1);
+			_gui.setJeckPackAbility(1);
+			return;
+		}
 		StatisticManager.Instance.JetPackUseCount++;
 		startJetPack2();
 		ShowTutorialOnce("jetpack");
@@ -448,12 +450,17 @@ public class NinjaController : MonoBehaviour
 	}
 	#endregion
 
+	/// <summary>
+	/// Each tutorial shows once per player: kept in PlayerPrefs, as the game's other first-time
+	/// flags.
+	/// </summary>
 	private bool FirstTime (string what)
 	{
-		if (_shownTutorials.Contains(what)) {
+		string key = "FristTetorial_" + what;
+		if (PlayerPrefs.GetInt(key) == 1) {
 			return false;
 		}
-		_shownTutorials.Add(what);
+		PlayerPrefs.SetInt(key, 1);
 		return true;
 	}
 

@@ -860,6 +860,7 @@ public class iGUICode_scene : MonoBehaviour {
 		print("GameEndResetButton_Click");
 		isOpenDY = true;
 		iGUICode_MainMenuScene.backgound = 1;
+		Time.timeScale = 1.5f;
 		LevelManager.Instance.LoadLevel(2,true);
 		LevelManager.Instance.StartLevel();
     }
@@ -868,6 +869,7 @@ public class iGUICode_scene : MonoBehaviour {
     {
 		print("GameEndResetButton_Click");
 		isOpenDY = false;
+		Time.timeScale = 1.5f;
 		LevelManager.Instance.LoadLevel(2,true);
 		LevelManager.Instance.StartLevel();
     }
