@@ -10,8 +10,9 @@ public class ControlTests
 	{
 		Fresh.Engine();
 		scene = Play.ToGame();
-		// The RocketMan hint would stop the runs below; it has its own test.
+		// The RocketMan and first-game Warrior hints would stop the runs below.
 		PlayerPrefs.SetInt("Frist_RocketMan", 1);
+		PlayerPrefs.SetInt("FristWarrior", 1);
 	}
 
 	NinjaController Launched()
@@ -74,6 +75,43 @@ public class ControlTests
 		Assert.InRange(int.Parse(scene.label7.label.text), 5, 9);
 		Play.Run(6);
 		Assert.False(scene.GamePlayHelpButton1.passive);
+	}
+
+	/// <summary>Puts an enemy of that kind on the ninja.</summary>
+	static void OnTheNinja(GameObject enemyObject, EnemyType type)
+	{
+		enemyObject.GetComponent<enemy>()._enemyType = type;
+		enemyObject.transform.position = GameObject.FindGameObjectWithTag("Player").transform.position;
+		enemyObject.GetComponent<FCube>().ReEnable();
+		Engine.RunFrames(2);
+	}
+
+	[Fact]
+	public void AnAbilityEnemyGivesItsRideAndItsFirstSightHintOnce()
+	{
+		NinjaController ninja = Launched();
+		OnTheNinja(scene.games[0], EnemyType.RocketMan);
+		Assert.Equal(AbilityType.Rocket, ninja._activeAbility);
+		Assert.True(ninja.isOnAbility);
+		Assert.True(scene.window2.enabled);
+		Assert.Equal(0f, Time.timeScale);
+		Play.Click("button77");
+		Assert.Equal(1, PlayerPrefs.GetInt("FristRocket"));
+		Engine.RunFrames(2);
+		Assert.InRange(ninja._playerPhysicsComp.body.LinearVelocity.X, 45f, 60f);
+		Assert.InRange(ninja._playerPhysicsComp.body.LinearVelocity.Y, 10f, 12f);
+		Play.Click("GamePlayPauseButton");
+		Assert.False(scene.PauseMenuContainer.enabled);
+
+		Play.Run(3);
+		Assert.Equal(AbilityType.None, ninja._activeAbility);
+		Assert.False(ninja.isOnAbility);
+		OnTheNinja(scene.games[1], EnemyType.RocketMan);
+		Assert.Equal(AbilityType.Rocket, ninja._activeAbility);
+		Assert.False(scene.window2.enabled);
+		Play.Run(3);
+		Play.Click("GamePlayPauseButton");
+		Assert.True(scene.PauseMenuContainer.enabled);
 	}
 
 	[Fact]

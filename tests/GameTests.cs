@@ -127,6 +127,52 @@ public class GameTests
 	}
 
 	[Fact]
+	public void BoughtUpgradesChangeTheFlightByTheirRules()
+	{
+		// A saved game with every upgrade bought.
+		Play.ToMenu();
+		foreach (string upgrade in new[] { "Springeness", "Fighter", "Strength", "Speed", "Thunderer", "Chifield" })
+			PlayerPrefs.SetInt("Bonus" + upgrade + "Count", upgrade == "Thunderer" || upgrade == "Chifield" ? 1 : 6);
+		PlayerPrefs.Save();
+		Engine.Reset();
+		iGUICode_scene scene = Play.ToGame();
+		NinjaController ninja = Play.Ninja;
+		FSphere body = ninja._playerPhysicsComp;
+		GameServer._instance._PowerSlider.localPosition = new Vector3(-2, 0, 0);
+		GameServer._instance.startTheGame();
+		// Strength throws 30% harder, Springeness bounces 0.3 more, Speed keeps 60% less drag.
+		Assert.Equal(33f * 1.3f, body.body.LinearVelocity.X / Mathf.Cos(25 * Mathf.Deg2Rad), 2);
+		Assert.Equal(0.7f, body._resituation, 3);
+		Assert.Equal(0.04f, body.body.LinearDamping, 3);
+
+		// The blast sphere takes the first landing only.
+		Microsoft.Xna.Framework.Vector2 launch = body.body.LinearVelocity;
+		GameObject ground = GameObject.Find("Ground0");
+		body.ApplyForce(5, -10);
+		EventManager._instance.TriggerCollision(ninja.gameObject, ground, null);
+		Assert.Equal(10f, body.body.LinearVelocity.Y);
+		body.ApplyForce(5, -10);
+		EventManager._instance.TriggerCollision(ninja.gameObject, ground, null);
+		Assert.Equal(-10f, body.body.LinearVelocity.Y);
+		body.ApplyForce(launch);
+
+		// Fighter: 12 more speed off an enemy.
+		Engine.RunSeconds(0.3f);
+		float speed = body.body.LinearVelocity.X;
+		scene.games[0].transform.position = GameObject.FindGameObjectWithTag("Player").transform.position;
+		scene.games[0].GetComponent<FCube>().ReEnable();
+		Engine.RunFrames(1);
+		Assert.InRange(body.body.LinearVelocity.X, speed + 15, speed + 17);
+
+		// Thunderer: the storm strike hits the enemies around at once.
+		Play.Run(2);
+		enemy near = scene.games[1].GetComponent<enemy>();
+		near.transform.position = GameObject.FindGameObjectWithTag("Player").transform.position + new Vector3(10, -5, 0);
+		Play.Click("StormStrikeButton");
+		Assert.True(near._wasDestroy);
+	}
+
+	[Fact]
 	public void AchievementsShowAtTheirMilestonesAndClose()
 	{
 		iGUICode_scene scene = Play.ToGame();

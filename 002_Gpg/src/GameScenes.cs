@@ -183,8 +183,9 @@ public static class GameScenes
 		tiles.KolobokAnim = Sprite("KolobokAnim", new Vector3(0, GroundY + 1, 1), new Vector3(4, 4, 1)).transform;
 
 		new GameObject("meleeHeight").transform.position = new Vector3(0, GroundY + 2, 0);
-		new GameObject("rangedMinHeight").transform.position = new Vector3(0, 0, 0);
-		new GameObject("rangedMaxHeight").transform.position = new Vector3(0, 10, 0);
+		// Flyers keep within the ninja's reach above the ground.
+		new GameObject("rangedMinHeight").transform.position = new Vector3(0, GroundY + 4, 0);
+		new GameObject("rangedMaxHeight").transform.position = new Vector3(0, GroundY + 12, 0);
 
 		// The enemies: five that respawn ahead, and the fixed ones of the guided mode.
 		EnemyType[] types = { EnemyType.NormalMelee, EnemyType.BaloonFlyer, EnemyType.Warrior, EnemyType.MeleeBomber, EnemyType.FatMelee };
@@ -201,7 +202,7 @@ public static class GameScenes
 	private static GameObject Enemy(string name, EnemyType type, float x)
 	{
 		bool flies = enemy.FindEnemyGenericType(type) == GenericEnemyType.Ranged;
-		GameObject go = Sprite(name, new Vector3(x, flies ? 5 : GroundY + 2, 0), new Vector3(4.5f, 4.5f, 1));
+		GameObject go = Sprite(name, new Vector3(x, flies ? GroundY + 8 : GroundY + 2, 0), new Vector3(4.5f, 4.5f, 1));
 		Animated(go, "Enemies/kolobok_01_walk", 2, 6);
 		FCube body = go.AddComponent<FCube>();
 		body._bodyType = BodyType.Kinematic;

@@ -3,7 +3,8 @@ using FarseerPhysics.Dynamics.Contacts;
 
 /// <summary>
 /// The thrown ninja: the walk-in and the power bar before the shot, the flight with its HUD, the
-/// enemy hits, the abilities (jetpack, storm strike, comet) and the end of a run or of the stage.
+/// enemy hits, the abilities (jetpack, storm strike, comet and the ability enemies' rides), the
+/// bought upgrades and the end of a run or of the stage.
 /// </summary>
 public class NinjaController : MonoBehaviour
 {
@@ -20,6 +21,24 @@ public class NinjaController : MonoBehaviour
 	private const float StopSpeed = 1f;
 	private const float StopTime = 0.5f;
 	private const float MaxFanSpeed = 60f;
+	// The ability enemies' rides, each for EnemyAbilityTime.
+	private const float EnemyAbilityTime = 3f;
+	private const float RocketSpeed = 45f;
+	private const float RocketClimb = 12f;
+	private const float FanLift = 6f;
+	private const float UmbrellaSink = -2f;
+	private const float BouncingBallJump = 35f;
+	private const float ChilliSpeed = 55f;
+	// The bought upgrades, per level bought.
+	private const float SpringenessStep = 0.05f;
+	private const float FighterStep = 2f;
+	private const float StrengthStep = 0.05f;
+	private const float SpeedStep = 0.1f;
+	private const float ThundererZone = 15f;
+
+	// The ability enemies and the ability each gives when hit.
+	private static readonly EnemyType[] Riders = { EnemyType.UmbrellaMan, EnemyType.RocketMan, EnemyType.FanMan, EnemyType.BouncingMan, EnemyType.ChilliMan };
+	private static readonly AbilityType[] Rides = { AbilityType.Umbrella, AbilityType.Rocket, AbilityType.Fan, AbilityType.BouncingBall, AbilityType.Chilli };
 
 	public FSphere _playerPhysicsComp;
 	public AnimationComponent _playerAnimComp;
@@ -47,6 +66,12 @@ public class NinjaController : MonoBehaviour
 	private float _abilityTime;
 	private float _stoppedTime;
 	private float _bestSpeed;
+	private int _springenessCount;
+	private int _fighterCount;
+	private int _strengthCount;
+	private int _speedCount;
+	private int _thundererCount;
+	private int _chifieldCount;
 
 	void Awake ()
 	{
@@ -74,6 +99,14 @@ public class NinjaController : MonoBehaviour
 		_gui.setJeckPackView(PlayerPrefs.GetInt("BonusStormBlastCount"));
 		_gui.setJeckPackAbility(PlayerPrefs.GetInt("BonusStormBlastCount"));
 		_gui.setScoreLabel(gameScore);
+
+		// The bought upgrades, read as GameServer reads the other bonuses.
+		_springenessCount = PlayerPrefs.GetInt("BonusSpringenessCount");
+		_fighterCount = PlayerPrefs.GetInt("BonusFighterCount");
+		_strengthCount = PlayerPrefs.GetInt("BonusStrengthCount");
+		_speedCount = PlayerPrefs.GetInt("BonusSpeedCount");
+		_thundererCount = PlayerPrefs.GetInt("BonusThundererCount");
+		_chifieldCount = PlayerPrefs.GetInt("BonusChifieldCount");
 	}
 
 	void OnDestroy ()
@@ -118,6 +151,11 @@ public class NinjaController : MonoBehaviour
 		// The white fan marks the best speed of the run on its frames 16 to 33.
 		_gui.setFanWhiteImage(Mathf.Min(101f, Mathf.Max(48f, _bestSpeed)));
 
+		// An ability enemy's ride starts once no other ability runs.
+		if (loadActiveEnemy != EnemyType.NoEnemy && _activeAbility == AbilityType.None) {
+			StartEnemyAbility(loadActiveEnemy);
+			loadActiveEnemy = EnemyType.NoEnemy;
+		}
 		UpdateAbility(velocity);
 		CheckComet(velocity);
 		CheckRunEnd(velocity);
@@ -147,6 +185,9 @@ public class NinjaController : MonoBehaviour
 		_initialAnimState = InitialCharacterAnimationStates.FlyingUP;
 		_stateTime = 0;
 		SetAnimation(PlayerAnimationManager.Instance.AnimationUp);
+		// Springeness bounces higher off the ground; Speed loses less speed in the air.
+		_playerPhysicsComp.SetBounciness(_playerPhysicsComp._resituation + SpringenessStep * _springenessCount);
+		_playerPhysicsComp.body.LinearDamping = _playerPhysicsComp._linearDamping * (1 - SpeedStep * _speedCount);
 		Throw(angle, speed);
 		StatisticManager.Instance.StartsUseCount++;
 		GameServer._instance.isShot = true;
@@ -169,20 +210,33 @@ public class NinjaController : MonoBehaviour
 		if (self != gameObject || levelFinished || disableEnemies || !GameServer._instance.isShot) {
 			return;
 		}
+		Microsoft.Xna.Framework.Vector2 velocity = _playerPhysicsComp.body.LinearVelocity;
+		if (other.tag == "platform" && _chifieldCount > 0) {
+			// The blast sphere takes the first landing: the ninja bounces back up at its speed.
+			_chifieldCount = 0;
+			_playerPhysicsComp.ApplyForce(velocity.X, Mathf.Abs(velocity.Y));
+			return;
+		}
 		enemy hit = other.GetComponent<enemy>();
 		if (hit == null || hit._wasDestroy) {
 			return;
 		}
-		// The ninja bounces on off the enemy, a little faster than before.
-		Microsoft.Xna.Framework.Vector2 velocity = _playerPhysicsComp.body.LinearVelocity;
-		_playerPhysicsComp.ApplyForce(Mathf.Max(velocity.X, 10) + EnemyBounceBoost, EnemyBounceSpeed);
+		// The ninja bounces on off the enemy, a little faster than before; more with Fighter.
+		_playerPhysicsComp.ApplyForce(Mathf.Max(velocity.X, 10) + EnemyBounceBoost + FighterStep * _fighterCount, EnemyBounceSpeed);
+		if (System.Array.IndexOf(Riders, hit._enemyType) >= 0) {
+			loadActiveEnemy = hit._enemyType;
+		}
+		Kill(hit);
+		EffectsManager.Instance.SoundsSource[0].Play(EffectsManager.Instance.AudioClips.EnemyDieAudio, false);
+		EffectsManager.Instance.Vibrate();
+	}
 
+	private void Kill (enemy hit)
+	{
 		hit.animComp.LoadNewAnimation(EnemyAnimationManager.Instance.All, 3, 4, 12, 0.045f);
 		hit.animComp.PlayOnce(0);
 		CalculateScore(hit._enemyType);
 		hit.enemyDestroy();
-		EffectsManager.Instance.SoundsSource[0].Play(EffectsManager.Instance.AudioClips.EnemyDieAudio, false);
-		EffectsManager.Instance.Vibrate();
 	}
 
 	/// <summary>
@@ -315,7 +369,39 @@ public class NinjaController : MonoBehaviour
 		StartAbility(AbilityType.StormStrike, PlayerAnimationManager.Instance.Stormstrike);
 		blastWaveOn = true;
 		Throw(GameServer._instance.shootAngle, StormSpeed);
+		if (_thundererCount > 0) {
+			// Thunderer: the strike hits every enemy around the ninja at once.
+			foreach (GameObject go in _gui.games) {
+				enemy near = go.GetComponent<enemy>();
+				if (go.activeInHierarchy && !near._wasDestroy && Mathf.Abs(go.transform.position.x - transform.position.x) < ThundererZone) {
+					Kill(near);
+				}
+			}
+		}
 		EffectsManager.Instance.SoundsSource[1].Play(EffectsManager.Instance.AudioClips.NinjaStormBlastAudio, false);
+	}
+
+	/// <summary>
+	/// A ride on a hit ability enemy, with that kind's rider animation; the first time an ability
+	/// comes up, window2 tells of it, as for the Warrior.
+	/// </summary>
+	private void StartEnemyAbility (EnemyType type)
+	{
+		PlayerAnimationManager animations = PlayerAnimationManager.Instance;
+		Texture2D[] riders = { animations.Kolobok06, animations.Kolobok09, animations.Kolobok10, animations.Kolobok11, animations.Kolobok13 };
+		int ride = System.Array.IndexOf(Riders, type);
+		StartAbility(Rides[ride], riders[ride]);
+		print("ability " + _activeAbility);
+		EffectsManager.Instance.SoundsSource[1].Play(EffectsManager.Instance.AudioClips.NinjaBonusAudio, false);
+		if (_activeAbility == AbilityType.BouncingBall) {
+			_playerPhysicsComp.ApplyForce(_playerPhysicsComp.body.LinearVelocity.X, BouncingBallJump);
+		}
+		if (PlayerPrefs.GetInt("Frist" + _activeAbility) == 0) {
+			iGUICode_scene.mAbilityType = _activeAbility;
+			Time.timeScale = 0;
+			GameServer._instance.globalPause = true;
+			_gui.window2.enabled = true;
+		}
 	}
 
 	/// <summary>
@@ -328,6 +414,8 @@ public class NinjaController : MonoBehaviour
 
 	private void Throw (float angle, float speed)
 	{
+		// Strength: every throw, the launch and the storm's, is stronger.
+		speed *= 1 + StrengthStep * _strengthCount;
 		_playerPhysicsComp.ApplyForce(Mathf.Cos(angle * Mathf.Deg2Rad) * speed, Mathf.Sin(angle * Mathf.Deg2Rad) * speed);
 	}
 
@@ -371,6 +459,26 @@ public class NinjaController : MonoBehaviour
 				EndAbility();
 			}
 			break;
+		case AbilityType.Rocket:
+			// A fast climb forward.
+			_playerPhysicsComp.ApplyForce(Mathf.Max(velocity.X, RocketSpeed), RocketClimb);
+			break;
+		case AbilityType.Fan:
+			// Lift.
+			_playerPhysicsComp.ApplyForce(velocity.X, Mathf.Max(velocity.Y, FanLift));
+			break;
+		case AbilityType.Umbrella:
+			// A slow glide down.
+			_playerPhysicsComp.ApplyForce(velocity.X, Mathf.Max(velocity.Y, UmbrellaSink));
+			break;
+		case AbilityType.Chilli:
+			// A fast dash forward.
+			_playerPhysicsComp.ApplyForce(Mathf.Max(velocity.X, ChilliSpeed), 0);
+			break;
+		}
+		// An enemy's ride (the bouncing ball's is its jump at the start) ends after a while.
+		if (System.Array.IndexOf(Rides, _activeAbility) >= 0 && _abilityTime >= EnemyAbilityTime) {
+			EndAbility();
 		}
 	}
 
