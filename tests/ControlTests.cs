@@ -199,11 +199,15 @@ public class ControlTests
 		Engine.RunSeconds(1.1f);
 
 		NinjaController ninja = Launched();
+		int before = ninja.gameScore;
 		ninja.CalculateScore(EnemyType.FatMelee);
 		Assert.True(scene.TetorialFatContainer.enabled);
 		Play.Click("TetorialCloseButton");
 		ninja.CalculateScore(EnemyType.FatMelee);
+		ninja.CalculateScore(EnemyType.NormalMelee);
 		Assert.False(scene.TetorialFatContainer.enabled);
+		Assert.Equal(before + 50, ninja.gameScore);
+		Assert.Equal(2, StatisticManager.Instance.FatDestroyCount);
 		PlayerPrefs.SetInt("BonusStormBlastCount", 1);
 		Play.Click("JetPackButton");
 		Assert.Equal(2, PlayerPrefs.GetInt("BonusStormBlastCount"));

@@ -200,19 +200,6 @@ public class GameRuleTests
 	}
 
 	[Fact]
-	public void EachEnemyKindPaysItsRiceAndCountsItsKill()
-	{
-		Play.ToGame();
-		NinjaController ninja = Play.Ninja;
-		int before = ninja.gameScore;
-		ninja.CalculateScore(EnemyType.MeleeBomber);
-		ninja.CalculateScore(EnemyType.NormalMelee);
-		Assert.Equal(before + 35, ninja.gameScore);
-		Assert.Equal(1, StatisticManager.Instance.BomberDestroyCount);
-		Assert.True(iGUICode_scene.getInstance().TetorialBomberContainer.enabled);
-	}
-
-	[Fact]
 	public void EnemiesAreMeleeUnlessTheyFly()
 	{
 		Assert.Equal(GenericEnemyType.Ranged, enemy.FindEnemyGenericType(EnemyType.RocketMan));

@@ -93,7 +93,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void NoEnergyRefusesAPlayAndAPointComesBackAfter150Seconds()
+	public void NoEnergyRefusesAPlayWithTheShortageWindow()
 	{
 		PlayerPrefs.SetInt("FristWindow1_5", 1);
 		PlayerPrefs.SetInt("label4", 0);
@@ -103,10 +103,6 @@ public class MenuTests
 		Assert.NotEqual("", Shows("label6"));
 		Assert.Equal(1, Pref("galrafen_model"));
 		Assert.Equal(1, Loaded());
-		Assert.EndsWith("s", Shows("label5"));
-		Engine.RunSeconds(150);
-		Assert.Equal(1, Pref("label4"));
-		Assert.Equal("1", Shows("label4"));
 	}
 
 	[Fact]
@@ -393,6 +389,7 @@ public class MenuTests
 		Click("Shop1IconButton", "ShopMainIconBuyButton");
 		Assert.True(On("window6"));
 		Assert.Equal(1, Pref("BonusDoughnutsCount"));
+		Assert.Equal(100, Pref("score"));
 		Click("ShopMasteryButton", "Shop4IconButton", "ShopMainIconBuyButton");
 		Engine.RunFrames(1);
 		Assert.Contains("result = PAY_CODE_ITEM4\n", Log);

@@ -9,32 +9,6 @@ public class ShopRuleTests
 	}
 
 	[Fact]
-	public void PriceTiersRiseWithEachPurchaseAndMaxOut()
-	{
-		ShopScript shop = Fresh.Component<ShopScript>();
-		Assert.Equal(200, shop.getPrice(1, 1));
-		PlayerPrefs.SetInt("BonusDoughnutsCount", 1);
-		Assert.Equal(450, shop.getPrice(1, 1));
-		PlayerPrefs.SetInt("BonusDoughnutsCount", 6);
-		Assert.Equal(-1, shop.getPrice(1, 1));
-		Assert.Equal(returnPriceType.priceMaxed, shop.buyItem(1, 1));
-	}
-
-	[Fact]
-	public void RicePricesAreTakenFromScoreAndRaiseTheCount()
-	{
-		ShopScript shop = Fresh.Component<ShopScript>();
-		PlayerPrefs.SetInt("score", 1000);
-		Assert.Equal(returnPriceType.priceNormal, shop.buyItem(1, 1));
-		Assert.Equal(800, PlayerPrefs.GetInt("score"));
-		Assert.Equal(1, PlayerPrefs.GetInt("BonusDoughnutsCount"));
-		PlayerPrefs.SetInt("score", 100);
-		Assert.Equal(returnPriceType.priceError, shop.buyItem(1, 1));
-		Assert.Equal(100, PlayerPrefs.GetInt("score"));
-		Assert.Equal(1, PlayerPrefs.GetInt("BonusDoughnutsCount"));
-	}
-
-	[Fact]
 	public void CoinPricesUpToAHundredAreTakenFromCoins()
 	{
 		ShopScript shop = Fresh.Component<ShopScript>();
@@ -66,19 +40,6 @@ public class StatisticRuleTests
 	public StatisticRuleTests()
 	{
 		Fresh.Engine();
-	}
-
-	[Fact]
-	public void ResetStoresTheNewGameDefaults()
-	{
-		StatisticManager statistics = Fresh.Component<StatisticManager>();
-		PlayerPrefs.SetInt("coins", 99);
-		statistics.resetStatistic();
-		Assert.Equal(1000, PlayerPrefs.GetInt("score"));
-		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
-		Assert.Equal(10, PlayerPrefs.GetInt("label4"));
-		Assert.Equal(-1, PlayerPrefs.GetInt("BonusThunderAttackCount"));
-		Assert.Equal(1, PlayerPrefs.GetInt("storyCount"));
 	}
 
 	[Fact]

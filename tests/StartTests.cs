@@ -69,7 +69,6 @@ public class StartTests
 		Application.LoadLevel("PreloadScene");
 		Engine.RunFrames(2);
 		Assert.Same(first, EffectsManager.Instance);
-		Assert.True(EffectsManager.Instance != null);
 		Assert.Single(Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "EffectsManager"));
 	}
 
@@ -80,6 +79,10 @@ public class StartTests
 		Engine.RunFrames(2);
 		Assert.Equal(1, PlayerPrefs.GetInt("StartsUseCount"));
 		Assert.Equal(1000, PlayerPrefs.GetInt("score"));
+		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(10, PlayerPrefs.GetInt("label4"));
+		Assert.Equal(-1, PlayerPrefs.GetInt("BonusThunderAttackCount"));
+		Assert.Equal(1, PlayerPrefs.GetInt("storyCount"));
 		Assert.Equal("Ninja", PlayerPrefs.GetString("hero"));
 		PlayerPrefs.SetInt("BomberDestroyCount", 4);
 		PlayerPrefs.SetInt("score", 1500);
