@@ -81,8 +81,7 @@ public class ControlTests
 	static void OnTheNinja(GameObject enemyObject, EnemyType type)
 	{
 		enemyObject.GetComponent<enemy>()._enemyType = type;
-		enemyObject.transform.position = GameObject.FindGameObjectWithTag("Player").transform.position;
-		enemyObject.GetComponent<FCube>().ReEnable();
+		Play.OnTheNinja(enemyObject);
 		Engine.RunFrames(2);
 	}
 

@@ -159,8 +159,7 @@ public class GameTests
 		// Fighter: 12 more speed off an enemy.
 		Engine.RunSeconds(0.3f);
 		float speed = body.body.LinearVelocity.X;
-		scene.games[0].transform.position = GameObject.FindGameObjectWithTag("Player").transform.position;
-		scene.games[0].GetComponent<FCube>().ReEnable();
+		Play.OnTheNinja(scene.games[0]);
 		Engine.RunFrames(1);
 		Assert.InRange(body.body.LinearVelocity.X, speed + 15, speed + 17);
 

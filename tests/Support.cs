@@ -67,6 +67,13 @@ static class Play
 		get { return GameObject.FindGameObjectWithTag("NinjaController").GetComponent<NinjaController>(); }
 	}
 
+	/// <summary>Puts an enemy's body on the ninja.</summary>
+	public static void OnTheNinja(GameObject enemyObject)
+	{
+		enemyObject.transform.position = GameObject.FindGameObjectWithTag("Player").transform.position;
+		enemyObject.GetComponent<FCube>().ReEnable();
+	}
+
 	/// <summary>Runs the game, closing each tutorial and first-sight hint as it comes up, until the run ends or time is out.</summary>
 	public static void Fly(float seconds)
 	{

@@ -227,7 +227,6 @@ namespace UnityEngine
 
 		static void KillComponent(Component c)
 		{
-			if (c._destroyed) return;
 			Retire(c);
 			Remove(c);
 		}
