@@ -251,21 +251,33 @@ public class ControlTests
 	}
 
 	[Fact]
-	public void TheGuidedModeShowsItsHintNearItsEnemy()
+	public void TheGuidedRunShowsEachOfItsFourHintsFromAFirstLaunchAndASavedGame()
 	{
 		Fresh.Engine();
+		GuidedRunShowsItsFourHints();
+		// A saved game: a later launch.
+		Fresh.Engine();
+		Play.ToMenu();
+		PlayerPrefs.SetInt("StartsUseCount", 5);
+		PlayerPrefs.Save();
+		Engine.Reset();
+		GuidedRunShowsItsFourHints();
+	}
+
+	/// <summary>The guided run as the host plays it, each window closed by its own button as it shows.</summary>
+	static void GuidedRunShowsItsFourHints()
+	{
 		iGUICode_scene guided = Play.ToGame("MMStoryButton1");
-		PlayerPrefs.SetInt("Frist_RocketMan", 1);
-		Launched();
+		Input.Queue(EventType.MouseDown, 400, 240);
 		Engine.ApplicationPause(true);
 		Assert.False(guided.PauseMenuContainer.enabled);
-		Transform player = GameObject.FindGameObjectWithTag("Player").transform;
-		for (int i = 0; i < 200 && player.position.y > -4; i++) Play.Run(0.05f);
-		Near(guided.games2[3], 3);
-		Engine.RunFrames(1);
-		Assert.True(guided.window3_1.enabled);
-		Play.Click("StartGameButton2");
-		Assert.False(guided.window3_1.enabled);
+		Play.Fly(60);
+		Assert.True(guided.window1.enabled);
+		// The RocketMan's hint and the three low ones, each closed once.
+		Assert.Equal(4, Fresh.Log.ToString().Split("StartGameButton2_Click").Length - 1);
+		Assert.Equal(2, PlayerPrefs.GetInt("Frist_RocketMan"));
+		foreach (string kind in new[] { "BouncingMan", "MeleeBomber", "ChilliMan" })
+			Assert.Equal(1, PlayerPrefs.GetInt("Frist_" + kind));
 	}
 
 	[Fact]

@@ -89,6 +89,7 @@ static class Play
 			Engine.Frame();
 			if (scene.TetorialContainers.enabled) Click("TetorialCloseButton");
 			if (scene.window2.enabled) Click("button77");
+			if (scene.window3.enabled || scene.window3_1.enabled || scene.window3_2.enabled || scene.window3_3.enabled) Click("StartGameButton2");
 		}
 	}
 }

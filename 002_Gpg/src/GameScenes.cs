@@ -191,17 +191,20 @@ public static class GameScenes
 		EnemyType[] types = { EnemyType.NormalMelee, EnemyType.BaloonFlyer, EnemyType.Warrior, EnemyType.MeleeBomber, EnemyType.FatMelee };
 		scene.games = new GameObject[types.Length];
 		for (int i = 0; i < types.Length; i++) {
-			scene.games[i] = Enemy("Enemy" + (i + 1), types[i], 30 + 20 * i);
+			scene.games[i] = Enemy("Enemy" + (i + 1), types[i], 30 + 20 * i, enemy.FindEnemyGenericType(types[i]) == GenericEnemyType.Ranged);
 		}
-		scene.games2 = new GameObject[8];
-		for (int i = 0; i < 8; i++) {
-			scene.games2[i] = Enemy("MeleeEnemy_test" + (i + 1), EnemyType.NormalMelee, 60 + 40 * i);
+		// enemy.cs types the guided ones by name: the RocketMan and the FanMan (2 and 3) fly. The
+		// MeleeBomber waits where the BouncingMan's jump comes down, so that the ninja meets each
+		// enemy with a hint near the ground.
+		float[] guided = { 60, 100, 140, 180, 245, 280, 320, 360 };
+		scene.games2 = new GameObject[guided.Length];
+		for (int i = 0; i < guided.Length; i++) {
+			scene.games2[i] = Enemy("MeleeEnemy_test" + (i + 1), EnemyType.NormalMelee, guided[i], i == 1 || i == 2);
 		}
 	}
 
-	private static GameObject Enemy(string name, EnemyType type, float x)
+	private static GameObject Enemy(string name, EnemyType type, float x, bool flies)
 	{
-		bool flies = enemy.FindEnemyGenericType(type) == GenericEnemyType.Ranged;
 		GameObject go = Sprite(name, new Vector3(x, flies ? GroundY + 8 : GroundY + 2, 0), new Vector3(4.5f, 4.5f, 1));
 		Animated(go, "Enemies/kolobok_01_walk", 2, 6);
 		FCube body = go.AddComponent<FCube>();
