@@ -104,12 +104,17 @@ public class FrameworkTests
 	public void ToggleFlipsOnReleaseAfterAPressInsideAndStoresOneOrZero()
 	{
 		PlayerPrefs.SetInt("MusicOn", 1);
-		ToggleButtonComponent toggle = null;
+		PlayerPrefs.SetInt("SoundOn", 1);
+		ToggleButtonComponent toggle = null, sound = null;
 		Level(delegate
 		{
 			toggle = Sprite<ToggleButtonComponent>("Music", 0, 0, 100, 50, "options/settings_checkbox_off");
 			toggle._selectedTexture = "options/settings_checkbox_on";
 			toggle.PlayerPrefKeyName = "MusicOn";
+			sound = Sprite<ToggleButtonComponent>("Sound", 0, -150, 100, 50, "options/settings_checkbox_off");
+			sound._selectedTexture = "options/settings_checkbox_on";
+			sound.PlayerPrefKeyName = "SoundOn";
+			sound._value = true;
 		});
 		Assert.Equal("settings_checkbox_on", Shown(toggle));
 		Tap(100, 100);
@@ -121,28 +126,44 @@ public class FrameworkTests
 		Assert.Equal(1, PlayerPrefs.GetInt("MusicOn"));
 		Assert.Equal("settings_checkbox_on", Shown(toggle));
 		Assert.Equal(new[] { "select Music", "click Music", "select Music", "click Music" }, events);
+		// A toggle at its default shows its own texture when it comes back, whatever the default.
+		Assert.Equal("settings_checkbox_off", Shown(sound));
+		sound.gameObject.SetActive(false);
+		sound.gameObject.SetActive(true);
+		Assert.Equal("settings_checkbox_off", Shown(sound));
+		Assert.Empty(Engine.Exceptions);
 	}
 
-	/// <summary>The track runs from world x -4 to 4 at y -2: screen x 208 to 592 at y 144.</summary>
+	/// <summary>A knob at world x on a track from x -4 to 4 at world y (48 screen pixels a unit).</summary>
+	static SliderButton Knob(string name, float x, float y)
+	{
+		Transform slider = new GameObject("Slider").transform;
+		foreach (string end in new[] { "startPoint", "endPoint" })
+		{
+			Transform point = new GameObject(end).transform;
+			point.parent = slider;
+			point.localPosition = new Vector3(end == "startPoint" ? -4 : 4, y, 0);
+		}
+		SliderButton knob = Sprite<SliderButton>(name, x * 48, y * 48, 40, 40, "shopscreen/shop_new/buy_button");
+		knob.transform.parent = slider;
+		return knob;
+	}
+
+	/// <summary>The volume track runs from world x -4 to 4 at y -2: screen x 208 to 592 at y 144.</summary>
 	[Fact]
 	public void SliderValueIsTheKnobsShareOfTheTrackSavedOnRelease()
 	{
 		PlayerPrefs.SetFloat("MusicVolume", 0.25f);
-		SliderButton knob = null;
+		SliderButton knob = null, pan = null;
 		Level(delegate
 		{
-			Transform slider = new GameObject("Slider").transform;
-			foreach (string end in new[] { "startPoint", "endPoint" })
-			{
-				Transform point = new GameObject(end).transform;
-				point.parent = slider;
-				point.localPosition = new Vector3(end == "startPoint" ? -4 : 4, -2, 0);
-			}
-			knob = Sprite<SliderButton>("Volume", 0, -96, 40, 40, "shopscreen/shop_new/buy_button");
-			knob.transform.parent = slider;
+			knob = Knob("Volume", 0, -2);
 			knob.PlayerPrefKeyName = "MusicVolume";
+			pan = Knob("Pan", 2, 2);
 		});
 		Assert.Equal(-2f, knob.transform.position.x, 3);
+		// With no key, the value is where the knob stands on its track.
+		Assert.Equal(0.75f, pan._value, 3);
 		Tap(496, 144);
 		Assert.Equal(0.75f, PlayerPrefs.GetFloat("MusicVolume"), 3);
 		Pointer(EventType.MouseDown, 300, 144);
@@ -160,19 +181,27 @@ public class FrameworkTests
 	public void GuiButtonDropDownAndMessageBoxReportTheirClicks()
 	{
 		GUIDropDownBox list = null;
-		GUITextBoxComponent name = null;
+		GUITextBoxComponent name = null, hidden = null;
 		Level(delegate
 		{
 			new GameObject("Options").transform.localScale = new Vector3(100, 40, 1);
 			GameObject.Find("Options").AddComponent<GUIButtonComponent>();
+			// The list sits in a panel 2 world units (96 px) left of the centre, at -300 px in all.
+			Transform panel = new GameObject("Panel").transform;
+			panel.position = new Vector3(-2, 0, 0);
 			list = new GameObject("Language").AddComponent<GUIDropDownBox>();
-			list.transform.localPosition = new Vector3(-300, 100, 0);
+			list.transform.parent = panel;
+			list.transform.localPosition = new Vector3(-204, 100, 0);
 			list.transform.localScale = new Vector3(150, 30, 1);
 			list.dropDownList = new[] { "English", "Russian" };
 			name = new GameObject("Name").AddComponent<GUITextBoxComponent>();
 			name._value = "Ninja";
 			name._guiSkin = new GUISkin();
 			name._guiSkin.textField.font = new Font();
+			hidden = new GameObject("Hidden").AddComponent<GUITextBoxComponent>();
+			hidden._enabled = false;
+			hidden._guiSkin = new GUISkin();
+			hidden._guiSkin.textField.font = new Font();
 		});
 		Tap(450, 220);
 		Tap(150, 325);
@@ -189,16 +218,20 @@ public class FrameworkTests
 		Assert.Equal(new[] { "click Options", "click Language", "click no", "click ok" }, events);
 		Assert.Equal("Ninja", name._value);
 		Assert.Equal(Color.green, name._guiSkin.textField.font.material.color);
+		Assert.NotEqual(Color.green, hidden._guiSkin.textField.font.material.color);
 		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
 	public void SpriteSheetFramesUvsAndAlphaOutsideTheGameScene()
 	{
-		TextureComponent strip = null;
+		TextureComponent strip = null, backdrop = null, dummy = null;
 		AnimationComponent walk = null;
+		iGUICode_MainMenuScene.backgound = 1;
 		Level(delegate
 		{
+			backdrop = Sprite<TextureComponent>("Backdrop", 0, -100, 100, 100, "bg/backgrounds1/location1/background");
+			dummy = Sprite<TextureComponent>("Dummy", 0, 100, 10, 10, "_dummy");
 			strip = Sprite<TextureComponent>("Strip", 80, 48, 100, 100, "Enemies/kolobok_01_walk");
 			strip.u1 = 0.25f;
 			strip.u2 = 0.75f;
@@ -216,6 +249,10 @@ public class FrameworkTests
 		Assert.Equal(new Vector3(80 / 800f * 50 / 3f, 1, 0).ToString(), strip.transform.position.ToString());
 		Assert.Equal(new Vector2(0.5f, 0.5f).ToString(), strip.renderer.material.mainTextureScale.ToString());
 		Assert.Equal(new Vector2(0.25f, 0.5f).ToString(), strip.renderer.material.mainTextureOffset.ToString());
+		// The second background keeps a path already in its folder; a placeholder takes a temporary texture.
+		Assert.Equal("background", Shown(backdrop));
+		dummy.ChangeTemporaryTexture("options", "settings_checkbox_on");
+		Assert.Equal("settings_checkbox_on", Shown(dummy));
 		strip.AnimateAlphaTo(1, 0.5f);
 		Engine.RunSeconds(0.6f);
 		Assert.InRange(strip.renderer.material.GetColor("_TintColor").a, 1f, 1.05f);
@@ -226,6 +263,28 @@ public class FrameworkTests
 		Assert.Equal(new Vector2(0.5f, 0.5f).ToString(), walk.renderer.material.mainTextureOffset.ToString());
 		walk.SetToFrame(6);
 		Assert.Equal(new Vector2(0.25f, 0).ToString(), walk.renderer.material.mainTextureOffset.ToString());
+
+		// Auto-play ends a Stop, and an animation's delay of 0 keeps the component delay.
+		walk.Stop();
+		walk.LoadNewAnimation("Enemies/kolobok_03_walk", 2, 4, 8, 0.1f, true, new[] { new _Animation("idle", 1, 4), new _Animation("run", 5, 8) });
+		Engine.RunSeconds(0.25f);
+		Assert.Equal(3, walk.frameNumber);
+		walk.Play(1);
+		walk.PrevFrame();
+		Assert.Equal(8, walk.frameNumber);
+		// A smaller set than the current index starts on its first animation.
+		walk.LoadNewAnimation("Enemies/kolobok_04_walk", 2, 4, 8, 0.1f, true, new[] { new _Animation("walk", 1, 8) });
+		walk.PlayReverseLoooped(0);
+		Engine.RunSeconds(0.85f);
+		Assert.Equal(7, walk.frameNumber);
+
+		// A curve loaded with start requested runs, and loading it again starts it from p0.
+		Beizer curve = new Beizer();
+		curve.LoadNewAnim(Vector2.zero, new Vector2(1, 2), new Vector2(2, 0), 0.1f, true);
+		for (int i = 0; i < 10; i++) Assert.True(curve.UpdateCurve());
+		curve.LoadNewAnim(Vector2.zero, new Vector2(1, 2), new Vector2(2, 0), 1f, true);
+		curve.UpdateCurve();
+		Assert.InRange(curve.pos.x, 0f, 0.1f);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -288,16 +347,19 @@ public class FrameworkTests
 	[Fact]
 	public void TransitionSlidesEachPriorityGroupOnceThePreviousArrives()
 	{
-		TextureComponent first = null, second = null;
+		TextureComponent first = null, second = null, still = null;
 		Level(delegate
 		{
 			first = Sprite<TextureComponent>("First", -5, 0, 1, 1, string.Empty);
 			second = Sprite<TextureComponent>("Second", -5, 1, 1, 1, string.Empty);
-			first._affectObjectPositionDependingOnResolution = second._affectObjectPositionDependingOnResolution = false;
+			// One of the first group already stands on its target.
+			still = Sprite<TextureComponent>("Still", 3, 2, 1, 1, string.Empty);
+			first._affectObjectPositionDependingOnResolution = second._affectObjectPositionDependingOnResolution = still._affectObjectPositionDependingOnResolution = false;
 			first._enabled = second._enabled = false;
 			new GameObject("Transitions").AddComponent<TransitionManager>().transitionObjectList = new List<TransitionObject>
 			{
 				new TransitionObject { _targetObject = first.gameObject, _time = 0.5f, _targetValue = 0, _transitionType = TransitionType.X_Axis },
+				new TransitionObject { _targetObject = still.gameObject, _time = 0.5f, _targetValue = 3, _transitionType = TransitionType.X_Axis },
 				new TransitionObject { _targetObject = second.gameObject, _time = 0.5f, _targetValue = 2, _transitionType = TransitionType.X_Axis, _priority = 1 }
 			};
 		});
@@ -316,17 +378,22 @@ public class FrameworkTests
 	[Fact]
 	public void FaderFadesInAndOutThenLoadsItsLevel()
 	{
-		Fader fader = null;
+		Fader fader = null, stay = null;
 		Level(delegate
 		{
 			fader = new GameObject("Fade").AddComponent<Fader>();
 			fader.gameObject.AddComponent<GUITexture>();
 			fader._time = 0.25f;
 			fader._levelName = "Next";
+			stay = new GameObject("Stay").AddComponent<Fader>();
+			stay.gameObject.AddComponent<GUITexture>();
+			stay._time = 0.1f;
 		});
 		Engine.RegisterLevel(1, "Next", delegate { });
 		Engine.RunSeconds(0.25f);
 		Assert.InRange(fader.guiTexture.color.a, 0.9f, 1.1f);
+		// With no level to load, the fade ends once it is out.
+		Assert.InRange(stay.guiTexture.color.a, -0.2f, 0f);
 		Engine.RunSeconds(0.15f);
 		Assert.Equal(0, Application.loadedLevel);
 		Engine.RunSeconds(0.5f);
@@ -389,6 +456,10 @@ public class FrameworkTests
 		PlayerPrefs.SetInt("SoundOn", 0);
 		sounds.Play("Audio/meSounds/mp3/Roket", true);
 		Assert.False(first.isPlaying);
+		// With no saved volume, effects play at full volume.
+		PlayerPrefs.DeleteKey("SFXVolume");
+		sounds.ReadVolume();
+		Assert.Equal(1f, first.volume);
 
 		GameObject speaker = new GameObject("Voice");
 		CustomAudioSource voice = new CustomAudioSource(speaker);

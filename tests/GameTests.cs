@@ -213,14 +213,17 @@ public class GameRuleTests
 		server.enemiesForGivenLevel = new System.Collections.Generic.List<int>();
 		for (int i = 1; i <= 13; i++) server.enemiesForGivenLevel.Add(i);
 		server.random = new System.Random(1);
-		int umbrellas = 0, firstKind = 0;
+		int umbrellas = 0, firstKind = 0, bonusItems = 0;
 		for (int i = 0; i < 2000; i++)
 		{
 			EnemyType type = server.GetRandomEnemyForLevel();
 			if (type == EnemyType.UmbrellaMan) umbrellas++;
 			if (type == EnemyType.NormalMelee) firstKind++;
+			// Entries 9 to 13 are the fireworks, helibike, skipjack, doughnut and salsa items.
+			if ((int)type >= 9) bonusItems++;
 		}
 		Assert.Equal(0, umbrellas);
+		Assert.Equal(0, bonusItems);
 		Assert.InRange(firstKind, 500, 900);
 
 		server.chineseUmbrellasCount = 6;

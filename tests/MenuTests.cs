@@ -253,8 +253,21 @@ public class MenuTests
 		Assert.Equal(3, Pref("coins"));
 		Assert.True(iGUIElement.Find("LotteryClose").passive);
 		Engine.RunSeconds(20);
+		int[] prizes = { 10000, 1000, 500, 300000, 100000, 30000 };
 		int prize = (Pref("coins") - 3) * 10000 + (Pref("score") - 1000) + (Pref("label4") - 10) * 100000;
-		Assert.Contains(prize, new[] { 10000, 1000, 500, 300000, 100000, 30000 });
+		Assert.Contains(prize, prizes);
+		// Every prize comes up, each with the wheel stopped 60 degrees further round.
+		PlayerPrefs.SetInt("coins", 100);
+		float[] stops = new float[prizes.Length];
+		for (int spin = 0; spin < 20; spin++)
+		{
+			int coins = Pref("coins"), score = Pref("score"), energy = Pref("label4");
+			Click("image_11");
+			Engine.RunSeconds(12);
+			int index = Array.IndexOf(prizes, (Pref("coins") - coins + 2) * 10000 + (Pref("score") - score) + (Pref("label4") - energy) * 100000);
+			stops[index] = menu.image_1.rotation;
+		}
+		Assert.Equal(new float[] { 100, 40, 340, 280, 220, 160 }, stops);
 		Click("LotteryClose");
 		Assert.False(On("LotteryWindow"));
 	}
@@ -405,9 +418,16 @@ public class MenuTests
 		Click("ShopMainIconBuyButton");
 		Assert.Equal("Santa", PlayerPrefs.GetString("hero"));
 		Assert.Equal("Take off", Shows("ShopBuyForMaxedLabel"));
+		// Taken off while the Santa frames still load: the Ninja's are all in before the skin counts as loaded.
+		Engine.RunFrames(8);
 		Click("ShopMainIconBuyButton");
 		Assert.Equal("Ninja", PlayerPrefs.GetString("hero"));
 		Assert.Equal(0, Pref("coins"));
+		while (!PlayerAnimationManager.Instance.IsLoaded()) Engine.Frame();
+		for (int i = 0; i < 9; i++) Assert.NotNull(PlayerAnimationManager.Instance.PlayerRandomAnimation);
+		Assert.Same(Resources.Load("HeroAnimation/Ninja/stormstrike"), PlayerAnimationManager.Instance.Stormstrike);
+		// An owned skin has no count to raise, so nothing is stored under an empty key.
+		Assert.False(PlayerPrefs.HasKey(string.Empty));
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -82,6 +82,15 @@ public class PhysicsTests
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(10, ball._body.Position.X, 3);
 		Assert.InRange(ball._body.Position.Y, 5.8f, 6.1f);
+
+		// A cube turned off and on again keeps its body and still follows it.
+		FCube box = Body<FCube>("Box", 20, 5, 1, FarseerPhysics.Dynamics.BodyType.Dynamic);
+		Engine.RunFrames(1);
+		box.enabled = false;
+		box.enabled = true;
+		Engine.RunSeconds(0.5f);
+		Assert.True(box.transform.position.y < 4.5f);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
@@ -112,5 +121,13 @@ public class PhysicsTests
 		Assert.Equal(new XnaVector2(4, 2), rock._body.Position);
 		Assert.Equal(new XnaVector2(-3, 1), sign._body.Position);
 		Assert.Equal(new Vector3(-3, 1, 0).ToString(), sign.transform.position.ToString());
+
+		// Destroyed polygons leave the world: a ball dropped where they stood falls through.
+		Object.Destroy(rock.gameObject);
+		Object.Destroy(sign.gameObject);
+		FWorld._instance.SetGravity(new Vector3(0, -9.8f, 0));
+		FSphere ball = Body<FSphere>("Ball", 4.5f, 5, 0.5f, FarseerPhysics.Dynamics.BodyType.Dynamic);
+		Engine.RunSeconds(1.5f);
+		Assert.True(ball.transform.position.y < 1);
 	}
 }

@@ -64,6 +64,7 @@ public class UtilityRuleTests
 		Assert.Equal("hello\nworld\n", MyUtilities.WordWrap("hello world", 7));
 		Assert.Equal("abcd\nefgh\n", MyUtilities.WordWrap("abcdefgh", 4));
 		Assert.Equal("one\ntwo\n", MyUtilities.WordWrap("one\ntwo", 20));
+		Assert.Equal("ab\ncd\nefgh\n", MyUtilities.WordWrap("ab\ncd efgh", 7));
 	}
 
 	[Fact]

@@ -70,6 +70,9 @@ public class StartTests
 		Engine.RunFrames(2);
 		Assert.Same(first, EffectsManager.Instance);
 		Assert.Single(Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "EffectsManager"));
+		// The copies of the loading managers hold nothing back: the splash goes on to the menu.
+		Engine.RunSeconds(20);
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -84,6 +87,7 @@ public class StartTests
 		Assert.Equal(-1, PlayerPrefs.GetInt("BonusThunderAttackCount"));
 		Assert.Equal(1, PlayerPrefs.GetInt("storyCount"));
 		Assert.Equal("Ninja", PlayerPrefs.GetString("hero"));
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { PlayerPrefs.GetInt("music"), PlayerPrefs.GetInt("sound"), PlayerPrefs.GetInt("vibration") });
 		PlayerPrefs.SetInt("BomberDestroyCount", 4);
 		PlayerPrefs.SetInt("score", 1500);
 		PlayerPrefs.Save();
@@ -98,19 +102,22 @@ public class StartTests
 	[Fact]
 	public void OfflineTimeRestoresOneEnergyPerTenMinutesUnlessItWouldPassTen()
 	{
-		PlayerPrefs.SetInt("StartsUseCount", 2);
-		PlayerPrefs.SetInt("label4", 5);
-		PlayerPrefs.SetString("phtime", DateTime.Now.AddMinutes(-35).ToString());
-		GameScenes.Start();
-		Engine.RunFrames(1);
-		Assert.Equal(8, PlayerPrefs.GetInt("label4"));
+		Assert.Equal(8, EnergyOnLaunch(5, 35));
+		Assert.Equal(8, EnergyOnLaunch(8, 35));
+		// The whole time away counts, hours included.
+		Assert.Equal(8, EnergyOnLaunch(2, 65));
+	}
 
+	/// <summary>A later launch with the given energy, saved the given minutes ago.</summary>
+	static int EnergyOnLaunch(int energy, int minutesAway)
+	{
 		Engine.Reset();
-		PlayerPrefs.SetInt("label4", 8);
-		PlayerPrefs.SetString("phtime", DateTime.Now.AddMinutes(-35).ToString());
+		PlayerPrefs.SetInt("StartsUseCount", 2);
+		PlayerPrefs.SetInt("label4", energy);
+		PlayerPrefs.SetString("phtime", DateTime.Now.AddMinutes(-minutesAway).ToString());
 		GameScenes.Start();
 		Engine.RunFrames(1);
-		Assert.Equal(8, PlayerPrefs.GetInt("label4"));
+		return PlayerPrefs.GetInt("label4");
 	}
 }
 

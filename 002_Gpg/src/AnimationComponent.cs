@@ -143,7 +143,9 @@ public class AnimationComponent : MonoBehaviour {
 		maxFrame=animations[currentAnimationIndex]._endFrame;
 			if(playAutomatically)
              {
-				animationDelay=animations[currentAnimationIndex]._animationDelay;
+				// A delay of 0 keeps the component delay.
+				if(animations[currentAnimationIndex]._animationDelay!=0)
+					animationDelay=animations[currentAnimationIndex]._animationDelay;
 				isPlaying=true;
 			}
 			currentAnimName=animations[currentAnimationIndex]._name;
@@ -447,7 +449,7 @@ public class AnimationComponent : MonoBehaviour {
 		
 		bPause=false;
 		bPlayOnce=false;
-		reverseLooping=false;
+		reverseLooping=true;
 		isPlaying=true;
 	}
 	/// <summary>
@@ -570,8 +572,8 @@ public class AnimationComponent : MonoBehaviour {
 	{
 		frameNumber--;
 		
-		// The lower bound here is frame 1, not minFrame. Looping wraps to maxFrame.
-		if(frameNumber<=0)
+		// Below the range start, looping wraps to maxFrame.
+		if(frameNumber<minFrame)
 		{
 			if(isLoopable)
 				frameNumber= maxFrame;
@@ -665,18 +667,22 @@ public class AnimationComponent : MonoBehaviour {
 			animations[0]=new _Animation(renderer.material.mainTexture.name,1,maxFrame,animationDelay);
 		}else{
 			
-			// currentAnimationIndex carries over from the previous set of animations and must be
-			// valid in the new array.
+			// currentAnimationIndex carries over from the previous set of animations while it is
+			// valid in the new array; otherwise the first animation is taken.
+			if(currentAnimationIndex>animations.Length-1)
+				currentAnimationIndex=0;
 			minFrame= animations[currentAnimationIndex]._startFrame;
 			
 			maxFrame=animations[currentAnimationIndex]._endFrame;
-			if(playAutomatically)
+			if(playAutomatically && animations[currentAnimationIndex]._animationDelay!=0)
 				animationDelay=animations[currentAnimationIndex]._animationDelay;
 			currentAnimName=animations[currentAnimationIndex]._name;
 		}
 		
-		if(!playAutomatically)
-			bPause=true;
+		// Auto-play also ends a pause left by Stop or Pause.
+		bPause=!playAutomatically;
+		if(playAutomatically)
+			isPlaying=true;
 		
 		originalAnimationDelay=animationDelay;
 		CancelInvoke("AnimationUpdate");
@@ -725,16 +731,20 @@ public class AnimationComponent : MonoBehaviour {
 			animations[0]=new _Animation(renderer.material.mainTexture.name,1,maxFrame,animationDelay);
 		}else{
 			
+			if(currentAnimationIndex>animations.Length-1)
+				currentAnimationIndex=0;
 			minFrame= animations[currentAnimationIndex]._startFrame;
 			
 			maxFrame=animations[currentAnimationIndex]._endFrame;
-			if(playAutomatically)
+			if(playAutomatically && animations[currentAnimationIndex]._animationDelay!=0)
 				animationDelay=animations[currentAnimationIndex]._animationDelay;
 			currentAnimName=animations[currentAnimationIndex]._name;
 		}
 		
-		if(!playAutomatically)
-			bPause=true;
+		// Auto-play also ends a pause left by Stop or Pause.
+		bPause=!playAutomatically;
+		if(playAutomatically)
+			isPlaying=true;
 		
 		originalAnimationDelay=animationDelay;
 		CancelInvoke("AnimationUpdate");
@@ -749,9 +759,9 @@ public class AnimationComponent : MonoBehaviour {
 	
 	public	bool isLastFrame()
 	{
-		// Returns true when the current frame is one before maxFrame. For example, with a maximum
-		// of 8 it is true on frame 7.
-		return((frameNumber+1)==maxFrame)?true:false;
+		// Returns true while the current frame is maxFrame. For example, with a maximum of 8 it
+		// is true on frame 8.
+		return(frameNumber==maxFrame)?true:false;
 	}
 
 	 
@@ -808,7 +818,8 @@ public class Beizer
 		p1=_p1;
 		p2=_p2;
 		animSpeed=_speed;
-
+		t=0;
+		isStarted=startAnim;
 	}
 	public void StartAnim()
 	{

@@ -46,8 +46,8 @@ public class AudioClips : MonoBehaviour, IManager
             }
             else
             {
-                _currentNinjaActionsAudio = 0;
-                return _ninjaActionsAudio[_currentNinjaActionsAudio];
+                _currentNinjaActionsAudio = 1;
+                return _ninjaActionsAudio[_currentNinjaActionsAudio - 1];
             }
         }
     }
@@ -97,8 +97,8 @@ public class AudioClips : MonoBehaviour, IManager
             }
             else
             {
-                _currentNinjaDownAudio = 0;
-                return _ninjaDownAudio[_currentNinjaDownAudio];
+                _currentNinjaDownAudio = 1;
+                return _ninjaDownAudio[_currentNinjaDownAudio - 1];
             }
         }
     }
@@ -168,8 +168,8 @@ public class AudioClips : MonoBehaviour, IManager
             }
             else
             {
-                _currentNinjaHighFallAudio = 0;
-                return _ninjaHighFallAudio[_currentNinjaHighFallAudio];
+                _currentNinjaHighFallAudio = 1;
+                return _ninjaHighFallAudio[_currentNinjaHighFallAudio - 1];
             }
         }
     }
@@ -192,8 +192,8 @@ public class AudioClips : MonoBehaviour, IManager
             }
             else
             {
-                _currentEnemyDieAudio = 0;
-                return _enemyDieAudio[_currentEnemyDieAudio];
+                _currentEnemyDieAudio = 1;
+                return _enemyDieAudio[_currentEnemyDieAudio - 1];
             }
         }
     }

@@ -110,6 +110,7 @@ public class CamFollow : MonoBehaviour
                     camVector.x = transform.position.x;
                     camVector.y = GameOverCamZoom;
                     transform.position = camVector;
+                    targetY = GameOverCamZoom;
 
                      
                 }
@@ -134,7 +135,8 @@ public class CamFollow : MonoBehaviour
                     doorCamZoomOut = false;
                 }
             }
-            if (yFollow)
+            // The game-over zoom holds its y, so the player is not followed meanwhile.
+            if (yFollow && GameOverCamZoom == 0)
             {
                 if (Player.position.y < tempy)
                 {

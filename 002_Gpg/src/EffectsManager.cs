@@ -170,9 +170,9 @@ public class EffectsManager : MonoBehaviour
     private void Start()
     {
         QualitySettings.vSyncCount = 0;
-        // A key never saved reads as 0, so music, sound and vibration all start off on the first
+        // A key never saved reads as 1, so music, sound and vibration all start on at the first
         // launch.
-        if (PlayerPrefs.GetInt("music") == 1)
+        if (PlayerPrefs.GetInt("music", 1) == 1)
         {
             IsMusicEnabled = true;
         }
@@ -181,7 +181,7 @@ public class EffectsManager : MonoBehaviour
             IsMusicEnabled = false;
         }
 
-        if (PlayerPrefs.GetInt("sound") == 1)
+        if (PlayerPrefs.GetInt("sound", 1) == 1)
         {
             IsSoundEnabled = true;
         }
@@ -190,7 +190,7 @@ public class EffectsManager : MonoBehaviour
             IsSoundEnabled = false;
         }
 
-        if (PlayerPrefs.GetInt("vibration") == 1)
+        if (PlayerPrefs.GetInt("vibration", 1) == 1)
         {
             IsVibrationEnabled = true;
         }

@@ -72,6 +72,7 @@ public class EnemyAnimationManager : MonoBehaviour, IManager
 
     private void Start()
     {
+        if (Instance != this) return;
         StartCoroutine(LoadEnemyAnimations());
     }
 

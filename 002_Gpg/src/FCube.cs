@@ -22,7 +22,7 @@ public class FCube : FPhysicsObject
     {
         if(_body!=null)
         {
-            _body = null;
+            _body.Active = _enabled;
         }
 		
     }

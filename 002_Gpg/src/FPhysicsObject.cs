@@ -83,7 +83,7 @@ public abstract class FPhysicsObject  : MonoBehaviour  {
 	}
 	public void ApplyImpulse ( Vector2 _force ) {
 		
-		_body.ApplyForce(_force);
+		_body.ApplyLinearImpulse(_force);
 	}
 	public void SetForceOnSpawn( Vector3 _force) {
 		forceOnSpawn = new Vector2(_force.x, _force.y);

@@ -149,6 +149,12 @@ public class FPolygon : FPhysicsObject {
 		}
 	}
 	
+	void OnDestroy() {
+		
+		// Removes the body so the world no longer simulates an object whose GameObject is gone.
+		if(_body != null) FWorld._instance._world.RemoveBody(_body);
+	}
+	
 	void OnInspector() {
 		
 	}

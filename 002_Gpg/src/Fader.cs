@@ -36,11 +36,12 @@ public class Fader : MonoBehaviour {
 		if(mainColor.a >=1)
 			fadeDir=-1;
 		
-		// Once faded back out, this disconnects and loads the level after _waitTime.
+		// Once faded back out, this disconnects, loads the level after _waitTime and stops fading.
 		if(mainColor.a <0)
 		{
 			Network.Disconnect();
 			Invoke("LoadTargetLevel",_waitTime);
+			enabled=false;
 		}
 		
 	}

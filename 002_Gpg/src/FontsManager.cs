@@ -89,6 +89,8 @@ public class FontsManager : MonoBehaviour, IManager
         {
             newFontSize = intTag * _scaleRatio;
             label.style.fontSize = (int)newFontSize;
+            // A size of 0 uses the font's own size, taken here as the tag's base size.
+            if (oldSize == 0) oldSize = intTag;
             // Reduces to newFontSize / oldSize. For example, tag 20 at ratio 2.25 gives 45, and
             // with an old size of 20 the dynamic size is 2.25.
             dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / (float)intTag);
@@ -108,7 +110,8 @@ public class FontsManager : MonoBehaviour, IManager
             label.style.font = UsedFont;
         }
         newFontSize = intTag * _scaleRatio;
-        // Same result as above without applying it; an old size of 0 divides by zero.
+        // Same result as above without applying it.
+        if (oldSize == 0) oldSize = intTag;
         dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / (float)intTag);
         return dynamicSize;
     }

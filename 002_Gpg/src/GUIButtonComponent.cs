@@ -29,7 +29,7 @@ public class GUIButtonComponent : MonoBehaviour {
 											    myTransform.localPosition.y/ResolutionAdjuster._instance._developmentHeight* ResolutionAdjuster._instance._worldHeight, 
 												myTransform.localPosition.z);
 		
-		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.localPosition);
+		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.position);
 		
 		// GUI rects start at the top left while screen points start at the bottom left, hence the
 		// Y flip; size is scale over GUI development size times screen size.

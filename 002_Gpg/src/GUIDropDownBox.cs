@@ -42,7 +42,7 @@ public class GUIDropDownBox : MonoBehaviour {
 											    myTransform.localPosition.y/ResolutionAdjuster._instance._developmentHeight* ResolutionAdjuster._instance._worldHeight, 
 												myTransform.localPosition.z);
 		
-		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.localPosition);
+		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.position);
 		
 		print(_tempTransform);
 		BoundingBox = new Rect( _tempTransform.x, 

@@ -42,7 +42,7 @@ public class GUITextBoxComponent : MonoBehaviour {
 	
 	void OnGUI() {
 		
-		if(enabled) {
+		if(_enabled) {
 			
 			GUI.skin = _guiSkin;
 			

@@ -81,8 +81,8 @@ public class GUITextureManager : MonoBehaviour, IManager
             }
             else
             {
-                _stormStrikeIndicatorLayer1TextureCurrentNumber = 0;
-                return _stormStrikeIndicatorLayer1Texture[_stormStrikeIndicatorLayer1TextureCurrentNumber];
+                _stormStrikeIndicatorLayer1TextureCurrentNumber = 1;
+                return _stormStrikeIndicatorLayer1Texture[_stormStrikeIndicatorLayer1TextureCurrentNumber - 1];
             }
         }
     }
@@ -98,8 +98,8 @@ public class GUITextureManager : MonoBehaviour, IManager
             }
             else
             {
-                _stormStrikeIndicatorLayer2TextureCurrentNumber = 0;
-                return _stormStrikeIndicatorLayer2Texture[_stormStrikeIndicatorLayer2TextureCurrentNumber];
+                _stormStrikeIndicatorLayer2TextureCurrentNumber = 1;
+                return _stormStrikeIndicatorLayer2Texture[_stormStrikeIndicatorLayer2TextureCurrentNumber - 1];
             }
         }
     }
@@ -115,8 +115,8 @@ public class GUITextureManager : MonoBehaviour, IManager
             }
             else
             {
-                _tipsHoldTextureCurrentNumber = 0;
-                return _tipsHoldTexture[_tipsHoldTextureCurrentNumber];
+                _tipsHoldTextureCurrentNumber = 1;
+                return _tipsHoldTexture[_tipsHoldTextureCurrentNumber - 1];
             }
         }
     }
@@ -134,8 +134,8 @@ public class GUITextureManager : MonoBehaviour, IManager
             }
             else
             {
-                _tipsSlideTextureCurrentNumber = 0;
-                return _tipsSlideTexture[_tipsSlideTextureCurrentNumber];
+                _tipsSlideTextureCurrentNumber = 1;
+                return _tipsSlideTexture[_tipsSlideTextureCurrentNumber - 1];
             }
         }
     }
@@ -151,8 +151,8 @@ public class GUITextureManager : MonoBehaviour, IManager
             }
             else
             {
-                _tipsTap1TextureCurrentNumber = 0;
-                return _tipsTap1Texture[_tipsTap1TextureCurrentNumber];
+                _tipsTap1TextureCurrentNumber = 1;
+                return _tipsTap1Texture[_tipsTap1TextureCurrentNumber - 1];
             }
         }
     }
@@ -168,8 +168,8 @@ public class GUITextureManager : MonoBehaviour, IManager
             }
             else
             {
-                _tipsTap2TextureCurrentNumber = 0;
-                return _tipsTap2Texture[_tipsTap2TextureCurrentNumber];
+                _tipsTap2TextureCurrentNumber = 1;
+                return _tipsTap2Texture[_tipsTap2TextureCurrentNumber - 1];
             }
         }
     }
@@ -216,7 +216,7 @@ public class GUITextureManager : MonoBehaviour, IManager
     private void Awake()
     {
         // A duplicate from a reloaded scene destroys its own object, but the arrays below are
-        // still allocated on it and its Start still runs on that frame.
+        // still allocated on it and its Start still runs on that frame, where it stops.
         if (Instance != null && Instance != this)
         {
             Destroy(this.gameObject);
@@ -241,6 +241,7 @@ public class GUITextureManager : MonoBehaviour, IManager
     }
 	private void Start()
     {
+        if (Instance != this) return;
         StartCoroutine(LoadGUITexture());
 	}
     #endregion
@@ -287,8 +288,7 @@ public class GUITextureManager : MonoBehaviour, IManager
         
         for (int i = 0; i < _tipsHoldTextureCount; ++i)
         {
-            // Every iteration loads the same file, so all three hold-tip slots hold one texture.
-            _tipsHoldTexture[i] = Resources.Load("gameplay/Tips/Hold_0" + 3) as Texture2D;
+            _tipsHoldTexture[i] = Resources.Load("gameplay/Tips/Hold_0" + (i + 1)) as Texture2D;
 
             yield return new WaitForEndOfFrame();
         }

@@ -269,7 +269,7 @@ public class GameServer : MonoBehaviour {
 		}
 		else if(num < 77)
 		{
-			if(( 71 + fireworksCount) - num > 0)
+			if(( 70 + fireworksCount) - num > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[8];
 			}
@@ -280,7 +280,7 @@ public class GameServer : MonoBehaviour {
 		}
 		else if(num < 84)
 		{
-			if(( 78 + helibikeCount) - num > 0)
+			if(( 77 + helibikeCount) - num > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[9];
 			}
@@ -291,7 +291,7 @@ public class GameServer : MonoBehaviour {
 		}
 		else if(num < 91)
 		{
-			if(( 85 + skipjacksCount) - num > 0)
+			if(( 84 + skipjacksCount) - num > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[10];
 			}
@@ -310,7 +310,7 @@ public class GameServer : MonoBehaviour {
 		}
 		else if(num < 98)
 		{
-			if(( 92 + doughnutsCount) - num > 0)
+			if(( 91 + doughnutsCount) - num > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[11];
 			}
@@ -334,7 +334,7 @@ public class GameServer : MonoBehaviour {
 		}
 		else if(num < 105)
 		{
-			if(( 99 + salsaCount) - num > 0)
+			if(( 98 + salsaCount) - num > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[12];
 			}

@@ -141,7 +141,7 @@ public class IsometricScene : MonoBehaviour {
 		
 		// Runs inclusive, so count+1 lines bound count cells. Each line is shifted i cells along
 		// the angle yTiltOfBG.
-		for(int i=0; i<=numberOfColumns;i++) {
+		for(int i=0; i<=numberOfRows;i++) {
 			
 			GL.Begin(GL.LINES);
 			GL.Color(Color.red);

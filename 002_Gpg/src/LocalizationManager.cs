@@ -90,8 +90,7 @@ internal class LocalizationManager : MonoBehaviour, IManager
 
             case "Korean":
                 CurrentLanguageName = "ko";
-                // Korean shares id 4 with French; code that keys on the id cannot tell them apart.
-                CurrentLanguageId = 4;
+                CurrentLanguageId = 7;
                 break;
 
             case "Dutch":

@@ -116,7 +116,9 @@ public static class MyUtilities
              if (currentIndex <= lastWrap)
                  currentIndex = Mathf.Min(lastWrap + maxLineLength, text.Length);
  
-             string stringToTest = text.Substring(lastWrap, currentIndex - lastWrap).Trim(ch);
+             // Only the start is trimmed, so the last piece below still measures the text up to
+             // currentIndex.
+             string stringToTest = text.Substring(lastWrap, currentIndex - lastWrap).TrimStart(ch);
  
              if(!stringToTest.Contains("\n"))
              {

@@ -133,6 +133,8 @@ public class PlayerAnimationManager : MonoBehaviour, IManager
     #region Unity flow
     private void Start()
     {
+        // A duplicate from a reloaded scene is destroyed at the end of this frame and loads nothing.
+        if (Instance != this) return;
         _selectedSkinName = PlayerPrefs.GetString("hero");
 
         _barrierTextureLowSpeed = new Texture2D[3];
@@ -165,7 +167,7 @@ public class PlayerAnimationManager : MonoBehaviour, IManager
         // Reallocated on every Start, so frames from an earlier load are dropped.
         _playerRandomAnimation = new Texture2D[_playerUsedSkinRandomAnimationCount];
 
-        StartCoroutine(LoadPlayerAnimations());
+        StartCoroutine("LoadPlayerAnimations");
     }
     #endregion   
 
@@ -191,10 +193,11 @@ public class PlayerAnimationManager : MonoBehaviour, IManager
                 _playerUsedSkinRandomAnimationCount = _playerOtherSkinsRandomAnimationCount;
             }
             // Replaced before loading, so PlayerRandomAnimation returns null frames until the loop
-            // below fills them.
+            // below fills them. A load still running for the earlier skin stops here.
             _playerRandomAnimation = new Texture2D[_playerUsedSkinRandomAnimationCount];
 
-            StartCoroutine(LoadPlayerAnimations());
+            StopCoroutine("LoadPlayerAnimations");
+            StartCoroutine("LoadPlayerAnimations");
         }
     }
     #endregion
@@ -204,8 +207,10 @@ public class PlayerAnimationManager : MonoBehaviour, IManager
     {
         string pathToSkinAnimation = GeneratePathToSkinAnimation();
 
-        // Registration holds back scene activation; a second run during a first still registers
-        // once, and the first run to finish unregisters.
+        // Registration holds back scene activation; a new run replaces a stopped one, which never
+        // unregistered, so the skin is loaded again before the level starts.
+        _isLoaded = false;
+        _isImportantLoaded = false;
         LevelManager.Instance.AddManagerToObserve(this);
 
         StartLoop = Resources.Load(pathToSkinAnimation + "startLoop") as Texture2D;

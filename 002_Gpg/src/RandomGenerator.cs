@@ -3,11 +3,12 @@ using System;
 
 public class RandomGenerator
 {
+	// One generator for every call, so calls close together do not share a time seed.
+	static System.Random _random = new System.Random();
 	public static float random(int _min, int _max)
 	{
-		System.Random random = new System.Random();
 		// Gives a whole number from _min to _max - 1. Equal bounds divide by zero.
-		float _tempValue = random.Next()%(_max-_min);
+		float _tempValue = _random.Next()%(_max-_min);
 		_tempValue+=_min;
 		return _tempValue;
 	}

@@ -229,10 +229,13 @@ public class ShopScript : MonoBehaviour
 					int newCoins = currentCoins - price;
 					PlayerPrefs.SetInt("coins", newCoins);
 					// The count is raised only after the currency is deducted. The raised count is
-					// what moves the matching getPrice* getter on to its next tier.
-					int varTmp = PlayerPrefs.GetInt(varName);
-					varTmp = varTmp + 1;
-					PlayerPrefs.SetInt(varName, varTmp);
+					// what moves the matching getPrice* getter on to its next tier. An owned
+					// character, or a slot with no item, has no count to raise.
+					if(varName != null){
+						int varTmp = PlayerPrefs.GetInt(varName);
+						varTmp = varTmp + 1;
+						PlayerPrefs.SetInt(varName, varTmp);
+					}
 					
 					if(shopStatusButton == 3 && shopIconContainerButtonPressed == 2){
 						print("风暴");

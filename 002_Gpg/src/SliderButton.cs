@@ -110,9 +110,10 @@ public class SliderButton : MonoBehaviour {
 
 	/// <summary>
 	/// On the first activation this runs before Start, while startPos and the length are still
-	/// zero. Start repeats the same steps once the end points are known.
+	/// zero, so it leaves the knob to Start, which does the same steps once the end points are known.
 	/// </summary>
 	void OnEnable(){
+		if(totalLengthOfSlider == 0) return;
 		if(PlayerPrefKeyName!= string.Empty)
 		{
 			_value = PlayerPrefs.GetFloat(PlayerPrefKeyName);

@@ -83,7 +83,7 @@ public class SoundHandler : MonoBehaviour
 
 	public void ReadVolume()
 	{
-		volume = PlayerPrefs.GetFloat("SFXVolume");
+		volume = PlayerPrefs.GetFloat("SFXVolume", 1.0f);
 		audioVolume = volume;
 		foreach(AudioSource a in audioSources)
 		{

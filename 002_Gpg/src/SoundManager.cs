@@ -56,7 +56,7 @@ public class SoundManager : MonoBehaviour
 
 	void Awake(){
 		
-		// Unlike SoundHandler, a duplicate does not return here, so the steps below still run.
+		// As in SoundHandler, a duplicate destroys itself and returns.
 		if (m_instance == null)
 		{
 			m_instance = this;
@@ -64,6 +64,7 @@ public class SoundManager : MonoBehaviour
 		else
 		{
 			Destroy (gameObject);
+			return;
 		}
 		
 		if(audio == null)
@@ -84,7 +85,7 @@ public class SoundManager : MonoBehaviour
 
 	public void ReadVolume()
 	{
-		volume = PlayerPrefs.GetFloat("MusicVolume");
+		volume = PlayerPrefs.GetFloat("MusicVolume", 1.0f);
 		audio.volume = volume;
 	}
 

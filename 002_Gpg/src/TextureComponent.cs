@@ -54,10 +54,10 @@ public class TextureComponent : MonoBehaviour {
 		
 	    print("iGUICode_MainMenuScene.backgound = "+iGUICode_MainMenuScene.backgound);
         // Background 1 redirects every path under bg/backgrounds to bg/backgrounds1; a path
-        // already containing bg/backgrounds1 also matches here and gains a second 1.
-        if (iGUICode_MainMenuScene.backgound == 1 && _texture.Contains("bg/backgrounds"))
+        // already under bg/backgrounds1 stays.
+        if (iGUICode_MainMenuScene.backgound == 1 && _texture.Contains("bg/backgrounds/"))
         {
-            _texture = _texture.Replace("bg/backgrounds", "bg/backgrounds1");
+            _texture = _texture.Replace("bg/backgrounds/", "bg/backgrounds1/");
         }
 
         
@@ -197,12 +197,18 @@ public class TextureComponent : MonoBehaviour {
                 if (toAlphaValue - fromAlphaValue > 0)
                 {
                     if (alpha >= toAlphaValue)
+                    {
+                        SetAlpha(toAlphaValue);
                         alphaAnimation = false;
+                    }
                 }
                 else
                 {
                     if (alpha <= toAlphaValue)
+                    {
+                        SetAlpha(toAlphaValue);
                         alphaAnimation = false;
+                    }
                 }
             }
         }
@@ -288,14 +294,14 @@ public class TextureComponent : MonoBehaviour {
     /// </param>
     public void ChangeTemporaryTexture(string _path, string _name)
     {
-        // Names are compared case-insensitively with the loaded texture's name; this needs a main
-        // texture already assigned, otherwise mainTexture.name fails.
-        if (renderer.material.mainTexture.name.ToLower() != _name.ToLower())
+        // Names are compared case-insensitively with the loaded texture's name; with no main
+        // texture the swap always happens.
+        if (renderer.material.mainTexture == null || renderer.material.mainTexture.name.ToLower() != _name.ToLower())
             if (_name != string.Empty)
             {
                 // An empty path loads the name alone; otherwise path and name are joined with
-                // "//".
-                renderer.material.mainTexture = (Texture)Resources.Load(_path == string.Empty ? _name : (_path + "//" + _name));
+                // "/".
+                renderer.material.mainTexture = (Texture)Resources.Load(_path == string.Empty ? _name : (_path + "/" + _name));
                 tempTextureLoaded = true;
             }
     }
@@ -311,10 +317,10 @@ public class TextureComponent : MonoBehaviour {
     /// </param>
     public void ChangeTemporaryTexture(string _path, string _name, float _u1, float _v1, float _u2, float _v2)
     {
-        if (renderer.material.mainTexture.name.ToLower() != _name.ToLower())
+        if (renderer.material.mainTexture == null || renderer.material.mainTexture.name.ToLower() != _name.ToLower())
             if (_name != string.Empty)
             {
-                renderer.material.mainTexture = (Texture)Resources.Load(_path == string.Empty ? _name : (_path + "//" + _name));
+                renderer.material.mainTexture = (Texture)Resources.Load(_path == string.Empty ? _name : (_path + "/" + _name));
                 u1 = _u1;
                 u2 = _u2;
                 v1 = _v1;
@@ -335,7 +341,7 @@ public class TextureComponent : MonoBehaviour {
     /// </param>
     public void ChangeTemporaryTexture(string _name)
     {
-        if (renderer.material.mainTexture.name.ToLower() != _name.ToLower())
+        if (renderer.material.mainTexture == null || renderer.material.mainTexture.name.ToLower() != _name.ToLower())
             if (_name != string.Empty)
             {
                 renderer.material.mainTexture = (Texture)Resources.Load(_name);

@@ -34,8 +34,8 @@ public class ToggleButtonComponent : MonoBehaviour
 		// matching the viewport coordinates of the box built in Start.
 		_width = myTransform.localScale.x / ResolutionAdjuster._instance._developmentWidth;
 		_height = myTransform.localScale.y / ResolutionAdjuster._instance._developmentHeight;
-		// Taken before Start reads PlayerPrefs. Start and OnGUI show the selected texture whenever
-		// the value differs from this inspector default.
+		// Taken before Start reads PlayerPrefs. Start, OnEnable and OnGUI show the selected texture
+		// whenever the value differs from this inspector default.
 		default_value = _value;
 	}
 	
@@ -70,7 +70,7 @@ public class ToggleButtonComponent : MonoBehaviour
 		{
 			_textureComponent = GetComponent<TextureComponent>();
 		}
-		if(_value)
+		if(default_value != _value)
 		{
 			_textureComponent.ChangeTemporaryTexture(_selectedTexture);
 		}

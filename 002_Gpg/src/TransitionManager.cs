@@ -95,9 +95,9 @@ public class TransitionManager : MonoBehaviour {
                     switch(currentObject[i]._transitionType)
                     {
                         case TransitionType.X_Axis:
-                            // Arrival means the object has passed the target in its direction of
-                            // travel. It is then snapped exactly onto the target.
-                            if((transitionValueForEachSecond[i] > 0 && currentObject[i]._targetObject.transform.position.x > currentObject[i]._targetValue ) || 
+                            // Arrival means the object has reached the target in its direction of
+                            // travel, or stands on it already. It is then snapped exactly onto it.
+                            if((transitionValueForEachSecond[i] >= 0 && currentObject[i]._targetObject.transform.position.x >= currentObject[i]._targetValue ) || 
                                     (transitionValueForEachSecond[i] < 0 && currentObject[i]._targetObject.transform.position.x < currentObject[i]._targetValue))
                             {
                                 currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetValue, currentObject[i]._targetObject.transform.position.y, currentObject[i]._targetObject.transform.position.z);
@@ -117,7 +117,7 @@ public class TransitionManager : MonoBehaviour {
                             }
                             break;
                         case TransitionType.Y_Axis:
-                            if((transitionValueForEachSecond[i] > 0 && currentObject[i]._targetObject.transform.position.y > currentObject[i]._targetValue ) || 
+                            if((transitionValueForEachSecond[i] >= 0 && currentObject[i]._targetObject.transform.position.y >= currentObject[i]._targetValue ) || 
                                     (transitionValueForEachSecond[i] < 0 && currentObject[i]._targetObject.transform.position.y < currentObject[i]._targetValue))
                             {
                                 currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x, currentObject[i]._targetValue, currentObject[i]._targetObject.transform.position.z);

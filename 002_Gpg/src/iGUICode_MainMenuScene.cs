@@ -3234,8 +3234,8 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		rotation = 0;
 		first = true;
 		image_1.setRotation(0);
-		int[] end = new int[] { 100, 96, 94,90,88,84};
-		index = UnityEngine.Random.Range(0, 5);
+		int[] end = new int[] { 100, 97, 94,91,88,85};
+		index = UnityEngine.Random.Range(0, end.Length);
 
 
 		print("index ==========" + index);

@@ -43,12 +43,12 @@ public class iGUICode_PreloadScene : MonoBehaviour
         if (hp >= 10) return;
         System.DateTime Ptime = System.Convert.ToDateTime(ptime);
         System.TimeSpan UStime = System.DateTime.Now - Ptime;
-        print(System.DateTime.Now.ToString()+" ------------"+ Ptime.ToString() + " ------------" + UStime.Minutes);
+        print(System.DateTime.Now.ToString()+" ------------"+ Ptime.ToString() + " ------------" + (int)UStime.TotalMinutes);
         // Energy is saved only when the new value stays within 0 to 10; otherwise energy,
         // timestamp and "label4s" are left unchanged.
-        if (hp + UStime.Minutes /10 <= 10 && hp + UStime.Minutes /10 >= 0)
+        if (hp + (int)UStime.TotalMinutes /10 <= 10 && hp + (int)UStime.TotalMinutes /10 >= 0)
         {
-            PlayerPrefs.SetInt("label4",hp + UStime.Minutes /10);
+            PlayerPrefs.SetInt("label4",hp + (int)UStime.TotalMinutes /10);
             PlayerPrefs.SetString("phtime", System.DateTime.Now.ToString());
             PlayerPrefs.SetInt("label4s", 0);
         }

@@ -44,8 +44,8 @@ public class iGUICode_Test : MonoBehaviour {
 		image_1.setRotation (0.0f);
 		// Index picks both the stopping angle and the prize. The wheel turns 20 degrees per step
 		// for 25+myRotation+20+4 steps, so 100 gives 149*20=2980, which rests at 100 degrees. Each
-		// entry lands 80 degrees from the next.
-		int[] dataRotationArray = new int[]{100,96,94,90,88,84};
+		// entry lands 60 degrees from the next.
+		int[] dataRotationArray = new int[]{100,97,94,91,88,85};
 		index = Random.Range (0, dataRotationArray.Length);
 		print("index ==========" + index);
 		myRotation = dataRotationArray[index];

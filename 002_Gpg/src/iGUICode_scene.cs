@@ -1598,7 +1598,7 @@ public class iGUICode_scene : MonoBehaviour {
 		if(Achivement1.image == null)
 		{
 			Achivement1.image = throwTexture;
-		}else
+		}else if(throwTexture != null)
 		{
 			Achivement2.image = throwTexture;
 		}
@@ -1980,6 +1980,7 @@ public class iGUICode_scene : MonoBehaviour {
 		int tan = PlayerPrefs.GetInt("score");
 		if(tan >= 500)
 		{
+			PlayerPrefs.SetInt("score", tan-500);
 			Invoke("startTheGameSound", 0.2f);
 		}else
 		{

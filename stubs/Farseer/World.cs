@@ -243,6 +243,13 @@ namespace FarseerPhysics.Dynamics {
 			_force = _force + force;
 		}
 
+		/// <summary>
+		/// Changes the velocity at once by impulse / mass (dynamic bodies only).
+		/// </summary>
+		public void ApplyLinearImpulse(Vector2 impulse) {
+			LinearVelocity = LinearVelocity + InverseMass * impulse;
+		}
+
 		internal float InverseMass {
 			get { return BodyType == BodyType.Dynamic ? 1f / _mass : 0f; }
 		}

@@ -253,14 +253,24 @@ namespace UnityEngine
 
 		public static int GetInt(string key)
 		{
+			return GetInt(key, 0);
+		}
+
+		public static int GetInt(string key, int defaultValue)
+		{
 			object value;
-			return Values.TryGetValue(key ?? string.Empty, out value) && value is int ? (int)value : 0;
+			return Values.TryGetValue(key ?? string.Empty, out value) && value is int ? (int)value : defaultValue;
 		}
 
 		public static float GetFloat(string key)
 		{
+			return GetFloat(key, 0f);
+		}
+
+		public static float GetFloat(string key, float defaultValue)
+		{
 			object value;
-			return Values.TryGetValue(key, out value) && value is float ? (float)value : 0f;
+			return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
 		}
 
 		public static string GetString(string key)

@@ -1,5 +1,5 @@
 // Stand-in for the iGUI library: elements are MonoBehaviours on their own GameObjects keeping the
-// state the code uses (label, image, style, passive, position, scale, opacity, order). A scene's
+// state the code uses (label, image, style, passive, position, scale, rotation, opacity, order). A scene's
 // elements are made by CreateElements for the code-behind's iGUI fields; a click on element NAME
 // calls NAME_Click(element) on the code-behind that declares it.
 using System;
@@ -20,6 +20,7 @@ namespace iGUI
 		public int order;
 		public Rect positionAndSize = new Rect(0, 0, 0.1f, 0.1f);
 		public Vector2 scale = new Vector2(1, 1);
+		public float rotation;
 
 		/// <summary>positionAndSize in screen pixels.</summary>
 		public Rect rect
@@ -48,7 +49,10 @@ namespace iGUI
 			positionAndSize.height = height > 1 ? height / Screen.height : height;
 		}
 
-		public void setRotation(float angle) { }
+		public void setRotation(float angle)
+		{
+			rotation = angle;
+		}
 
 		public void setScale(float value)
 		{
