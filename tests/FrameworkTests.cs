@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The framework components and services (J46-J50, J52) in levels built in code. Development size
+/// The framework components and services in levels built in code. Development size
 /// = screen size (800 x 480), so a sprite at (x, y) from the centre sits at screen pixel
 /// (400 + x, 240 + y).
 /// </summary>

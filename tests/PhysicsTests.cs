@@ -4,7 +4,7 @@ using Xunit;
 using Vector3 = UnityEngine.Vector3;
 using XnaVector2 = Microsoft.Xna.Framework.Vector2;
 
-/// <summary>J51: FWorld steps the bodies of FCube, FSphere and FPolygon, and their transforms follow.</summary>
+/// <summary>FWorld steps the bodies of FCube, FSphere and FPolygon, and their transforms follow.</summary>
 public class PhysicsTests
 {
 	public PhysicsTests()
