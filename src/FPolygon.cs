@@ -96,7 +96,7 @@ public class FPolygon : FPhysicsObject {
 			byte[] tpng = t.EncodeToPNG();
 			
 			for(int i=0;i<tpng.Length;i++) {
-	 			data[i] = (uint)tpng[i];
+	 			data[i] = tpng[i];
 			}
 			
 			print(data.Length + "           " + t.width + "       " + t.height);

@@ -93,7 +93,7 @@ public class FontsManager : MonoBehaviour, IManager
             if (oldSize == 0) oldSize = intTag;
             // Reduces to newFontSize / oldSize. For example, tag 20 at ratio 2.25 gives 45, and
             // with an old size of 20 the dynamic size is 2.25.
-            dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / (float)intTag);
+            dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / intTag);
             label.setDynamicFontSize(dynamicSize);
         }
     }
@@ -112,7 +112,7 @@ public class FontsManager : MonoBehaviour, IManager
         newFontSize = intTag * _scaleRatio;
         // Same result as above without applying it.
         if (oldSize == 0) oldSize = intTag;
-        dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / (float)intTag);
+        dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / intTag);
         return dynamicSize;
     }
 

@@ -63,7 +63,7 @@ public class enemy : MonoBehaviour
 
 	private int CalculateEnemyRightLimitMovementZone()
 	{
-		return (int)((float)CalculateEnemyDefaultOffsetGenerationPosition() + ResolutionAdjuster._instance._worldWidth);
+		return (int)(CalculateEnemyDefaultOffsetGenerationPosition() + ResolutionAdjuster._instance._worldWidth);
 	}
 
 	private int CalculateEnemyLeftLimitMovementZone()
@@ -394,7 +394,7 @@ public class enemy : MonoBehaviour
 		StartCoroutine(UpdateEnemySpeed());
 		// The delay is NextDouble times Next(0, 4), so 0 up to under 3 s. A draw of 0 respawns at
 		// once. Example: 0.5 × 2 = 1 s.
-		StartCoroutine(RespawnEnemy((float)(_server.random.NextDouble() * (double)_server.random.Next(0, 4))));
+		StartCoroutine(RespawnEnemy((float)(_server.random.NextDouble() * _server.random.Next(0, 4))));
 		phyComp.ApplyForce(_enemyDefaultHorizontalSpeed, 0f);
 	}
 
@@ -436,7 +436,7 @@ public class enemy : MonoBehaviour
 				}
 				// The zone runs from one world width behind the camera to 1.65 world widths ahead
 				// of it. Example: camera x 100, width 20, zone 80..133.
-				if (_gameObjectTransform.position.x < (float)CalculateEnemyLeftLimitMovementZone() || _gameObjectTransform.position.x > (float)CalculateEnemyRightLimitMovementZone())
+				if (_gameObjectTransform.position.x < CalculateEnemyLeftLimitMovementZone() || _gameObjectTransform.position.x > CalculateEnemyRightLimitMovementZone())
 				{
 					// FixedUpdate keeps firing while the enemy stays out of the zone, and the
 					// respawn waits up to 3 s. This flag stops a second respawn coroutine from
@@ -447,7 +447,7 @@ public class enemy : MonoBehaviour
 						// enemy from it.
 						_enemyType = _server.GetRandomEnemyForLevel();
 						_needToRespawn = true;
-						StartCoroutine(RespawnEnemy((float)(_server.random.NextDouble() * (double)_server.random.Next(0, 4))));
+						StartCoroutine(RespawnEnemy((float)(_server.random.NextDouble() * _server.random.Next(0, 4))));
 						phyComp.ApplyForce(_enemyDefaultHorizontalSpeed, 0f);
 					}
 				}
@@ -614,11 +614,11 @@ public class enemy : MonoBehaviour
 			// The range is scaled by a second random factor, so spawns cluster near the offset. If
 			// the product truncates to 0, Next(0, 0) returns 0. Example: width 20 allows ground
 			// extras of 0..19.
-			nextPosition = CalculateEnemyDefaultOffsetGenerationPosition() + _server.random.Next(0, (int)((double)_enemyGroundAdditiveGenerationPosition * _server.random.NextDouble()));
+			nextPosition = CalculateEnemyDefaultOffsetGenerationPosition() + _server.random.Next(0, (int)(_enemyGroundAdditiveGenerationPosition * _server.random.NextDouble()));
 		}
 		else
 		{
-			nextPosition = CalculateEnemyDefaultOffsetGenerationPosition() + _server.random.Next(0, (int)((double)_enemyAirAdditiveGenerationPosition * _server.random.NextDouble()));
+			nextPosition = CalculateEnemyDefaultOffsetGenerationPosition() + _server.random.Next(0, (int)(_enemyAirAdditiveGenerationPosition * _server.random.NextDouble()));
 		}
 		return nextPosition;
 	}

@@ -1737,8 +1737,8 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		
 		int curGameMode = PlayerPrefs.GetInt("GameMod");
 		print("game mod "+curGameMode);
-		if (curGameMode != (int)Main.Game.GameMode.STORY && curGameMode !=(int) Main.Game.GameMode.ARCADE)
-			curGameMode = (int)Main.Game.GameMode.STORY;
+		if (curGameMode != Main.Game.GameMode.STORY && curGameMode != Main.Game.GameMode.ARCADE)
+			curGameMode = Main.Game.GameMode.STORY;
 		MainWindow.enabled = false;
 		ShopContainer.enabled = false;
 		LevelManager.Instance.LoadLevel(curGameMode, true);
