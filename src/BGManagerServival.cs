@@ -47,12 +47,10 @@ public class BGManagerServival : MonoBehaviour
 
 			_baaseVector = new Vector3 (_base[0].position.x,_base[0].position.y,_base[0].position.z);
 			_bgVector = new Vector3(_firstLevelBg[0].position.x,_firstLevelBg[0].position.y,_firstLevelBg[0].position.z);
-			Transform ninja = GameObject.FindGameObjectWithTag("NinjaController").transform;
-			_ninja = ninja.GetComponent<NinjaController>();
+			_ninja = GameObject.FindGameObjectWithTag("NinjaController").GetComponent<NinjaController>();
 
 
-			var igui = GameObject.FindGameObjectWithTag("IGui").transform;
-			_gui = igui.GetComponent<iGUICode_scene>();
+			_gui = GameObject.FindGameObjectWithTag("IGui").GetComponent<iGUICode_scene>();
 			_cameraTransform = Camera.main.transform;
 			_barStartPos =_gui.ProgressBarDoor.positionAndSize.x;
 			_doorBarPos.y = _gui.ProgressBarDoor.positionAndSize.y ;

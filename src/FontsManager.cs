@@ -100,7 +100,6 @@ public class FontsManager : MonoBehaviour, IManager
 
     public float CalculateDynamicFontSize(iGUILabel label, int fontSize)
     {
-        int intTag = fontSize;
         float newFontSize = 0;
         float dynamicSize = 0f;
         label.setDynamicFontSize(1f);
@@ -109,10 +108,10 @@ public class FontsManager : MonoBehaviour, IManager
         {
             label.style.font = UsedFont;
         }
-        newFontSize = intTag * _scaleRatio;
+        newFontSize = fontSize * _scaleRatio;
         // Same result as above without applying it.
-        if (oldSize == 0) oldSize = intTag;
-        dynamicSize = ((float)intTag / (float)oldSize) * (newFontSize / intTag);
+        if (oldSize == 0) oldSize = fontSize;
+        dynamicSize = ((float)fontSize / (float)oldSize) * (newFontSize / fontSize);
         return dynamicSize;
     }
 

@@ -158,8 +158,7 @@ public static class MyUtilities
     //Vector Additional Functions:
     public static float[] ToFloatArray(this Vector3 _obj)
     {
-        float[] _tempValue = new float[3]{_obj.x,_obj.y,_obj.z};
-        return _tempValue;
+        return new float[3]{_obj.x,_obj.y,_obj.z};
    
     }
     #region GENERIC BUILT IN FUNCTIONS

@@ -73,20 +73,17 @@ public class ShopScript : MonoBehaviour
 		if(shopStatusButton == 4){
 			switch(shopIconContainerButtonPressed){
 			case 1:
-				int expiresGentlCount = PlayerPrefs.GetInt("BonusGentl");
-				if(expiresGentlCount < 1){
+				if(PlayerPrefs.GetInt("BonusGentl") < 1){
 					return 20;
 				}
 				break;
 			case 2:
-				int expiresSantaCount = PlayerPrefs.GetInt("BonusSanta");
-				if(expiresSantaCount < 1){
+				if(PlayerPrefs.GetInt("BonusSanta") < 1){
 					return 50;
 				}
 				break;
 			case 3:
-				int expiresRobotCount = PlayerPrefs.GetInt("BonusRobot");
-				if(expiresRobotCount < 1){
+				if(PlayerPrefs.GetInt("BonusRobot") < 1){
 					return 100;
 				}
 				break;
@@ -181,22 +178,19 @@ public class ShopScript : MonoBehaviour
 		if(shopStatusButton == 4){
 			switch (shopIconContainerButtonPressed) {
 			case 1:
-				int expiresGentlCount = PlayerPrefs.GetInt("BonusGentl");
-				if(expiresGentlCount < 1){
+				if(PlayerPrefs.GetInt("BonusGentl") < 1){
 					price = 3;
 					varName = "BonusGentl";
 				}
 				break;
 			case 2:
-				int expiresSantaCount = PlayerPrefs.GetInt("BonusSanta");
-				if(expiresSantaCount < 1){
+				if(PlayerPrefs.GetInt("BonusSanta") < 1){
 					price = 5;
 					varName = "BonusSanta";
 				}
 				break;
 			case 3:
-				int expiresRobotCount = PlayerPrefs.GetInt("BonusRobot");
-				if(expiresRobotCount < 1){
+				if(PlayerPrefs.GetInt("BonusRobot") < 1){
 					price = 10;
 					varName = "BonusRobot";
 				}

@@ -47,7 +47,7 @@ public class SplashScreen : MonoBehaviour {
 		{
 			Application.LoadLevel("Login");
 			
-			Transform t = Instantiate(profilePrefab) as Transform;
+			Instantiate(profilePrefab);
 		}
 	}
 	

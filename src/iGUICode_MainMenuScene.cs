@@ -2767,8 +2767,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	{
 
 		window5.enabled = false;
-		string str = textfield1.value;
-		print(str);
+		print(textfield1.value);
 		print("YES");
 	}
 	

@@ -406,8 +406,7 @@ public class iGUICode_scene : MonoBehaviour {
 		Achivement5.image 	= null;
 		AchivementsContainer.enabled = false;
 		//Init Player
-		Transform ninja		= GameObject.FindGameObjectWithTag("NinjaController").transform;
-		_ninja				= ninja.GetComponent<NinjaController>();
+		_ninja				= GameObject.FindGameObjectWithTag("NinjaController").GetComponent<NinjaController>();
         startAnimLabelScript= ThrowContainer.GetComponent<ThrowCounter>();
 		FontsManager.Instance.CalculateFontSize(label9);
 		FontsManager.Instance.CalculateFontSize(RiceIndicatorLabel);
@@ -1109,8 +1108,7 @@ public class iGUICode_scene : MonoBehaviour {
 	public void PauseRetryButton_Click(iGUIButton caller)
     {
 		// Stops here if PhysicalReduce reports false, before any animation flags are reset.
-		bool abc = iGUICode_MainMenuScene.getInstance().PhysicalReduce();
-		if(abc == false)
+		if(!iGUICode_MainMenuScene.getInstance().PhysicalReduce())
 		{
 			return;
 		}
@@ -1433,16 +1431,14 @@ public class iGUICode_scene : MonoBehaviour {
 	{
      	// The elapsed value is grouped into bands of 15 and the texture index starts at 1.
      	// Example: 0 to 14 maps to texture 1, 30 to 44 maps to texture 3.
-     	int x = index/15;
-		StormBackgroundFillImage.image = GUITextureManager.Instance.GetStormStrikeIndicatorTextureAtIndex(x+1);
+		StormBackgroundFillImage.image = GUITextureManager.Instance.GetStormStrikeIndicatorTextureAtIndex(index/15 + 1);
 	}
 	
 	public void setFanWhiteImage(float index)
 	{
 		// The cast binds before the division, so the float is truncated first. Example: 7.9
 		// becomes 7, then 7/3 gives texture 2.
-		int x = (int)index/3;
-		FanWhiteBackImage.image = GUITextureManager.Instance.GetFanWhiteTextureAtIndex(x);
+		FanWhiteBackImage.image = GUITextureManager.Instance.GetFanWhiteTextureAtIndex((int)index/3);
 	}
 	
 	public void setFanRedImage(float index)
