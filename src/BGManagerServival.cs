@@ -113,7 +113,7 @@ public class BGManagerServival : MonoBehaviour
 				break;
 			case 2:
 
-				_doorBarPos.x  = _barStartPos -  (_cameraTransform.position.x - GameServer.firstLevelDistance - 112) / (14336 - GameServer.firstLevelDistance) * (_barStartPos  - _gui.ProgressBarHero.positionAndSize.x) ;
+				_doorBarPos.x  = _barStartPos -  (_cameraTransform.position.x - GameServer.firstLevelDistance - 112) / (GameServer.secondLevelDistance - GameServer.firstLevelDistance) * (_barStartPos  - _gui.ProgressBarHero.positionAndSize.x) ;
 				_gui.ProgressBarDoor.setPosition (_doorBarPos) ;  
 
 
@@ -128,7 +128,7 @@ public class BGManagerServival : MonoBehaviour
 				break;
 			case 3:
 
-				_doorBarPos.x  = _barStartPos - (_cameraTransform.position.x - 14336 - 112) / (36864 - 14336) * (_barStartPos -  _gui.ProgressBarHero.positionAndSize.x) ;
+				_doorBarPos.x  = _barStartPos - (_cameraTransform.position.x - GameServer.secondLevelDistance - 112) / (GameServer.therdLevelDistance - GameServer.secondLevelDistance) * (_barStartPos -  _gui.ProgressBarHero.positionAndSize.x) ;
 				_gui.ProgressBarDoor.setPosition (_doorBarPos) ;  
 
 				if (_firstLevelBg[3].position.x > 36960) {
@@ -143,7 +143,7 @@ public class BGManagerServival : MonoBehaviour
 				break;
 			case 4:
 
-				_doorBarPos.x  = _barStartPos - (_cameraTransform.position.x - 36864 - 112) / (36864) * (_barStartPos -  _gui.ProgressBarHero.positionAndSize.x) ;
+				_doorBarPos.x  = _barStartPos - (_cameraTransform.position.x - GameServer.therdLevelDistance - 112) / (GameServer.forthLevelDistance - GameServer.therdLevelDistance) * (_barStartPos -  _gui.ProgressBarHero.positionAndSize.x) ;
 				_gui.ProgressBarDoor.setPosition (_doorBarPos) ;  
 				break;
 

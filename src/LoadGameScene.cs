@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using com.iGUISampleGame;
 
 public class LoadGameScene : MonoBehaviour
 {
@@ -12,8 +13,7 @@ public class LoadGameScene : MonoBehaviour
 	public void start ()
 	{
 		isLoading = true;
-		// Build index 2 is hard-coded as the scene loaded.
-		StartCoroutine(_Start(2));
+		StartCoroutine(_Start(Main.Game.GameMode.STORY));
 	}
 	
 	IEnumerator _Start(int _level) {

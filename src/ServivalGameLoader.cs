@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using com.iGUISampleGame;
 
 public class ServivalGameLoader : MonoBehaviour {
 
@@ -21,7 +22,7 @@ public class ServivalGameLoader : MonoBehaviour {
 	public void start(){
 		print("start load game scene ");
 		isLoading = true;
-		StartCoroutine(_Start(3));
+		StartCoroutine(_Start(Main.Game.GameMode.ARCADE));
 	}
 	/// <summary>
 	/// Logs progress each frame until the level is loaded, then removes the overlay.

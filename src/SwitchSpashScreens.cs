@@ -61,9 +61,9 @@ public class SwitchSpashScreens : MonoBehaviour
 								// odd count fades 0 to 1.
 								if (_fadeAnimationCount % 2 == 0) {
 										DisplaySplashScreen.image = SplashScreens [_splashScreenCurrentNumber];
-										ScreenFade.Fade (Color.black, 1.0f, 0.0f, 2.0f, 0.0f, false);
+										ScreenFade.Fade (Color.black, 1.0f, 0.0f, _fadeAnimationDuration, 0.0f, false);
 								} else {
-										ScreenFade.Fade (Color.black, 0.0f, 1.0f, 2.0f, 0.0f, false);
+										ScreenFade.Fade (Color.black, 0.0f, 1.0f, _fadeAnimationDuration, 0.0f, false);
 								}
 						} else {
 								LevelManager.Instance.StartLevel ();

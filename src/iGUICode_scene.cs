@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System;
 using iGUI;
 using Prime31;
+using com.iGUISampleGame;
 
 public class iGUICode_scene : MonoBehaviour {
 	
@@ -860,7 +861,7 @@ public class iGUICode_scene : MonoBehaviour {
 		isOpenDY = true;
 		iGUICode_MainMenuScene.backgound = 1;
 		Time.timeScale = 1.5f;
-		LevelManager.Instance.LoadLevel(2,true);
+		LevelManager.Instance.LoadLevel(Main.Game.GameMode.STORY,true);
 		LevelManager.Instance.StartLevel();
     }
 	
@@ -869,7 +870,7 @@ public class iGUICode_scene : MonoBehaviour {
 		print("GameEndResetButton_Click");
 		isOpenDY = false;
 		Time.timeScale = 1.5f;
-		LevelManager.Instance.LoadLevel(2,true);
+		LevelManager.Instance.LoadLevel(Main.Game.GameMode.STORY,true);
 		LevelManager.Instance.StartLevel();
     }
 
