@@ -326,7 +326,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 
 	private PurchasedType _purchasedType;
 	
-	private int isFrist;
+	private int startCount;
 	
 	
 	public iGUIButton MMSettingsButton2;
@@ -335,7 +335,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	public int endTime;
 
 	//增量时间
-	public static float curTime;
+	public static float countdownStartTime;
 
 	public static float updateTimes;
 	private const string purchase5000rice = "com.melvifen.ninjatoss.purchase5000rice";
@@ -352,7 +352,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	private string keyGoogle = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 
 	private float fixedTime =  1200f; // 20分钟
-	private float CD;
+	private float messageTime;
 	//体力
 	public iGUILabel m_NumCount;
 	//+体力
@@ -400,7 +400,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	private float rotation;
 	private bool second, third, four;
 	private int count = 0;
-	private int myRotation;
+	private int fastSpinSteps;
 
 	private int index = 0;
 
@@ -443,9 +443,9 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		}
 
 
-		isFrist = PlayerPrefs.GetInt("galrafen_frist");
-		isFrist = isFrist + 1;
-		PlayerPrefs.SetInt("galrafen_frist",isFrist);
+		startCount = PlayerPrefs.GetInt("galrafen_frist");
+		startCount = startCount + 1;
+		PlayerPrefs.SetInt("galrafen_frist",startCount);
 
 		root1.dynamicFontResizing = true;
 		_shop = ShopScript.getInstance();
@@ -581,19 +581,19 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 			image1.enabled = false;			
 		}
 
-		StartCoroutine(ShowGiftView9(MMGiftButton3));
+		StartCoroutine(ShowGiftBackgroundView(MMGiftButton3));
 		StartCoroutine(ShowGiftView(MMGiftButton1));
 		StartCoroutine(ShowGiftView(MMGiftButton2));
-		StartCoroutine(ShowGiftViews());
-		StartCoroutine(StartScle2());
+		StartCoroutine(ShowShopButtonView());
+		StartCoroutine(ShowWheelButtonView());
 
 		times = PlayerPrefs.GetInt("label4s");
 		//增量时间
-		curTime = Time.realtimeSinceStartup;
+		countdownStartTime = Time.realtimeSinceStartup;
 
 	}
 
-	private IEnumerator ShowGiftView9(iGUIButton button)
+	private IEnumerator ShowGiftBackgroundView(iGUIButton button)
 	{
 		while (true)
 		{
@@ -607,7 +607,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator StartScle2()
+	private IEnumerator ShowWheelButtonView()
 	{
 		while (true)
 		{
@@ -628,7 +628,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 			}
 
 			if(label5.label.text.Equals("")){
-				curTime = Time.realtimeSinceStartup;
+				countdownStartTime = Time.realtimeSinceStartup;
 			}
 			
 			
@@ -657,10 +657,10 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		}
 
 		if (!label6.label.text.Equals ("")) {
-			CD += Time.deltaTime;
-			if (CD >= 2) {
+			messageTime += Time.deltaTime;
+			if (messageTime >= 2) {
 				label6.label.text = "";
-				CD = 0;
+				messageTime = 0;
 			}
 		}
 		powerUpdate ();
@@ -671,7 +671,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 			return;
 		}
 		if(times>0){
-			endTime = (int)(times - (Time.realtimeSinceStartup - curTime));
+			endTime = (int)(times - (Time.realtimeSinceStartup - countdownStartTime));
 			if(endTime==0){
 				times = 0;
 				//增量时间
@@ -689,10 +689,10 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 				label5.label.text = ""+endTime+"s";
 			}
 		}else{
-			endTime = (int)(150 - Time.realtimeSinceStartup + curTime);
+			endTime = (int)(150 - Time.realtimeSinceStartup + countdownStartTime);
 			if(endTime==0){
 				if (PlayerPrefs.GetInt ("label4") < 10) {
-					curTime = Time.realtimeSinceStartup;
+					countdownStartTime = Time.realtimeSinceStartup;
 				}
 				PlayerPrefs.SetInt ("label4", PlayerPrefs.GetInt ("label4") + 1);
 			}
@@ -717,24 +717,24 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	/// </summary>
 	private void InitPhysical ()
 	{
-		string tempNum = PlayerPrefs.GetString ("m_NumCount");
-		if (tempNum.Equals ("")) {
+		string numCount = PlayerPrefs.GetString ("m_NumCount");
+		if (numCount.Equals ("")) {
 			PlayerPrefs.SetString ("m_NumCount", "10");
 			m_NumCount.label .text = "10/10";
 			print("First intall...m_NumCount  : 10/10");
 		} else {
-			m_NumCount.label .text = tempNum + "/10";
+			m_NumCount.label .text = numCount + "/10";
 			print("MorE intall...");
-			if (int.Parse(tempNum)==0){
+			if (int.Parse(numCount)==0){
 				fg.enabled = false;
 			}
 		}
 		
-		int pp = PlayerPrefs.GetInt ("m_PlusPhysical");
-		if (pp == 0) {
+		int plusPhysical = PlayerPrefs.GetInt ("m_PlusPhysical");
+		if (plusPhysical == 0) {
 			m_PlusPhysical.label.text = "";
 		} else {
-			m_PlusPhysical.label.text =  "+"+pp;
+			m_PlusPhysical.label.text =  "+"+plusPhysical;
 		}
 	}
 	
@@ -743,19 +743,19 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	/// </summary>
 	private void OnStartGame ()
 	{
-		int tempNum = int.Parse(PlayerPrefs.GetString ("m_NumCount"));
-		int tempNumPlus = PlayerPrefs.GetInt ("m_PlusPhysical");
-		if (tempNum < 0) {
+		int numCount = int.Parse(PlayerPrefs.GetString ("m_NumCount"));
+		int plusPhysical = PlayerPrefs.GetInt ("m_PlusPhysical");
+		if (numCount < 0) {
 			print("");
 			window7.enabled = true;
 			return;
 		}
-		if (tempNumPlus > 0) {
-			tempNumPlus -- ;
-			PlayerPrefs.SetInt ("m_PlusPhysical", tempNumPlus);
+		if (plusPhysical > 0) {
+			plusPhysical -- ;
+			PlayerPrefs.SetInt ("m_PlusPhysical", plusPhysical);
 		}
-		else if (tempNum > 0) {
-					PlayerPrefs.SetString ("m_NumCount", ((tempNum - 1) + ""));
+		else if (numCount > 0) {
+					PlayerPrefs.SetString ("m_NumCount", ((numCount - 1) + ""));
 			
 		}
 	}
@@ -802,7 +802,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	}
 	
 	
-	private IEnumerator ShowGiftViews()
+	private IEnumerator ShowShopButtonView()
 	{
 		while (true)
 		{
@@ -917,7 +917,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		return instance;
 	}
 	
-	public void removeLoadingView(){
+	public void showLoadingView(){
 
 			MainWindow.enabled = false;
 			LoadingContainer.enabled = true;
@@ -1141,7 +1141,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		window2.enabled = true;
 	}
 
-	public void getStoryImage(int storyIndex)
+	public void showStoryImage(int storyIndex)
 	{
 		int numberOfStorysPassed = PlayerPrefs.GetInt ("storyCount");	
 	
@@ -1243,7 +1243,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		if (storyLineImageIndex < 4)
 		{
 			storyLineImageIndex++;
-			getStoryImage(storyLineImageIndex);
+			showStoryImage(storyLineImageIndex);
 			StoryLeftButton.enabled = true;
 		}
 
@@ -1303,7 +1303,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		if (storyLineImageIndex > 0)
 		{
 			storyLineImageIndex--;
-			getStoryImage(storyLineImageIndex);
+			showStoryImage(storyLineImageIndex);
 			StoryRightButton.enabled = true;
 		}
 
@@ -3017,8 +3017,8 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	{
 		im.enabled = true;
 
-		bool flage = true;
-		while (flage) {
+		bool playing = true;
+		while (playing) {
 
 			EffectsManager.Instance.SoundsSource [0].Play (EffectsManager.Instance.AudioClips.NinjaMasterAudio, false);
 				
@@ -3029,7 +3029,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 						im.image = Resources.Load ("MainMenu/image_114") as Texture2D;
 						yield return new WaitForSeconds (0.2f);
 						im.enabled = false;
-						flage = false;
+						playing = false;
 						yield return new WaitForSeconds (0.8f);
 			
 						if (PlayerPrefs.GetInt ("FristWindow1_5") == 1) {
@@ -3233,17 +3233,17 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 		rotation = 0;
 		first = true;
 		image_1.setRotation(0);
-		int[] end = new int[] { 100, 97, 94,91,88,85};
-		index = UnityEngine.Random.Range(0, end.Length);
+		int[] fastSpinStepsByPrize = new int[] { 100, 97, 94,91,88,85};
+		index = UnityEngine.Random.Range(0, fastSpinStepsByPrize.Length);
 
 
 		print("index ==========" + index);
 
-		myRotation = end[index];
-		StartCoroutine(GOGORotation());
+		fastSpinSteps = fastSpinStepsByPrize[index];
+		StartCoroutine(SpinWheel());
 	}
 
-	private IEnumerator GOGORotation()
+	private IEnumerator SpinWheel()
 	{
 		while (first)
 		{
@@ -3265,7 +3265,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 			yield return new WaitForSeconds(0.005f);
 			rotation += 20;
 			image_1.setRotation(rotation % 360);
-			if (count == myRotation)
+			if (count == fastSpinSteps)
 			{
 				second = false;
 				third = true;
@@ -3348,8 +3348,8 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 	private IEnumerator StartScaleAnimImage(iGUIImage image)
 	{
 		int count = 0;
-		bool flag = true;
-		while (flag)
+		bool pulsing = true;
+		while (pulsing)
 		{
 			count++;
 			yield return new WaitForSeconds(0.1f);
@@ -3358,7 +3358,7 @@ public class iGUICode_MainMenuScene : MonoBehaviour {
 			image.setScale(0.9f);
 			if (count >= 10)
 			{
-				flag = false;
+				pulsing = false;
 			}
 		}
 		reStarat = true;

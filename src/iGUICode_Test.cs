@@ -24,7 +24,7 @@ public class iGUICode_Test : MonoBehaviour {
 	private bool third = false;
 	private bool four = false;
 	private int count = 0;
-	private int myRotation = 0;
+	private int fastSpinSteps = 0;
 	private int index = 0;
 	// Use this for initialization
 	void Awake () {
@@ -43,16 +43,16 @@ public class iGUICode_Test : MonoBehaviour {
 		first = true;
 		image_1.setRotation (0.0f);
 		// Index picks both the stopping angle and the prize. The wheel turns 20 degrees per step
-		// for 25+myRotation+20+4 steps, so 100 gives 149*20=2980, which rests at 100 degrees. Each
+		// for 25+fastSpinSteps+20+4 steps, so 100 gives 149*20=2980, which rests at 100 degrees. Each
 		// entry lands 60 degrees from the next.
-		int[] dataRotationArray = new int[]{100,97,94,91,88,85};
-		index = Random.Range (0, dataRotationArray.Length);
+		int[] fastSpinStepsByPrize = new int[]{100,97,94,91,88,85};
+		index = Random.Range (0, fastSpinStepsByPrize.Length);
 		print("index ==========" + index);
-		myRotation = dataRotationArray[index];
-		StartCoroutine (GOGORotation ());
+		fastSpinSteps = fastSpinStepsByPrize[index];
+		StartCoroutine (SpinWheel ());
 	}
 
-	IEnumerator GOGORotation(){
+	IEnumerator SpinWheel(){
 		while (first) {
 			count++;
 			// Slow start phase of 25 steps, a tenth of a second each.
@@ -71,7 +71,7 @@ public class iGUICode_Test : MonoBehaviour {
 			yield return new WaitForSeconds (0.005f);
 			rotation +=  20.0f;
 			image_1.setRotation (rotation % 360.0f);
-			if (count == myRotation) {
+			if (count == fastSpinSteps) {
 				second = false;
 				third = true;
 				count = 0;

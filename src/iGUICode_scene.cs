@@ -298,12 +298,12 @@ public class iGUICode_scene : MonoBehaviour {
 	Renderer _powerBarRenderer;
 	public Transform _powerSlide;
 	Renderer _powerSlideRenderer;
-	int update;
+	int tipsFrameCount;
 	public Vector2 _masterVector;
 	public static bool isOpenDY;
 	public static bool isChange;
-	float myTime;
-	float myTime2;
+	float messageTime;
+	float helpCooldownTime;
 	public iGUILabel label7;
 	public iGUILabel label8;
 	public iGUIImage JetPackButton4;
@@ -452,14 +452,14 @@ public class iGUICode_scene : MonoBehaviour {
 		
 	}
 	
-	IEnumerator MyScla(iGUIButton bto)
+	IEnumerator PulseButtonScale(iGUIButton button)
     {
         while (true)
         {
             yield return new WaitForSeconds(2);
-			bto.setScale(1.0f);
+			button.setScale(1.0f);
 			yield return new WaitForSeconds(2);
-			bto.setScale(0.8f);
+			button.setScale(0.8f);
 		}
     }
 	
@@ -671,51 +671,51 @@ public class iGUICode_scene : MonoBehaviour {
 		switch(tipIndex)
 		{
 			case 1:
-				update ++;
+				tipsFrameCount ++;
 				// Swaps the texture on the 20th, 40th and 60th call, then wraps the shared counter
 				// after 61. All four cases share one counter, so changing the tip mid-cycle keeps
 				// counting from where the previous tip left off.
-				if(update == 20 || update == 40 || update == 60)
+				if(tipsFrameCount == 20 || tipsFrameCount == 40 || tipsFrameCount == 60)
 				{
 					TipsImage.image = GUITextureManager.Instance.TipsHoldTexture;
 				}
-				if(update > 61)
+				if(tipsFrameCount > 61)
 				{
-					update = 0;
+					tipsFrameCount = 0;
 				}
 				break;
 			case 2:
-				update ++;
-				if(update == 20 || update == 40 || update == 60)
+				tipsFrameCount ++;
+				if(tipsFrameCount == 20 || tipsFrameCount == 40 || tipsFrameCount == 60)
 				{
 					TipsImage.image = GUITextureManager.Instance.TipsSlideTexture;
 				}
-				if(update > 61)
+				if(tipsFrameCount > 61)
 				{
-					update = 0;
+					tipsFrameCount = 0;
 				}
 				break;
 			case 3:
-				update ++;
+				tipsFrameCount ++;
 				// This tip has a shorter cycle, only two swaps, and it wraps after 41.
-				if(update == 20 || update ==40)
+				if(tipsFrameCount == 20 || tipsFrameCount ==40)
 				{
 					TipsImage.image = GUITextureManager.Instance.TipsTap1Texture;
 				}
-				if(update > 41)
+				if(tipsFrameCount > 41)
 				{
-					update = 0;
+					tipsFrameCount = 0;
 				}
 				break;
 			case 4:
-				update ++;
-				if(update == 20 || update == 40 || update == 60)
+				tipsFrameCount ++;
+				if(tipsFrameCount == 20 || tipsFrameCount == 40 || tipsFrameCount == 60)
 				{
 					TipsImage.image = GUITextureManager.Instance.TipsTap2Texture;
 				}
-				if(update > 61)
+				if(tipsFrameCount > 61)
 				{
-					update = 0;
+					tipsFrameCount = 0;
 				}
 				break;
 		}
@@ -930,7 +930,7 @@ public class iGUICode_scene : MonoBehaviour {
 		print("GameOverTWButton_Click");
 	}
 	
-	public void getStoryImage(int storyIndex)
+	public void showStoryImage(int storyIndex)
 	{
 		int count = PlayerPrefs.GetInt("storyCount");
 		// The stored count is overwritten, so pages 1 to 3 always show as unlocked and pages 4 and
@@ -991,7 +991,7 @@ public class iGUICode_scene : MonoBehaviour {
 		if(storyLineImageIndex < 4)
 		{
 			storyLineImageIndex ++;
-			getStoryImage(storyLineImageIndex);
+			showStoryImage(storyLineImageIndex);
 		}
 	}
 	
@@ -1000,7 +1000,7 @@ public class iGUICode_scene : MonoBehaviour {
 		if(storyLineImageIndex > 0)
 		{
 			storyLineImageIndex --;
-			getStoryImage(storyLineImageIndex);
+			showStoryImage(storyLineImageIndex);
 		}
 	}
 	
@@ -1272,12 +1272,12 @@ public class iGUICode_scene : MonoBehaviour {
 		// seconds, which are truncated. Example: with CD 10 and 3.4 s elapsed, it shows "6".
 		if(GamePlayHelpButton1.passive == true)
 		{
-			myTime2 += Time.deltaTime;
-		 	label7.label.text = (int)(CD-myTime2)+string.Empty;
-			if(myTime2 >= CD)
+			helpCooldownTime += Time.deltaTime;
+		 	label7.label.text = (int)(CD-helpCooldownTime)+string.Empty;
+			if(helpCooldownTime >= CD)
 			{
 				GamePlayHelpButton1.passive = false;
-				myTime2 = 0;
+				helpCooldownTime = 0;
 				label7.label.text = string.Empty;
 			}
 		}
@@ -1286,10 +1286,10 @@ public class iGUICode_scene : MonoBehaviour {
 		content = label5.label.text;
 		if(content != null  && !string.Empty.Equals(content))
 		{
-			myTime += Time.deltaTime;
-			if(myTime >= 2)
+			messageTime += Time.deltaTime;
+			if(messageTime >= 2)
 			{
-				myTime = 0;
+				messageTime = 0;
 				label5.label.text = string.Empty;
 			}
 		}
@@ -1317,54 +1317,54 @@ public class iGUICode_scene : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Lights the first index storm charge slots, out of 7. Values of 0 or less clear them all, and
+	/// Lights the first count storm charge slots, out of 7. Values of 0 or less clear them all, and
 	/// values over 7 light all 7.
 	/// </summary>
-	public void updateStormView(int  index)
+	public void updateStormView(int  count)
 	{
-		if(index > 0)
+		if(count > 0)
 		{
 			Storm1ActiveImage.enabled = true;
 		}else
 		{
 			Storm1ActiveImage.enabled = false;	
 		}
-		if(index > 1)
+		if(count > 1)
 		{
 			Storm2ActiveImage.enabled = true;
 		}else
 		{
 			Storm2ActiveImage.enabled = false;	
 		}
-		if(index > 2)
+		if(count > 2)
 		{
 			Storm3ActiveImage.enabled = true;
 		}else
 		{
 			Storm3ActiveImage.enabled = false;	
 		}
-		if(index > 3)
+		if(count > 3)
 		{
 			Storm4ActiveImage.enabled = true;
 		}else
 		{
 			Storm4ActiveImage.enabled = false;	
 		}
-		if(index > 4)
+		if(count > 4)
 		{
 			Storm5ActiveImage.enabled = true;
 		}else
 		{
 			Storm5ActiveImage.enabled = false;	
 		}
-		if(index > 5)
+		if(count > 5)
 		{
 			Storm6ActiveImage.enabled = true;
 		}else
 		{
 			Storm6ActiveImage.enabled = false;	
 		}
-		if(index > 6)
+		if(count > 6)
 		{
 			Storm7ActiveImage.enabled = true;
 		}else
@@ -1373,53 +1373,53 @@ public class iGUICode_scene : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Shows the first index storm slot frames, using the same 0..7 rule as updateStormView.
+	/// Shows the first count storm slot frames, using the same 0..7 rule as updateStormView.
 	/// </summary>
-	public void setStormView(int  index)
+	public void setStormView(int  count)
 	{
-		if(index > 0)
+		if(count > 0)
 		{
 			Storm1Image.enabled = true;
 		}else
 		{
 			Storm1Image.enabled = false;	
 		}
-		if(index > 1)
+		if(count > 1)
 		{
 			Storm2Image.enabled = true;
 		}else
 		{
 			Storm2Image.enabled = false;	
 		}
-		if(index > 2)
+		if(count > 2)
 		{
 			Storm3Image.enabled = true;
 		}else
 		{
 			Storm3Image.enabled = false;	
 		}
-		if(index > 3)
+		if(count > 3)
 		{
 			Storm4Image.enabled = true;
 		}else
 		{
 			Storm4Image.enabled = false;	
 		}
-		if(index > 4)
+		if(count > 4)
 		{
 			Storm5Image.enabled = true;
 		}else
 		{
 			Storm5Image.enabled = false;	
 		}
-		if(index > 5)
+		if(count > 5)
 		{
 			Storm6Image.enabled = true;
 		}else
 		{
 			Storm6Image.enabled = false;	
 		}
-		if(index > 6)
+		if(count > 6)
 		{
 			Storm7Image.enabled = true;
 		}else
@@ -1428,43 +1428,43 @@ public class iGUICode_scene : MonoBehaviour {
 		}
 	}
 	
-	public void setStormBackImage(int index)
+	public void setStormBackImage(int progress)
 	{
      	// The elapsed value is grouped into bands of 15 and the texture index starts at 1.
      	// Example: 0 to 14 maps to texture 1, 30 to 44 maps to texture 3.
-		StormBackgroundFillImage.image = GUITextureManager.Instance.GetStormStrikeIndicatorTextureAtIndex(index/15 + 1);
+		StormBackgroundFillImage.image = GUITextureManager.Instance.GetStormStrikeIndicatorTextureAtIndex(progress/15 + 1);
 	}
 	
-	public void setFanWhiteImage(float index)
+	public void setFanWhiteImage(float speed)
 	{
 		// The cast binds before the division, so the float is truncated first. Example: 7.9
 		// becomes 7, then 7/3 gives texture 2.
-		FanWhiteBackImage.image = GUITextureManager.Instance.GetFanWhiteTextureAtIndex((int)index/3);
+		FanWhiteBackImage.image = GUITextureManager.Instance.GetFanWhiteTextureAtIndex((int)speed/3);
 	}
 	
-	public void setFanRedImage(float index)
+	public void setFanRedImage(float speedShare)
 	{
 	    // Clamps to 1..99, so the texture index below falls in 0..33.
-	    if(index > 99)
+	    if(speedShare > 99)
 		{
-			index = 99;
+			speedShare = 99;
 		}
-	 	if(index < 1)
+	 	if(speedShare < 1)
 		{
-			index = 1;
+			speedShare = 1;
 		}
 		
 		// The texture is only swapped when the clamped value changes, which skips a texture lookup
 		// every frame while the value holds steady.
-		if(RedFanWorkIndex != index)
+		if(RedFanWorkIndex != speedShare)
 		{
-			RedFanWorkIndex = index;
-			int x = (int)index/3;
+			RedFanWorkIndex = speedShare;
+			int textureIndex = (int)speedShare/3;
 			// Values 1 and 2 give index 0, and the red image is cleared instead of loading texture
 			// 0.
-			if(x!=0)
+			if(textureIndex!=0)
 			{
-				FanRedBackImage.image = GUITextureManager.Instance.GetFanRedTextureAtIndex(x);
+				FanRedBackImage.image = GUITextureManager.Instance.GetFanRedTextureAtIndex(textureIndex);
 			}else
 			{
 				FanRedBackImage.image = null;
@@ -1472,15 +1472,15 @@ public class iGUICode_scene : MonoBehaviour {
 		}
 	}
 	
-	public void setScoreLabel(int index)
+	public void setScoreLabel(int score)
 	{
-		RiceIndicatorLabel.label.text = string.Empty+index;
+		RiceIndicatorLabel.label.text = string.Empty+score;
 		
 	}
 	
-	public void setJeckPackView(int index)
+	public void setJeckPackView(int count)
 	{
-		if(index > 0)
+		if(count > 0)
 		{
 			JetPackImage.enabled = true;
 		}else
@@ -1488,9 +1488,9 @@ public class iGUICode_scene : MonoBehaviour {
 		}
 	}
 	
-	public void setJeckPackAbility(int index)
+	public void setJeckPackAbility(int count)
 	{
-		if(index > 0)
+		if(count > 0)
 		{
 			JetPackButton.enabled = true;
 			JetPackImage.enabled = true;
@@ -1631,11 +1631,11 @@ public class iGUICode_scene : MonoBehaviour {
 		print("------------------------2");
 		// The coin revive costs 2 coins. With fewer coins the shortage window opens and the revive
 		// is not applied.
-		int tan = PlayerPrefs.GetInt("coins");
-		print("cin---------------count = "+tan);
-		if(tan >= 2)
+		int coins = PlayerPrefs.GetInt("coins");
+		print("cin---------------count = "+coins);
+		if(coins >= 2)
 		{
-			PlayerPrefs.SetInt("coins", tan-2);
+			PlayerPrefs.SetInt("coins", coins-2);
 		}else
 		{
 			window7.enabled = true;
@@ -1735,13 +1735,13 @@ public class iGUICode_scene : MonoBehaviour {
 	public void button5_Click(iGUIButton caller)
 	{
 		print("------------------------power");
-		int tan = PlayerPrefs.GetInt("score");
+		int score = PlayerPrefs.GetInt("score");
 		// Costs 500 score points. The remaining effects run after 0.2 seconds through
 		// startTheGameSound.
-		if(tan >= 500)
+		if(score >= 500)
 		{
 			print("------------------------power_Yes");
-			PlayerPrefs.SetInt("score", tan-500);
+			PlayerPrefs.SetInt("score", score-500);
 			Invoke("startTheGameSound", 0.2f);
 			window4.enabled = false;
 			return;
@@ -1795,19 +1795,19 @@ public class iGUICode_scene : MonoBehaviour {
 			return;
 		}
 		
-		int tan = PlayerPrefs.GetInt("coins");
-		print("cin---------------count = "+tan);
+		int coins = PlayerPrefs.GetInt("coins");
+		print("cin---------------count = "+coins);
 		// Costs 3 coins and refills the storm charges to BonusThunderAttackCount + 1.
-		if(tan >= 3)
+		if(coins >= 3)
 		{
-			PlayerPrefs.SetInt("coins", tan-3);
+			PlayerPrefs.SetInt("coins", coins-3);
 			// With the -1 stored in mode 2, this makes the count 0.
-			int index = PlayerPrefs.GetInt("BonusThunderAttackCount") + 1;
-			_ninja.StormStrikeCount = index;
+			int stormCount = PlayerPrefs.GetInt("BonusThunderAttackCount") + 1;
+			_ninja.StormStrikeCount = stormCount;
 			
-			_ninja.StormStrikeCountInGame = index;
-			setStormView(index);
-			updateStormView(index);
+			_ninja.StormStrikeCountInGame = stormCount;
+			setStormView(stormCount);
+			updateStormView(stormCount);
 			GameServer._instance.globalPause        = false;
 			Time.timeScale = 1.5f;
 		}else
@@ -1974,10 +1974,10 @@ public class iGUICode_scene : MonoBehaviour {
 	public void StartGameButton3_Click(iGUIButton caller)
 	{
 		print("---------------StartGameButton3_Click");
-		int tan = PlayerPrefs.GetInt("score");
-		if(tan >= 500)
+		int score = PlayerPrefs.GetInt("score");
+		if(score >= 500)
 		{
-			PlayerPrefs.SetInt("score", tan-500);
+			PlayerPrefs.SetInt("score", score-500);
 			Invoke("startTheGameSound", 0.2f);
 		}else
 		{
