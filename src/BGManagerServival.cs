@@ -25,7 +25,7 @@ public class BGManagerServival : MonoBehaviour
 
 	private float _baseScaleX;
 
-	private FCube[] _baaseTransrorms = new FCube[4];
+	private FCube[] _baseCubes = new FCube[4];
 	private int _bgCounts;
 
 	private static iGUICode_scene _gui;
@@ -42,7 +42,7 @@ public class BGManagerServival : MonoBehaviour
 			// Loops over _firstLevelBg but indexes _base, so _base needs at least as many entries
 			// as _firstLevelBg, and that count can be at most 4.
 			for (int i=0; i < _firstLevelBg.Count; i++) {
-				_baaseTransrorms [i] = _base [i].GetComponent<FCube>();
+				_baseCubes [i] = _base [i].GetComponent<FCube>();
 			}
 
 			_baaseVector = new Vector3 (_base[0].position.x,_base[0].position.y,_base[0].position.z);
@@ -86,7 +86,7 @@ public class BGManagerServival : MonoBehaviour
 								// both lists are the same length.
 								_baaseVector.x = _base [i].position.x + _baseScaleX * _base.Count;
 								_base[i].position = _baaseVector;
-							_baaseTransrorms [i].ReEnable ();
+							_baseCubes [i].ReEnable ();
 								_firstLevelBg [i].GetComponent<BG> ().RandomizeBGObject ();
 
 						}

@@ -55,7 +55,7 @@ public class GUITextureManager : MonoBehaviour, IManager
     /// and index is offset by this start value.
     /// </summary>
     private int _fanWhiteTextureStartIndex = 16;
-    private int _fanWhiteTextureCount = 33;
+    private int _fanWhiteTextureEndIndex = 33;
     private Texture2D[] _fanWhiteTexture;
 
     private bool _isImportantLoaded = false;
@@ -237,7 +237,7 @@ public class GUITextureManager : MonoBehaviour, IManager
         _tipsTap2Texture = new Texture2D[_tipsTap2TextureCount];
         _fanRedTexture = new Texture2D[_fanRedTextureCount];
         // Sized 18 so that slots 0..17 match frame numbers 16..33.
-        _fanWhiteTexture = new Texture2D[_fanWhiteTextureCount - _fanWhiteTextureStartIndex + 1];
+        _fanWhiteTexture = new Texture2D[_fanWhiteTextureEndIndex - _fanWhiteTextureStartIndex + 1];
     }
 	private void Start()
     {
@@ -253,8 +253,8 @@ public class GUITextureManager : MonoBehaviour, IManager
         // manager unregisters.
         LevelManager.Instance.AddManagerToObserve(this);
 
-        // Inclusive bound: the count field is used here as the last frame number, 33.
-        for (int i = _fanWhiteTextureStartIndex; i <= _fanWhiteTextureCount; ++i)
+        // Inclusive bound: the last frame number, 33.
+        for (int i = _fanWhiteTextureStartIndex; i <= _fanWhiteTextureEndIndex; ++i)
         {
             _fanWhiteTexture[i - _fanWhiteTextureStartIndex] = Resources.Load("gameplay/Fan/White/" + i) as Texture2D;
 

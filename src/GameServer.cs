@@ -204,9 +204,9 @@ public class GameServer : MonoBehaviour {
 	/// that list needs at least 13 entries.
 	/// </summary>
 	public EnemyType GetRandomEnemyForLevel(){
-		int num = 0;
-		num = random.Next(0,107);
-		if(num < 20)
+		int roll = 0;
+		roll = random.Next(0,107);
+		if(roll < 20)
 		{
 			if(PlayerPrefs.GetInt ("galrafen_model") == 0)
 			{
@@ -218,15 +218,15 @@ public class GameServer : MonoBehaviour {
 				return (EnemyType)enemiesForGivenLevel[2];
 			}
 		}
-		else if(num < 30)
+		else if(roll < 30)
 		{
 			return (EnemyType)enemiesForGivenLevel[1];
 		}
-		else if(num < 40)
+		else if(roll < 40)
 		{
 			return (EnemyType)enemiesForGivenLevel[2];
 		}
-		else if(num < 46)
+		else if(roll < 46)
 		{
 			if(iGUICode_scene.isOpenDY == true)
 			{
@@ -234,23 +234,23 @@ public class GameServer : MonoBehaviour {
 			}
 			return (EnemyType)enemiesForGivenLevel[3];
 		}
-		else if(num < 52)
+		else if(roll < 52)
 		{
 			return (EnemyType)enemiesForGivenLevel[4];
 		}
-		else if(num < 58)
+		else if(roll < 58)
 		{
 			return (EnemyType)enemiesForGivenLevel[7];
 		}
-		else if(num < 64)
+		else if(roll < 64)
 		{
 			return (EnemyType)enemiesForGivenLevel[6];
 		}
-		else if(num < 70)
+		else if(roll < 70)
 		{
 			// A bonus bucket gives its item for the first (count) numbers of the bucket and falls
 			// back for the rest. An umbrella count of 2 hits 64 and 65 of 64..69.
-			if(( 64 + chineseUmbrellasCount) - num > 0)
+			if(( 64 + chineseUmbrellasCount) - roll > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[5];
 			}
@@ -267,9 +267,9 @@ public class GameServer : MonoBehaviour {
 				}
 			}
 		}
-		else if(num < 77)
+		else if(roll < 77)
 		{
-			if(( 70 + fireworksCount) - num > 0)
+			if(( 70 + fireworksCount) - roll > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[8];
 			}
@@ -278,9 +278,9 @@ public class GameServer : MonoBehaviour {
 				return (EnemyType)enemiesForGivenLevel[2];
 			}
 		}
-		else if(num < 84)
+		else if(roll < 84)
 		{
-			if(( 77 + helibikeCount) - num > 0)
+			if(( 77 + helibikeCount) - roll > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[9];
 			}
@@ -289,9 +289,9 @@ public class GameServer : MonoBehaviour {
 				return (EnemyType)enemiesForGivenLevel[2];
 			}
 		}
-		else if(num < 91)
+		else if(roll < 91)
 		{
-			if(( 84 + skipjacksCount) - num > 0)
+			if(( 84 + skipjacksCount) - roll > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[10];
 			}
@@ -308,9 +308,9 @@ public class GameServer : MonoBehaviour {
 				}
 			}
 		}
-		else if(num < 98)
+		else if(roll < 98)
 		{
-			if(( 91 + doughnutsCount) - num > 0)
+			if(( 91 + doughnutsCount) - roll > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[11];
 			}
@@ -332,9 +332,9 @@ public class GameServer : MonoBehaviour {
 				}
 			}
 		}
-		else if(num < 105)
+		else if(roll < 105)
 		{
-			if(( 98 + salsaCount) - num > 0)
+			if(( 98 + salsaCount) - roll > 0)
 			{
 				return (EnemyType)enemiesForGivenLevel[12];
 			}

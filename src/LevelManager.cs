@@ -33,10 +33,9 @@ public class LevelManager : MonoBehaviour
 
     #region public variables
     /// <summary>
-    /// Returns true once loading has finished, despite the name, and throws if LoadLevel has never
-    /// run.
+    /// Returns true once loading has finished, and throws if LoadLevel has never run.
     /// </summary>
-    public bool LevelIsLoading { get { return _async.isDone; } }
+    public bool LevelIsLoaded { get { return _async.isDone; } }
     #endregion
 
     #region Unity flow

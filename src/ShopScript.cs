@@ -226,9 +226,9 @@ public class ShopScript : MonoBehaviour
 					// what moves the matching getPrice* getter on to its next tier. An owned
 					// character, or a slot with no item, has no count to raise.
 					if(varName != null){
-						int varTmp = PlayerPrefs.GetInt(varName);
-						varTmp = varTmp + 1;
-						PlayerPrefs.SetInt(varName, varTmp);
+						int count = PlayerPrefs.GetInt(varName);
+						count = count + 1;
+						PlayerPrefs.SetInt(varName, count);
 					}
 					
 					if(shopStatusButton == 3 && shopIconContainerButtonPressed == 2){
@@ -247,13 +247,13 @@ public class ShopScript : MonoBehaviour
 			}else{
 				// When score pays for an upgrade, it is lowered by the price. E.g. a score of 2000
 				// buying Skipjacks at 1200 leaves 800.
-				int currentHighscore = PlayerPrefs.GetInt("score");
-				if(price <= currentHighscore){
-					int newHighscore = currentHighscore - price;
-					PlayerPrefs.SetInt("score", newHighscore);
-					int varTmp = PlayerPrefs.GetInt(varName);
-					varTmp = varTmp + 1;
-					PlayerPrefs.SetInt(varName, varTmp);
+				int currentScore = PlayerPrefs.GetInt("score");
+				if(price <= currentScore){
+					int newScore = currentScore - price;
+					PlayerPrefs.SetInt("score", newScore);
+					int count = PlayerPrefs.GetInt(varName);
+					count = count + 1;
+					PlayerPrefs.SetInt(varName, count);
 					
 					return returnPriceType.priceNormal;
 				}else{
