@@ -105,9 +105,9 @@ public class AnimationComponent : MonoBehaviour {
     public static bool isOpen = true;
     /// <summary>
     /// This is the distance between milestones in world x units. Milestone k is reached at x &gt;=
-    /// round * k, so 500, 1000, up to 2500.
+    /// milestoneDistance * k, so 500, 1000, up to 2500.
     /// </summary>
-    public static int round = 500;
+    public static int milestoneDistance = 500;
     public static bool IsShow_1 = false;
     public static bool IsShow_2 = false;
     public static bool IsShow_3 = false;
@@ -189,7 +189,7 @@ public class AnimationComponent : MonoBehaviour {
             // Milestones are tested from highest to lowest, so only the highest reached one is
             // considered. If x passes two thresholds while a picture is showing, the lower flag is
             // never set and that picture never appears.
-            if (_ninja._player.transform.position.x >= round * 5)
+            if (_ninja._player.transform.position.x >= milestoneDistance * 5)
             {
                 if (!IsShow_5)
                 {
@@ -197,12 +197,12 @@ public class AnimationComponent : MonoBehaviour {
                     InitShowImageView();
                     iGUICode_scene.instance.image3_5.enabled = true;
                     isOpen = false;
-                    // The last milestone passes loop = false, so isOpen stays false afterwards and
+                    // The last milestone passes allowNext = false, so isOpen stays false afterwards and
                     // no further popups trigger.
                     ShowImageView(iGUICode_scene.instance.image3_5, false);
                 }
             }
-            else if (_ninja._player.transform.position.x >= round * 4)
+            else if (_ninja._player.transform.position.x >= milestoneDistance * 4)
             {
                 if (!IsShow_4)
                 {
@@ -213,7 +213,7 @@ public class AnimationComponent : MonoBehaviour {
                     ShowImageView(iGUICode_scene.instance.image3_4);
                 }
             }
-            else if (_ninja._player.transform.position.x >= round * 3)
+            else if (_ninja._player.transform.position.x >= milestoneDistance * 3)
             {
                 if (!IsShow_3)
                 {
@@ -224,7 +224,7 @@ public class AnimationComponent : MonoBehaviour {
                     ShowImageView(iGUICode_scene.instance.image3_3);
                 }
             }
-            else if (_ninja._player.transform.position.x >= round * 2)
+            else if (_ninja._player.transform.position.x >= milestoneDistance * 2)
             {
                 if (!IsShow_2)
                 {
@@ -235,7 +235,7 @@ public class AnimationComponent : MonoBehaviour {
                     ShowImageView(iGUICode_scene.instance.image3_2);
                 }
             }
-            else if (_ninja._player.transform.position.x >= round * 1)
+            else if (_ninja._player.transform.position.x >= milestoneDistance * 1)
             {
                 if (!IsShow_1)
                 {
@@ -260,19 +260,19 @@ public class AnimationComponent : MonoBehaviour {
         iGUICode_scene.instance.image3_4.enabled = false;
         iGUICode_scene.instance.image3_5.enabled = false;
     }
-    private void ShowImageView(iGUIImage image,bool loop=true)
+    private void ShowImageView(iGUIImage image,bool allowNext=true)
     {
-        StartCoroutine(ISShowImageOpen(image,loop));
+        StartCoroutine(HideImageAfterDelay(image,allowNext));
     }
 
     /// <summary>
-    /// Hides the picture after 5 seconds. loop decides whether the next milestone may trigger.
+    /// Hides the picture after 5 seconds. allowNext decides whether the next milestone may trigger.
     /// </summary>
-    IEnumerator ISShowImageOpen(iGUIImage image,bool loop)
+    IEnumerator HideImageAfterDelay(iGUIImage image,bool allowNext)
     {
         yield return new WaitForSeconds(5);
         image.enabled = false;
-        if (loop)
+        if (allowNext)
         {
             isOpen = true;
         }
@@ -521,10 +521,10 @@ public class AnimationComponent : MonoBehaviour {
     /// if the user defines individual speeds of the animations.just call this function if u want to change speed
     /// of current animation
     /// </summary>
-    /// <param name="_speed"></param>
-	public void ChangeAnimationSpeed(float _speed)
+    /// <param name="_delay"></param>
+	public void ChangeAnimationSpeed(float _delay)
 	{
-		animationDelay=_speed;
+		animationDelay=_delay;
 		// The old timer is cancelled first; otherwise two timers would each advance frames.
 		CancelInvoke("AnimationUpdate");
 		InvokeRepeating("AnimationUpdate", animationDelay, animationDelay);

@@ -408,25 +408,25 @@ public class TextureComponent : MonoBehaviour {
     /// <summary>
     /// change the alpha of this texture
     /// </summary>
-    public void SetAlpha(float _a)
+    public void SetAlpha(float _alpha)
     {
-        alpha = _a;
+        alpha = _alpha;
         renderer.material.SetColor("_TintColor", new Color(1, 1, 1, alpha));
     }
 
     /// <summary>
     /// animate the alpha of the texture to a certain value
     /// </summary>
-    /// <param name="_a">
+    /// <param name="_targetAlpha">
     /// A <see cref="System.Single"/>
     /// </param>
     /// <param name="speed">
     /// A <see cref="System.Single"/>
     /// </param>
-    public void AnimateAlphaTo(float _a, float speed)
+    public void AnimateAlphaTo(float _targetAlpha, float speed)
     {
         fromAlphaValue = alpha;
-        toAlphaValue = _a;
+        toAlphaValue = _targetAlpha;
         alphaAnimSpeed = speed;
         alphaAnimation = true;
     }

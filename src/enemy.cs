@@ -78,7 +78,7 @@ public class enemy : MonoBehaviour
 		return (int)(_cameraTransform.position.x + ResolutionAdjuster._instance._worldWidth * 0.65f);
 	}
 
-	private Transform ninjaContr2;
+	private Transform playerTransform;
 
 	private TextureComponent tc;
 
@@ -90,7 +90,7 @@ public class enemy : MonoBehaviour
         Transform ninja = GameObject.FindGameObjectWithTag("NinjaController").transform;
         _ninja = ninja.GetComponent<NinjaController>();
 		ninjaPhyComp = ninja.GetComponent<FSphere>();
-		ninjaContr2 = GameObject.FindGameObjectWithTag("Player").transform;
+		playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
 		animComp = gameObject.GetComponent<AnimationComponent>();
 		_enemyAnimationManager = EnemyAnimationManager.Instance;
 		myPlayer = GameObject.FindGameObjectWithTag ("Player").transform;
@@ -270,9 +270,9 @@ public class enemy : MonoBehaviour
 			{
 				YDistance = _ninja._playerPhysicsComp.body.Position.Y - phyComp._body.Position.Y + 0.02f * _ninja._playerPhysicsComp.body.LinearVelocity.Y;
 			}
-			float percentX = percent * XDistance;
-			float percentY = percent * YDistance;
-			base.transform.position = new Vector3(base.transform.position.x + percentX, base.transform.position.y + percentY, base.transform.position.z);
+			float stepX = percent * XDistance;
+			float stepY = percent * YDistance;
+			base.transform.position = new Vector3(base.transform.position.x + stepX, base.transform.position.y + stepY, base.transform.position.z);
 			phyComp.ApplyForce(_ninja._playerPhysicsComp.body.LinearVelocity.X, 0f);
 			yield return null;
 		}
@@ -289,8 +289,8 @@ public class enemy : MonoBehaviour
 		if (PlayerPrefs.GetInt ("galrafen_model") == 2) {
 			
 			if (this._enemyType == EnemyType.BouncingMan) {
-				if (System.Math.Abs (transform.position.x - ninjaContr2.transform.position.x) <= 10f) {
-					if (ninjaContr2.transform.position.y <= -4) {
+				if (System.Math.Abs (transform.position.x - playerTransform.transform.position.x) <= 10f) {
+					if (playerTransform.transform.position.y <= -4) {
 						if (PlayerPrefs.GetInt ("Frist_BouncingMan") == 0) {
 							PlayerPrefs.SetInt ("Frist_BouncingMan", 1);
 							Time.timeScale = 0;
@@ -305,8 +305,8 @@ public class enemy : MonoBehaviour
 				} 
 			}
 			if (this._enemyType == EnemyType.MeleeBomber) {
-				if (System.Math.Abs (transform.position.x - ninjaContr2.transform.position.x) <= 10f) {
-					if (ninjaContr2.transform.position.y <= -4) {
+				if (System.Math.Abs (transform.position.x - playerTransform.transform.position.x) <= 10f) {
+					if (playerTransform.transform.position.y <= -4) {
 						if (PlayerPrefs.GetInt ("Frist_MeleeBomber") == 0) {
 							PlayerPrefs.SetInt ("Frist_MeleeBomber", 1);
 							Time.timeScale = 0;
@@ -317,8 +317,8 @@ public class enemy : MonoBehaviour
 				} 
 			}
 			if (this._enemyType == EnemyType.ChilliMan) {
-				if (System.Math.Abs (transform.position.x - ninjaContr2.transform.position.x) <= 10f) {
-					if (ninjaContr2.transform.position.y <= -4) {
+				if (System.Math.Abs (transform.position.x - playerTransform.transform.position.x) <= 10f) {
+					if (playerTransform.transform.position.y <= -4) {
 						if (PlayerPrefs.GetInt ("Frist_ChilliMan") == 0) {
 							PlayerPrefs.SetInt ("Frist_ChilliMan", 1);
 							Time.timeScale = 0;
@@ -335,16 +335,16 @@ public class enemy : MonoBehaviour
 
 		// Shown every frame a Warrior is within 5 units. Nothing here hides it again.
 		if (this._enemyType == EnemyType.Warrior) {
-			if (System.Math.Abs (transform.position.x - ninjaContr2.transform.position.x) <= 5f) {
-				if (System.Math.Abs (ninjaContr2.transform.position.x - transform.position.x) <= 5) {
+			if (System.Math.Abs (transform.position.x - playerTransform.transform.position.x) <= 5f) {
+				if (System.Math.Abs (playerTransform.transform.position.x - transform.position.x) <= 5) {
 					iGUICode_scene.instance.image5.enabled = true;
 				}
 			} 
 		}
 
 		if (this._enemyType == EnemyType.RocketMan) {
-			if (System.Math.Abs (transform.position.x - ninjaContr2.transform.position.x) <= 10f) {
-				if (System.Math.Abs (ninjaContr2.transform.position.x - transform.position.x) <= 10) {
+			if (System.Math.Abs (transform.position.x - playerTransform.transform.position.x) <= 10f) {
+				if (System.Math.Abs (playerTransform.transform.position.x - transform.position.x) <= 10) {
 					if (PlayerPrefs.GetInt ("Frist_RocketMan") == 0) {
 						PlayerPrefs.SetInt ("Frist_RocketMan", 1);
 						Time.timeScale = 0;
@@ -362,8 +362,8 @@ public class enemy : MonoBehaviour
 			if (PlayerPrefs.GetInt ("StartsUseCount") == 1) {
 				if (iGUICode_scene.isimage11_Click) {
 					if (this._enemyType == EnemyType.Warrior) {
-						if (System.Math.Abs (transform.position.x - ninjaContr2.transform.position.x) <= 5f) {
-							if (System.Math.Abs (ninjaContr2.transform.position.x - transform.position.x) <= 5) {
+						if (System.Math.Abs (transform.position.x - playerTransform.transform.position.x) <= 5f) {
+							if (System.Math.Abs (playerTransform.transform.position.x - transform.position.x) <= 5) {
 								if (iGUICode_scene.isimage11_Click && _ninja._initialAnimState == InitialCharacterAnimationStates.FallingDown) {
 									Time.timeScale = 0;
 									GameServer._instance.globalPause = true;
