@@ -42,10 +42,10 @@ public class ButtonComponent : MonoBehaviour {
     {
         _textureComponent = GetComponent<TextureComponent>();
 		
-		Vector3 tests=Camera.main.WorldToViewportPoint(myTransform.position);
+		Vector3 viewportPoint=Camera.main.WorldToViewportPoint(myTransform.position);
 		
 		// The rectangle is centred on the object's viewport position. It needs Camera.main.
-		_boundingBox= new Rect(tests.x - _width/2, tests.y -_height/2,_width,_height);
+		_boundingBox= new Rect(viewportPoint.x - _width/2, viewportPoint.y -_height/2,_width,_height);
 
 
     }
@@ -56,8 +56,8 @@ public class ButtonComponent : MonoBehaviour {
 	}
     public void Moved()
     {
-		Vector3 tests=Camera.main.WorldToViewportPoint(myTransform.position);
-		_boundingBox= new Rect(tests.x - _width/2, tests.y -_height/2 ,_width,_height);
+		Vector3 viewportPoint=Camera.main.WorldToViewportPoint(myTransform.position);
+		_boundingBox= new Rect(viewportPoint.x - _width/2, viewportPoint.y -_height/2 ,_width,_height);
     }
 
     public void Resized()
@@ -67,9 +67,9 @@ public class ButtonComponent : MonoBehaviour {
 		_width=myTransform.localScale.x/ResolutionAdjuster._instance._worldWidth;
 		_height=myTransform.localScale.y/ResolutionAdjuster._instance._worldHeight;
 
-		Vector3 tests=Camera.main.WorldToViewportPoint(myTransform.position);
+		Vector3 viewportPoint=Camera.main.WorldToViewportPoint(myTransform.position);
 		
-		_boundingBox= new Rect(tests.x - _width/2, tests.y -_height/2,_width,_height);
+		_boundingBox= new Rect(viewportPoint.x - _width/2, viewportPoint.y -_height/2,_width,_height);
     }
 
     public void Deselect()

@@ -169,8 +169,8 @@ public abstract class FPhysicsObject  : MonoBehaviour  {
 	/// </summary>
 	protected bool OnCollision(Fixture f1, Fixture f2, FarseerPhysics.Dynamics.Contacts.Contact _contact){
 		
-		GameObject o = (GameObject)f2.UserData;
-		EventManager._instance.TriggerCollision(this.gameObject, o, _contact);
+		GameObject otherObject = (GameObject)f2.UserData;
+		EventManager._instance.TriggerCollision(this.gameObject, otherObject, _contact);
 		return true; 
     }
 }

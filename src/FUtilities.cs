@@ -27,7 +27,7 @@ public static class FUtilities  {
 	/// and (-1,-1) both give 45.
 	/// </summary>
 	public static float GetAngle(Vector3 strtPoint, Vector3 endPoint) {
-		Vector3 a = endPoint - strtPoint;
-		return Mathf.Atan(a.y / a.x) * Mathf.Rad2Deg;
+		Vector3 direction = endPoint - strtPoint;
+		return Mathf.Atan(direction.y / direction.x) * Mathf.Rad2Deg;
 	}
 }

@@ -29,12 +29,12 @@ public class GUIButtonComponent : MonoBehaviour {
 											    myTransform.localPosition.y/ResolutionAdjuster._instance._developmentHeight* ResolutionAdjuster._instance._worldHeight, 
 												myTransform.localPosition.z);
 		
-		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.position);
+		Vector3 _screenPoint = Camera.main.WorldToScreenPoint(myTransform.position);
 		
 		// GUI rects start at the top left while screen points start at the bottom left, hence the
 		// Y flip; size is scale over GUI development size times screen size.
-		BoundingBox = new Rect( _tempTransform.x, 
-								Screen.height - _tempTransform.y,  
+		BoundingBox = new Rect( _screenPoint.x, 
+								Screen.height - _screenPoint.y,  
 								myTransform.localScale.x/ResolutionAdjuster._instance._GUIDevelopmentWidth  * Screen.width,
 								myTransform.localScale.y/ResolutionAdjuster._instance._GUIDevelopmentHeight * Screen.height);
 		

@@ -42,11 +42,11 @@ public class GUIDropDownBox : MonoBehaviour {
 											    myTransform.localPosition.y/ResolutionAdjuster._instance._developmentHeight* ResolutionAdjuster._instance._worldHeight, 
 												myTransform.localPosition.z);
 		
-		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.position);
+		Vector3 _screenPoint = Camera.main.WorldToScreenPoint(myTransform.position);
 		
-		print(_tempTransform);
-		BoundingBox = new Rect( _tempTransform.x, 
-								Screen.height  - _tempTransform.y,  
+		print(_screenPoint);
+		BoundingBox = new Rect( _screenPoint.x, 
+								Screen.height  - _screenPoint.y,  
 								myTransform.localScale.x/ResolutionAdjuster._instance._GUIDevelopmentWidth * Screen.width,
 								myTransform.localScale.y/ResolutionAdjuster._instance._GUIDevelopmentHeight * Screen.height);
 		

@@ -120,11 +120,11 @@ public class GUIMessageBox : MonoBehaviour {
 			
 			// Each button is centred in an equal slot: box width 640, two buttons 200 wide give
 			// slots of 320 and buttons at x=60 and x=380.
-			float ofc = _boundingBox.width /number_of_buttons;
+			float slotWidth = _boundingBox.width /number_of_buttons;
 			
 			for(int i=0;i<number_of_buttons;i++) {
 				
-				if(GUI.Button(new Rect(ofc * (i+1) - (ofc/2 + _buttonSize.x/2) , 0, _buttonSize.x, _buttonSize.y), buttonTitles[i])) {
+				if(GUI.Button(new Rect(slotWidth * (i+1) - (slotWidth/2 + _buttonSize.x/2) , 0, _buttonSize.x, _buttonSize.y), buttonTitles[i])) {
 					ButtonClicked(buttonNames[i]);
 				}
 			}

@@ -26,10 +26,10 @@ public class GUITextBoxComponent : MonoBehaviour {
 		
 		// Screen point is taken from the world position after the development-to-world conversion
 		// above.
-		Vector3 _tempTransform = Camera.main.WorldToScreenPoint(myTransform.position);
+		Vector3 _screenPoint = Camera.main.WorldToScreenPoint(myTransform.position);
 		
-		BoundingBox = new Rect( _tempTransform.x, 
-								Screen.height  - _tempTransform.y,  
+		BoundingBox = new Rect( _screenPoint.x, 
+								Screen.height  - _screenPoint.y,  
 								myTransform.localScale.x/ResolutionAdjuster._instance._GUIDevelopmentWidth * Screen.width,
 								myTransform.localScale.y/ResolutionAdjuster._instance._GUIDevelopmentHeight * Screen.height);
 

@@ -46,12 +46,12 @@ public class GameCenterManager : MonoBehaviour
 		Social.localUser.Authenticate (
             (bool result) =>
             {
-			IsLoggedIn (result);
+			OnAuthenticated (result);
 		}
 		);
 	}
 	
-	private void IsLoggedIn (bool result)
+	private void OnAuthenticated (bool result)
 	{
 		// GKLocalPlayer is authenticated
 		if (result) {

@@ -78,9 +78,9 @@ public class IsometricScene : MonoBehaviour {
         if (Event.current.type == EventType.MouseUp)
         {
             endPoint = Input.mousePosition;
-            // Drag angle in degrees, e.g. a drag from (0,0) to (100,100) gives k=1 and 45 degrees.
-            float k = (endPoint.y - strtPoint.y) / (endPoint.x - strtPoint.x);
-            angle = Mathf.Atan(k) * 180 / Mathf.PI;
+            // Drag angle in degrees, e.g. a drag from (0,0) to (100,100) gives slope=1 and 45 degrees.
+            float slope = (endPoint.y - strtPoint.y) / (endPoint.x - strtPoint.x);
+            angle = Mathf.Atan(slope) * 180 / Mathf.PI;
 
 	        print(CellValue());
             mousePressed = false;
@@ -136,8 +136,8 @@ public class IsometricScene : MonoBehaviour {
 		// ScreenToViewportPoint.
 		GL.LoadOrtho();
 		
-		float refLine = 0f;
-		float refLine2 = 0f;
+		float yShift = 0f;
+		float xShift = 0f;
 		
 		// Runs inclusive, so count+1 lines bound count cells. Each line is shifted i cells along
 		// the angle yTiltOfBG.
@@ -145,10 +145,10 @@ public class IsometricScene : MonoBehaviour {
 			
 			GL.Begin(GL.LINES);
 			GL.Color(Color.red);
-			refLine = -i*cellSize*Mathf.Sin(yTiltOfBG);
-			refLine2 = -i*cellSize*Mathf.Cos(yTiltOfBG);
-			GL.Vertex(Camera.main.ScreenToViewportPoint(new Vector2(p1.x + refLine2, p1.y + refLine)));
-			GL.Vertex(Camera.main.ScreenToViewportPoint(new Vector2(p2.x + refLine2, p2.y + refLine)));
+			yShift = -i*cellSize*Mathf.Sin(yTiltOfBG);
+			xShift = -i*cellSize*Mathf.Cos(yTiltOfBG);
+			GL.Vertex(Camera.main.ScreenToViewportPoint(new Vector2(p1.x + xShift, p1.y + yShift)));
+			GL.Vertex(Camera.main.ScreenToViewportPoint(new Vector2(p2.x + xShift, p2.y + yShift)));
 			GL.End();
 			
 		}
@@ -157,10 +157,10 @@ public class IsometricScene : MonoBehaviour {
 			
 			GL.Begin(GL.LINES);
 			GL.Color(Color.red);
-			refLine = i*cellSize*Mathf.Sin(xTiltOfBG);
-			refLine2 = i*cellSize*Mathf.Cos(xTiltOfBG);
-			GL.Vertex(Camera.main.ScreenToViewportPoint (new Vector2(p1.x + refLine2, p1.y + refLine)));
-			GL.Vertex(Camera.main.ScreenToViewportPoint (new Vector2(p4.x + refLine2, p4.y + refLine)));
+			yShift = i*cellSize*Mathf.Sin(xTiltOfBG);
+			xShift = i*cellSize*Mathf.Cos(xTiltOfBG);
+			GL.Vertex(Camera.main.ScreenToViewportPoint (new Vector2(p1.x + xShift, p1.y + yShift)));
+			GL.Vertex(Camera.main.ScreenToViewportPoint (new Vector2(p4.x + xShift, p4.y + yShift)));
 			GL.End();
 		}
 		

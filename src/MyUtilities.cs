@@ -79,9 +79,9 @@ public static class MyUtilities
 	
 	public static void Swap<T>(ref T obj1, ref T obj2)
 	{
-		T _tempWeapon = obj2;
+		T _temp = obj2;
 		obj2 = obj1;
-		obj1 = _tempWeapon;
+		obj1 = _temp;
 	}
 	
 	public static bool CompareArray<T>(T[] x, T[] y)

@@ -163,11 +163,11 @@ public class SoundHandler : MonoBehaviour
 			
 			// Clip names carry no folders, so only the last segment is compared: "Sfx/Hit" becomes
 			// "Hit".
-			string[] temp = SoundFileName.Split ("/".ToCharArray());
+			string[] pathParts = SoundFileName.Split ("/".ToCharArray());
 
 			foreach(AudioSource a in audioSources)
 			{
-                if (a.clip != null && temp[temp.Length - 1] == a.clip.name && a.isPlaying)
+                if (a.clip != null && pathParts[pathParts.Length - 1] == a.clip.name && a.isPlaying)
 				{
 					return;
 				}

@@ -72,9 +72,9 @@ public class ThrowCounter : MonoBehaviour {
 		_startTime = Time.realtimeSinceStartup;
 
 		while (true) {
-            float dt = Time.realtimeSinceStartup;
+            float now = Time.realtimeSinceStartup;
 			// Real time ignores timeScale, so 0.5 s into a Duration of 2 gives 0.5.
-			_percentage = (dt - _startTime) / Duration;
+			_percentage = (now - _startTime) / Duration;
 
 			float step = (ScaleRatio - DefaultScaleRatio) * _percentage;
 			_throwContainer.setScale(new Vector2(DefaultScaleRatio + step, DefaultScaleRatio + step));
@@ -97,8 +97,8 @@ public class ThrowCounter : MonoBehaviour {
 			ScaleRatio = _throwContainer.scale.x;
 		
 			while (true) {
-                float dt = Time.realtimeSinceStartup;
-				_percentage = (dt - _startTime) / Duration;
+                float now = Time.realtimeSinceStartup;
+				_percentage = (now - _startTime) / Duration;
 			
 				float step = (ScaleRatio - DefaultScaleRatio) * _percentage;
 				_throwContainer.setScale(new Vector2(ScaleRatio - step, ScaleRatio - step));

@@ -51,27 +51,27 @@ public class TimeManager : MonoBehaviour
 	
 	public string GetDisplayTime()
 	{
-		float TimeString;
+		float displayTime;
 		if(_timerType == TimerType.CountDown)
-			TimeString = _time;
+			displayTime = _time;
 		else
-			TimeString = OriginalTime - _time;
+			displayTime = OriginalTime - _time;
 		
 		// Count-up time is OriginalTime minus the remaining time. Minutes take Abs but seconds do
 		// not, so negative values show a negative seconds part, e.g. -5 gives "00:-05".
-		int minutes = (int)Mathf.Abs(TimeString/60);
-		int seconds = (int)TimeString%60;
+		int minutes = (int)Mathf.Abs(displayTime/60);
+		int seconds = (int)displayTime%60;
 		return minutes.ToString("00") + ":" + seconds.ToString("00");
 	}
 	
 	public float GetCalcTime()
 	{
-		float TimeFloat;
+		float calcTime;
 		if(_timerType == TimerType.CountDown)
-			TimeFloat = _time;
+			calcTime = _time;
 		else
-			TimeFloat = OriginalTime - _time;
-		return TimeFloat;
+			calcTime = OriginalTime - _time;
+		return calcTime;
 	}
 	
 	public void Pause()

@@ -43,10 +43,10 @@ public class ToggleButtonComponent : MonoBehaviour
 	void Start () 
 	{
 		_textureComponent = GetComponent<TextureComponent>();
-		Vector3 _touchPosition = Camera.main.WorldToViewportPoint(myTransform.position);
+		Vector3 _viewportPosition = Camera.main.WorldToViewportPoint(myTransform.position);
 		// The box is centred on the viewport position. Scale 100 with development width 1000 gives
 		// width 0.1, so centred at x 0.5 it spans 0.45 to 0.55.
-		_boundingBox = 	new Rect(_touchPosition.x- _width/2.0f, _touchPosition.y - _height/2.0f, _width,_height);
+		_boundingBox = 	new Rect(_viewportPosition.x- _width/2.0f, _viewportPosition.y - _height/2.0f, _width,_height);
 
 		if (PlayerPrefKeyName != string.Empty)
 		{

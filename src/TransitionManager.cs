@@ -15,7 +15,7 @@ public class TransitionManager : MonoBehaviour {
     //---------------------------------ATTRIBUTES--------------------------------------------------
     private int             maxProiority;
     private int             currentPriority;
-    private List<TransitionObject> currentObject;
+    private List<TransitionObject> currentGroup;
     
     private float[]         transitionValueForEachSecond;
     
@@ -43,7 +43,7 @@ public class TransitionManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		autoTriggerList = new List<TransitionObject>();
-        currentObject = new List<TransitionObject>();
+        currentGroup = new List<TransitionObject>();
         // autoTriggerList keeps list order, and currentIndex ends at the last entry of the current
         // priority. FetchNextObject reads currentIndex + 1, so entries must be sorted by ascending
         // priority.
@@ -54,7 +54,7 @@ public class TransitionManager : MonoBehaviour {
                 autoTriggerList.Add(i);
                 if(i._priority == 0)
                 {
-                    currentObject.Add(i);
+                    currentGroup.Add(i);
                     currentIndex = autoTriggerList.IndexOf(i);
                     // An object's texture is enabled only when its group starts.
                     i._targetObject.GetComponent<TextureComponent>().Enable();
@@ -68,16 +68,16 @@ public class TransitionManager : MonoBehaviour {
         
         // The rate is distance over time. Moving from x -5 to target 3 with _time 2 gives 4 units
         // per second.
-        transitionValueForEachSecond = new float[currentObject.Count];
-        for(int i = 0; i < currentObject.Count; i++)
+        transitionValueForEachSecond = new float[currentGroup.Count];
+        for(int i = 0; i < currentGroup.Count; i++)
         {
-            if(currentObject[i]._transitionType == TransitionType.X_Axis)
+            if(currentGroup[i]._transitionType == TransitionType.X_Axis)
             {
-                transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.x)/currentObject[i]._time;
+                transitionValueForEachSecond[i] = (currentGroup[i]._targetValue - currentGroup[i]._targetObject.transform.position.x)/currentGroup[i]._time;
             }
-            else if(currentObject[i]._transitionType == TransitionType.Y_Axis)
+            else if(currentGroup[i]._transitionType == TransitionType.Y_Axis)
             {
-                transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.y)/currentObject[i]._time;
+                transitionValueForEachSecond[i] = (currentGroup[i]._targetValue - currentGroup[i]._targetObject.transform.position.y)/currentGroup[i]._time;
             }
         }
 	}
@@ -88,48 +88,48 @@ public class TransitionManager : MonoBehaviour {
         // priority is done.
         if(!temporaryTransitionPause)
         {
-            for(int i = 0; i < currentObject.Count; i++)
+            for(int i = 0; i < currentGroup.Count; i++)
             {
-                if(!currentObject[i]._isCompleted)
+                if(!currentGroup[i]._isCompleted)
                 {
-                    switch(currentObject[i]._transitionType)
+                    switch(currentGroup[i]._transitionType)
                     {
                         case TransitionType.X_Axis:
                             // Arrival means the object has reached the target in its direction of
                             // travel, or stands on it already. It is then snapped exactly onto it.
-                            if((transitionValueForEachSecond[i] >= 0 && currentObject[i]._targetObject.transform.position.x >= currentObject[i]._targetValue ) || 
-                                    (transitionValueForEachSecond[i] < 0 && currentObject[i]._targetObject.transform.position.x < currentObject[i]._targetValue))
+                            if((transitionValueForEachSecond[i] >= 0 && currentGroup[i]._targetObject.transform.position.x >= currentGroup[i]._targetValue ) || 
+                                    (transitionValueForEachSecond[i] < 0 && currentGroup[i]._targetObject.transform.position.x < currentGroup[i]._targetValue))
                             {
-                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetValue, currentObject[i]._targetObject.transform.position.y, currentObject[i]._targetObject.transform.position.z);
-                                currentObject[i]._isCompleted = true;
+                                currentGroup[i]._targetObject.transform.position = new Vector3(currentGroup[i]._targetValue, currentGroup[i]._targetObject.transform.position.y, currentGroup[i]._targetObject.transform.position.z);
+                                currentGroup[i]._isCompleted = true;
                                 // Only targets carrying a ButtonComponent are told they have
                                 // arrived.
-                                if(currentObject[i]._targetObject.GetComponent<ButtonComponent>())
+                                if(currentGroup[i]._targetObject.GetComponent<ButtonComponent>())
                                 {
-                                    currentObject[i]._targetObject.GetComponent<ButtonComponent>().Moved();
+                                    currentGroup[i]._targetObject.GetComponent<ButtonComponent>().Moved();
                                 }
                             }
                             else
                             {
                                 // The step scales with deltaTime, so the travel time does not
                                 // depend on frame rate.
-                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x + transitionValueForEachSecond[i] * Time.deltaTime, currentObject[i]._targetObject.transform.position.y, currentObject[i]._targetObject.transform.position.z);
+                                currentGroup[i]._targetObject.transform.position = new Vector3(currentGroup[i]._targetObject.transform.position.x + transitionValueForEachSecond[i] * Time.deltaTime, currentGroup[i]._targetObject.transform.position.y, currentGroup[i]._targetObject.transform.position.z);
                             }
                             break;
                         case TransitionType.Y_Axis:
-                            if((transitionValueForEachSecond[i] >= 0 && currentObject[i]._targetObject.transform.position.y >= currentObject[i]._targetValue ) || 
-                                    (transitionValueForEachSecond[i] < 0 && currentObject[i]._targetObject.transform.position.y < currentObject[i]._targetValue))
+                            if((transitionValueForEachSecond[i] >= 0 && currentGroup[i]._targetObject.transform.position.y >= currentGroup[i]._targetValue ) || 
+                                    (transitionValueForEachSecond[i] < 0 && currentGroup[i]._targetObject.transform.position.y < currentGroup[i]._targetValue))
                             {
-                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x, currentObject[i]._targetValue, currentObject[i]._targetObject.transform.position.z);
-                                currentObject[i]._isCompleted = true;
-								if(currentObject[i]._targetObject.GetComponent<ButtonComponent>())
+                                currentGroup[i]._targetObject.transform.position = new Vector3(currentGroup[i]._targetObject.transform.position.x, currentGroup[i]._targetValue, currentGroup[i]._targetObject.transform.position.z);
+                                currentGroup[i]._isCompleted = true;
+								if(currentGroup[i]._targetObject.GetComponent<ButtonComponent>())
 								{
-									currentObject[i]._targetObject.GetComponent<ButtonComponent>().Moved();
+									currentGroup[i]._targetObject.GetComponent<ButtonComponent>().Moved();
 								}
                             }
                             else
                             {
-                                currentObject[i]._targetObject.transform.position = new Vector3(currentObject[i]._targetObject.transform.position.x, currentObject[i]._targetObject.transform.position.y+ transitionValueForEachSecond[i] * Time.deltaTime, currentObject[i]._targetObject.transform.position.z);
+                                currentGroup[i]._targetObject.transform.position = new Vector3(currentGroup[i]._targetObject.transform.position.x, currentGroup[i]._targetObject.transform.position.y+ transitionValueForEachSecond[i] * Time.deltaTime, currentGroup[i]._targetObject.transform.position.z);
                             }
                             break;
                     }
@@ -139,7 +139,7 @@ public class TransitionManager : MonoBehaviour {
             // The next group is fetched only once every object in the current group reports
             // completion. Otherwise this frame ends here.
             currentSequenceCompleted = true;
-            foreach(TransitionObject i in currentObject)
+            foreach(TransitionObject i in currentGroup)
             {
                 if(!i._isCompleted)
                 {
@@ -172,28 +172,28 @@ public class TransitionManager : MonoBehaviour {
             }
             else
             {
-                currentObject = new List<TransitionObject>();
+                currentGroup = new List<TransitionObject>();
                 foreach(TransitionObject i in autoTriggerList)
                 {
                     if(i._priority == currentPriority)
                     {
-                        currentObject.Add(i);
+                        currentGroup.Add(i);
                         i._targetObject.GetComponent<TextureComponent>().Enable();
                         currentIndex = autoTriggerList.IndexOf(i);
                     }
                 }
             
                 // Rates are recomputed from positions at the moment the group starts.
-                transitionValueForEachSecond = new float[currentObject.Count];
-                for(int i = 0; i < currentObject.Count; i++)
+                transitionValueForEachSecond = new float[currentGroup.Count];
+                for(int i = 0; i < currentGroup.Count; i++)
                 {
-                    if(currentObject[i]._transitionType == TransitionType.X_Axis)
+                    if(currentGroup[i]._transitionType == TransitionType.X_Axis)
                     {
-                        transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.x)/currentObject[i]._time;
+                        transitionValueForEachSecond[i] = (currentGroup[i]._targetValue - currentGroup[i]._targetObject.transform.position.x)/currentGroup[i]._time;
                     }
-                    else if(currentObject[i]._transitionType == TransitionType.Y_Axis)
+                    else if(currentGroup[i]._transitionType == TransitionType.Y_Axis)
                     {
-                        transitionValueForEachSecond[i] = (currentObject[i]._targetValue - currentObject[i]._targetObject.transform.position.y)/currentObject[i]._time;
+                        transitionValueForEachSecond[i] = (currentGroup[i]._targetValue - currentGroup[i]._targetObject.transform.position.y)/currentGroup[i]._time;
                     }
                 }
             }

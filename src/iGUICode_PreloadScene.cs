@@ -33,22 +33,22 @@ public class iGUICode_PreloadScene : MonoBehaviour
 	void Start ()
 	{
 		root1.dynamicFontResizing = true;
-        string ptime = PlayerPrefs.GetString("phtime");
+        string savedTimeText = PlayerPrefs.GetString("phtime");
         hp = PlayerPrefs.GetInt("label4");
         // Without a saved timestamp there is nothing to recover from, so energy keeps its loaded
         // value.
-        if (ptime == null || ptime.Equals(string.Empty)) return;
+        if (savedTimeText == null || savedTimeText.Equals(string.Empty)) return;
         // 10 is treated as full energy; at or above it no recovery is applied and the timestamp is
         // not refreshed.
         if (hp >= 10) return;
-        System.DateTime Ptime = System.Convert.ToDateTime(ptime);
-        System.TimeSpan UStime = System.DateTime.Now - Ptime;
-        print(System.DateTime.Now.ToString()+" ------------"+ Ptime.ToString() + " ------------" + (int)UStime.TotalMinutes);
+        System.DateTime savedTime = System.Convert.ToDateTime(savedTimeText);
+        System.TimeSpan elapsed = System.DateTime.Now - savedTime;
+        print(System.DateTime.Now.ToString()+" ------------"+ savedTime.ToString() + " ------------" + (int)elapsed.TotalMinutes);
         // Energy is saved only when the new value stays within 0 to 10; otherwise energy,
         // timestamp and "label4s" are left unchanged.
-        if (hp + (int)UStime.TotalMinutes /10 <= 10 && hp + (int)UStime.TotalMinutes /10 >= 0)
+        if (hp + (int)elapsed.TotalMinutes /10 <= 10 && hp + (int)elapsed.TotalMinutes /10 >= 0)
         {
-            PlayerPrefs.SetInt("label4",hp + (int)UStime.TotalMinutes /10);
+            PlayerPrefs.SetInt("label4",hp + (int)elapsed.TotalMinutes /10);
             PlayerPrefs.SetString("phtime", System.DateTime.Now.ToString());
             PlayerPrefs.SetInt("label4s", 0);
         }
