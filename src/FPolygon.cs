@@ -90,19 +90,19 @@ public class FPolygon : FPhysicsObject {
 			print ("Vertices after decomposition:" + _vertices.Count);
 		}
 		else {
-			Texture2D t = renderer.material.mainTexture as Texture2D;
-			uint[] data = new uint[t.width * t.height];
+			Texture2D texture = renderer.material.mainTexture as Texture2D;
+			uint[] data = new uint[texture.width * texture.height];
 			
-			byte[] tpng = t.EncodeToPNG();
+			byte[] pngBytes = texture.EncodeToPNG();
 			
-			for(int i=0;i<tpng.Length;i++) {
-	 			data[i] = tpng[i];
+			for(int i=0;i<pngBytes.Length;i++) {
+	 			data[i] = pngBytes[i];
 			}
 			
-			print(data.Length + "           " + t.width + "       " + t.height);
-			Vertices vs = PolygonTools.CreatePolygon(data, t.width, t.height);
+			print(data.Length + "           " + texture.width + "       " + texture.height);
+			Vertices outline = PolygonTools.CreatePolygon(data, texture.width, texture.height);
 			
-			_vertices = BayazitDecomposer.ConvexPartition(vs);
+			_vertices = BayazitDecomposer.ConvexPartition(outline);
 		}
 		{
 			List<Fixture> _fixtures = FixtureFactory.CreateCompundPolygon(FWorld._instance._world, _vertices, _density);

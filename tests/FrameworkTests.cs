@@ -497,7 +497,7 @@ public class FrameworkTests
 		Engine.Boot(0);
 		int shots = 0;
 		NinjaGameEventListner._instance.ShootEvent += () => shots++;
-		SoundHandler prefab = SoundHandler._instance;
+		SoundHandler handler = SoundHandler._instance;
 		Social_dont_destroy social = Social_dont_destroy.Instance;
 		Engine.RunFrames(1);
 		Application.LoadLevel("Services");
@@ -505,8 +505,8 @@ public class FrameworkTests
 		NinjaGameEventListner._instance.Trigger_ShootEvent();
 		Assert.Equal(1, shots);
 		Assert.Same(social, Social_dont_destroy.Instance);
-		Assert.Same(prefab, SoundHandler._instance);
-		Assert.Equal("SoundHandler", prefab.name);
+		Assert.Same(handler, SoundHandler._instance);
+		Assert.Equal("SoundHandler", handler.name);
 		Assert.Single(Engine.Objects, o => o.name == "Services");
 		Assert.Empty(Engine.Exceptions);
 	}

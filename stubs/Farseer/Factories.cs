@@ -23,13 +23,13 @@ namespace FarseerPhysics.Factories {
 		/// A width x height box centred at the body position plus offset.
 		/// </summary>
 		public static Fixture CreateRectangle(World world, float width, float height, float density, Vector2 offset, Body body) {
-			float w = width / 2f;
-			float h = height / 2f;
+			float halfWidth = width / 2f;
+			float halfHeight = height / 2f;
 			Vertices box = new Vertices();
-			box.Add(offset + new Vector2(-w, -h));
-			box.Add(offset + new Vector2(w, -h));
-			box.Add(offset + new Vector2(w, h));
-			box.Add(offset + new Vector2(-w, h));
+			box.Add(offset + new Vector2(-halfWidth, -halfHeight));
+			box.Add(offset + new Vector2(halfWidth, -halfHeight));
+			box.Add(offset + new Vector2(halfWidth, halfHeight));
+			box.Add(offset + new Vector2(-halfWidth, halfHeight));
 			Fixture fixture = new Fixture(body, density, Vector2.Zero, 0f, box);
 			body.AddFixture(fixture);
 			return fixture;

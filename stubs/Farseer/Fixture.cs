@@ -38,13 +38,13 @@ namespace FarseerPhysics.Dynamics {
 			}
 			else {
 				Points = points;
-				float twice = 0f;
+				float twiceArea = 0f;
 				for (int i = 0; i < points.Count; i++) {
 					Vector2 p = points[i];
 					Vector2 q = points[(i + 1) % points.Count];
-					twice += p.X * q.Y - q.X * p.Y;
+					twiceArea += p.X * q.Y - q.X * p.Y;
 				}
-				Area = Math.Abs(twice) * 0.5f;
+				Area = Math.Abs(twiceArea) * 0.5f;
 			}
 		}
 

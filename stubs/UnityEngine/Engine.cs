@@ -377,18 +377,18 @@ namespace UnityEngine
 
 		static void RunInvokes()
 		{
-			foreach (Invocation i in s_invokes.ToArray())
+			foreach (Invocation invocation in s_invokes.ToArray())
 			{
-				if (i.Due > Time.time || !s_invokes.Contains(i)) continue;
-				if (i.Repeat > 0) i.Due += i.Repeat;
-				else s_invokes.Remove(i);
-				MethodInfo method = FindMethod(i.Owner.GetType(), i.Method);
+				if (invocation.Due > Time.time || !s_invokes.Contains(invocation)) continue;
+				if (invocation.Repeat > 0) invocation.Due += invocation.Repeat;
+				else s_invokes.Remove(invocation);
+				MethodInfo method = FindMethod(invocation.Owner.GetType(), invocation.Method);
 				if (method == null || method.GetParameters().Length != 0)
 				{
-					Debug.LogError("Trying to Invoke method: " + i.Owner.GetType().Name + "." + i.Method + " couldn't be called.");
+					Debug.LogError("Trying to Invoke method: " + invocation.Owner.GetType().Name + "." + invocation.Method + " couldn't be called.");
 					continue;
 				}
-				Send(i.Owner, i.Method);
+				Send(invocation.Owner, invocation.Method);
 			}
 		}
 

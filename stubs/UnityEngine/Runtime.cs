@@ -142,7 +142,8 @@ namespace UnityEngine
 	/// <summary>
 	/// Kept in the file that PLAYERPREFS_FILE names (default ~/.unity-standin/playerprefs.txt), one
 	/// "type key value" line each; written at the end of a frame when changed, on Save and on Quit.
-	/// A null key is the empty key, as Unity hands a null string to the player as an empty one.
+	/// Set* and GetInt take a null key as the empty key, as Unity hands a null string to the player as
+	/// an empty one.
 	/// </summary>
 	public static class PlayerPrefs
 	{
