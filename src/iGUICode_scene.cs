@@ -1686,7 +1686,7 @@ public class iGUICode_scene : MonoBehaviour {
 		payItem(StatisticManager.ItemId.item2);
 	}
 	
-	IEnumerator testgogo()
+	IEnumerator ResumeWithStorm()
 	{
 		yield return new WaitForEndOfFrame();
 		showPowerBar();
